@@ -1,0 +1,28 @@
+namespace Assets.CustomAssets.Scripts.Foundation.Res
+{
+    /// <summary>
+    /// 下载状态
+    /// </summary>
+    public enum DownloadState
+    {
+        /// <summary>
+        /// 等待下载
+        /// </summary>
+        WaitToDownload = 0,
+
+        /// <summary>
+        /// 正在下载中
+        /// </summary>
+        Downloading = 1,
+
+        /// <summary>
+        /// 成功下载
+        /// </summary>
+        SuccessDownload = 2,
+
+        /// <summary>
+        /// 下载失败
+        /// </summary>
+        FailureDownload = 3,
+    }
+}

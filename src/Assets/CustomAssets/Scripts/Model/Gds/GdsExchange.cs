@@ -1,0 +1,55 @@
+namespace Assets.CustomAssets.Scripts.Model.Gds
+{
+    using System.Collections.Generic;
+    using UnityEngine;
+    using Assets.CustomAssets.Scripts.Foundation.Common;
+    using UFramework;
+
+    /// <summary>
+    /// Table of Exchange rows keyed by id, filled once by LoadData from the "exchange" data asset.
+    /// </summary>
+    public class GdsExchange : BaseGds
+    {
+        private readonly Dictionary<int, UFramework.Exchange> _dic = new Dictionary<int, UFramework.Exchange>();
+
+        public GdsExchange()
+        {
+        }
+
+        public override void LoadData()
+        {
+            Exchange_ARRAY loader = Exchange_ARRAY.Parser.ParseFrom(Singleton<GdsManager>.Instance.ReadDataConfig("exchange"));
+            foreach (var item in loader.Items)
+            {
+                // On a repeated id the first row is kept and later ones are only logged, so
+                // loading does not stop.
+                if (_dic.ContainsKey(item.Id))
+                {
+                    Debug.LogError("Exchange 数据中有Id重复数据!! Id:" + item.Id);
+                }
+                else
+                {
+                    _dic.Add(item.Id, item);
+                }
+            }
+        }
+
+        public UFramework.Exchange GetItemById(int id)
+        {
+            // Returns null for an unknown id rather than throwing.
+            if (_dic.ContainsKey(id))
+            {
+                return _dic[id];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the live dictionary; edits by callers change the shared table.
+        /// </summary>
+        public Dictionary<int, UFramework.Exchange> GetAllItem()
+        {
+            return _dic;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+namespace Assets.CustomAssets.Scripts.Model.Gds
+{
+    using System.Collections.Generic;
+    using UnityEngine;
+    using Assets.CustomAssets.Scripts.Foundation.Common;
+    using UFramework;
+
+    /// <summary>
+    /// Table of LuckyCost rows keyed by id, filled once by LoadData from the "luckycost" data
+    /// asset.
+    /// </summary>
+    public class GdsLuckyCost : BaseGds
+    {
+        private readonly Dictionary<int, UFramework.LuckyCost> _dic = new Dictionary<int, UFramework.LuckyCost>();
+
+        public GdsLuckyCost()
+        {
+        }
+
+        public override void LoadData()
+        {
+            LuckyCost_ARRAY loader = LuckyCost_ARRAY.Parser.ParseFrom(Singleton<GdsManager>.Instance.ReadDataConfig("luckycost"));
+            foreach (var item in loader.Items)
+            {
+                // On a repeated id the first row is kept and later ones are only logged, so
+                // loading does not stop.
+                if (_dic.ContainsKey(item.Id))
+                {
+                    Debug.LogError("LuckyCost 数据中有Id重复数据!! Id:" + item.Id);
+                }
+                else
+                {
+                    _dic.Add(item.Id, item);
+                }
+            }
+        }
+
+        public UFramework.LuckyCost GetItemById(int id)
+        {
+            // Returns null for an unknown id rather than throwing.
+            if (_dic.ContainsKey(id))
+            {
+                return _dic[id];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the live dictionary; edits by callers change the shared table.
+        /// </summary>
+        public Dictionary<int, UFramework.LuckyCost> GetAllItem()
+        {
+            return _dic;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+namespace Assets.CustomAssets.Scripts.Model.Gds
+{
+    using System.Collections.Generic;
+    using UnityEngine;
+    using Assets.CustomAssets.Scripts.Foundation.Common;
+    using UFramework;
+
+    /// <summary>
+    /// Table of PVPSkill rows keyed by id, filled once by LoadData from the "pvpskill" data asset.
+    /// </summary>
+    public class GdsPVPSkill : BaseGds
+    {
+        private readonly Dictionary<int, UFramework.PVPSkill> _dic = new Dictionary<int, UFramework.PVPSkill>();
+
+        public GdsPVPSkill()
+        {
+        }
+
+        public override void LoadData()
+        {
+            PVPSkill_ARRAY loader = PVPSkill_ARRAY.Parser.ParseFrom(Singleton<GdsManager>.Instance.ReadDataConfig("pvpskill"));
+            foreach (var item in loader.Items)
+            {
+                // On a repeated id the first row is kept and later ones are only logged, so
+                // loading does not stop.
+                if (_dic.ContainsKey(item.Id))
+                {
+                    Debug.LogError("PVPSkill 数据中有Id重复数据!! Id:" + item.Id);
+                }
+                else
+                {
+                    _dic.Add(item.Id, item);
+                }
+            }
+        }
+
+        public UFramework.PVPSkill GetItemById(int id)
+        {
+            // Returns null for an unknown id rather than throwing.
+            if (_dic.ContainsKey(id))
+            {
+                return _dic[id];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the live dictionary; edits by callers change the shared table.
+        /// </summary>
+        public Dictionary<int, UFramework.PVPSkill> GetAllItem()
+        {
+            return _dic;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using UFramework;
+using System.Collections.Generic;
+using UnityEngine;
+namespace Assets.CustomAssets.Scripts.Model.Gds
+{
+
+
+    /// <summary>
+    /// Table of Rank rows keyed by id, filled once by LoadData from the "rank" data asset.
+    /// </summary>
+    public class GdsRank : BaseGds
+    {
+
+        readonly Dictionary<int, UFramework.Rank> _dic = new Dictionary<int, UFramework.Rank>();
+
+        public GdsRank()
+        {
+            
+        }
+
+        public override void LoadData()
+        {
+            Rank_ARRAY loader = Rank_ARRAY.Parser.ParseFrom(Singleton<GdsManager>.Instance.ReadDataConfig("rank"));
+            foreach (var item in loader.Items)
+            {
+                // On a repeated id the first row is kept and later ones are only logged.
+                if (_dic.ContainsKey(item.Id))
+                {
+                    Debug.LogError("Rank 数据中有Id重复数据!! Id:" + item.Id);
+                }
+                else
+                {
+                    _dic.Add(item.Id, item);
+                }
+            }
+        }
+
+        public UFramework.Rank GetItemById(int id)
+        {
+            // Returns null for an unknown id rather than throwing.
+            if (_dic.ContainsKey(id))
+            {
+                return _dic[id];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the live dictionary; edits by callers change the shared table.
+        /// </summary>
+        public Dictionary<int, UFramework.Rank> GetAllItem()
+        {
+            return _dic;
+        }
+
+    }
+
+}

@@ -1,0 +1,61 @@
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using UFramework;
+using System.Collections.Generic;
+using UnityEngine;
+namespace Assets.CustomAssets.Scripts.Model.Gds
+{
+
+
+    /// <summary>
+    /// Table of ResourceSpread rows keyed by id, filled once by LoadData from the "resourcespread"
+    /// data asset.
+    /// </summary>
+    public class GdsResourceSpread : BaseGds
+    {
+
+        readonly Dictionary<int, UFramework.ResourceSpread> _dic = new Dictionary<int, UFramework.ResourceSpread>();
+
+        public GdsResourceSpread()
+        {
+            
+        }
+
+        public override void LoadData()
+        {
+            ResourceSpread_ARRAY loader = ResourceSpread_ARRAY.Parser.ParseFrom(Singleton<GdsManager>.Instance.ReadDataConfig("resourcespread"));
+            foreach (var item in loader.Items)
+            {
+                // On a repeated id the first row is kept and later ones are only logged, so
+                // loading does not stop.
+                if (_dic.ContainsKey(item.Id))
+                {
+                    Debug.LogError("ResourceSpread 数据中有Id重复数据!! Id:" + item.Id);
+                }
+                else
+                {
+                    _dic.Add(item.Id, item);
+                }
+            }
+        }
+
+        public UFramework.ResourceSpread GetItemById(int id)
+        {
+            // Returns null for an unknown id rather than throwing.
+            if (_dic.ContainsKey(id))
+            {
+                return _dic[id];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the live dictionary; edits by callers change the shared table.
+        /// </summary>
+        public Dictionary<int, UFramework.ResourceSpread> GetAllItem()
+        {
+            return _dic;
+        }
+
+    }
+
+}

@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+using BehaviorDesigner.Runtime.Tasks;
+using BehaviorDesigner.Runtime;
+using Assets.CustomAssets.Scripts.ModelView.Start;
+using Random = UnityEngine.Random;
+using Assets.CustomAssets.Scripts.View.Ui;
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Foundation.UI;
+using Assets.CustomAssets.Scripts.Foundation.Utils;
+using Assets.CustomAssets.Scripts.Foundation.Event;
+using Assets.CustomAssets.Scripts.Model.Fumen;
+using Assets.CustomAssets.Scripts.Model.TdLog;
+using Assets.CustomAssets.Scripts.Model.Player;
+
+namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
+{
+	[TaskCategory("Customization")]
+	public class BackToMainSceneAction : BehaviorDesigner.Runtime.Tasks.Action
+	{
+	    private string SceneName = "WorldMapScene";
+        [SerializeField] protected SharedString UnloadSceneName;
+		bool _completed = false;
+        public static Action<string> LoadSceneCompleteAction;
+
+        public override void OnStart()
+		{
+		    // The completion callback is passed only when SceneId is 0, and only that callback
+		    // sets _completed, so for any other SceneId this task stays Running.
+		    if (NoObjSingleton<BattleData>.Instance.SceneId == 0)
+		    {
+                Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PveComplete, _ =>
+                {
+                    _completed = true;
+                    // SceneAudioManager listens here to start the world map music.
+                    Utility.SafePostEvent<string>(LoadSceneCompleteAction, SceneName);
+                }, string.Empty);
+
+		    }
+		    else
+		    {
+                Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PveComplete);
+            }
+
+
+        }
+
+	    /// <summary>
+	    /// Reports Running until the scene load callback has fired.
+	    /// </summary>
+	    public override TaskStatus OnUpdate()
+	    {
+		   if (_completed)
+		    {
+			    return TaskStatus.Success;
+		    }
+
+		    return TaskStatus.Running;
+	    }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
+{
+    public class Mission
+    {
+        /// <summary>
+        /// Static events shared by all missions. Subscribers receive the mission that finished or
+        /// failed.
+        /// </summary>
+        public static Action<Mission> TargetCompleteEvent;
+        public static Action<Mission> TargetFailedEvent;
+
+        public Mission()
+        {
+        }
+    }
+}

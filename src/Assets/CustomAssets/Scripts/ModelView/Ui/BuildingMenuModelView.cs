@@ -1,0 +1,92 @@
+namespace Assets.CustomAssets.Scripts.ModelView.Ui
+{
+    using System.Collections.Generic;
+    using Assets.CustomAssets.Scripts.Foundation.ModelView;
+    using Assets.CustomAssets.Scripts.Model;
+    using Assets.CustomAssets.Scripts.Model.World;
+    using UnityEngine;
+    /// <summary>
+    /// Builds the set of enabled actions for a world-map point from the BuildingMenuParam passed to
+    /// SetData.
+    /// </summary>
+    public class BuildingMenuModelView : WindowModelViewBase
+    {
+        public class BuildingMenuParam
+        {
+            public WorldPoint mp;
+            public Vector2 menuPos;
+            public float delayTime;
+        }
+
+        public override void SetData(object param)
+        {
+            base.SetData(param);
+            // The cast throws if param is not a BuildingMenuParam, and a null param fails on the
+            // next line.
+            MenuParam = (BuildingMenuParam)param;
+            Wpoint = MenuParam.mp;
+            ResolveBtnHints();
+            SafePostDataChangeEvent();
+        }
+
+        /// <summary>
+        /// 解析按钮是否可用
+        /// </summary>
+        private void ResolveBtnHints()
+        {
+            // Sign is always off, whatever the point type is.
+            ButtonHints[BMBtnId.Sign] = false;
+            switch (Wpoint.Type)
+            {
+                case WorldPointType.None:
+                    ButtonHints[BMBtnId.Info] = false;
+                    ButtonHints[BMBtnId.Attack] = false;
+                    ButtonHints[BMBtnId.Detect] = false;
+                    break;
+                case WorldPointType.User:
+                case WorldPointType.UserFun1:
+                case WorldPointType.UserFun2:
+                case WorldPointType.UserFun3:
+                case WorldPointType.UserFun4:
+                case WorldPointType.UserFun5:
+                case WorldPointType.UserFun6:
+                    ButtonHints[BMBtnId.Info] = true;
+                        //判断用户是否是自己
+                    if (!WorldMapHelper.IsPlayer(Wpoint))
+                    {
+                        ButtonHints[BMBtnId.Attack] = true;
+                        ButtonHints[BMBtnId.Detect] = true;
+                    }
+                    else
+                    {
+                        ButtonHints[BMBtnId.Attack] = false;
+                        ButtonHints[BMBtnId.Detect] = false;
+                    }
+                    break;
+                case WorldPointType.NPC:
+                    ButtonHints[BMBtnId.Info] = true;
+                    ButtonHints[BMBtnId.Attack] = true;
+                    ButtonHints[BMBtnId.Detect] = true;
+                    break;
+                case WorldPointType.Resource:
+                    ButtonHints[BMBtnId.Info] = true;
+                    ButtonHints[BMBtnId.Attack] = false;
+                    ButtonHints[BMBtnId.Detect] = false;
+                    break;
+                // Unlisted types leave Info, Attack and Detect at whatever the previous SetData
+                // stored in the dictionary.
+                default:
+                    break;
+            }
+
+            // These run after the switch, so Info and Detect always end up false and only Attack
+            // depends on the point type.
+            ButtonHints[BMBtnId.Info] = false;
+            ButtonHints[BMBtnId.Detect] = false;
+        }
+
+        public WorldPoint Wpoint;
+        public BuildingMenuParam MenuParam;
+        public Dictionary<BMBtnId, bool> ButtonHints = new Dictionary<BMBtnId, bool>();
+    }
+}

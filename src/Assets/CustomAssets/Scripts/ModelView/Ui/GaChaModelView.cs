@@ -1,0 +1,14 @@
+using Assets.CustomAssets.Scripts.Foundation.ModelView;
+
+namespace Assets.CustomAssets.Scripts.ModelView.Ui
+{
+    /// <summary>
+    /// Holds no data of its own beyond the base.
+    /// </summary>
+    public class GaChaModelView : WindowModelViewBase
+    {
+        public GaChaModelView()
+        {
+        }
+    }
+}

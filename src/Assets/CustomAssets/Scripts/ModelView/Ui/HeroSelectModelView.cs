@@ -1,0 +1,15 @@
+using Assets.CustomAssets.Scripts.Foundation.ModelView;
+
+namespace Assets.CustomAssets.Scripts.ModelView.Ui
+{
+    /// <summary>
+    /// Holds no data of its own beyond the base.
+    /// </summary>
+    public class HeroSelectModelView : WindowModelViewBase
+    {
+        public HeroSelectModelView()
+        {
+          
+        }
+    }
+}

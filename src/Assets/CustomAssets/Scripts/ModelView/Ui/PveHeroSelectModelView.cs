@@ -1,0 +1,15 @@
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Foundation.ModelView;
+using Assets.CustomAssets.Scripts.Model.Player;
+using Assets.CustomAssets.Scripts.Model.Skill;
+using Com.Albetro.Cod.Protocol;
+
+namespace Assets.CustomAssets.Scripts.ModelView.Ui
+{
+	/// <summary>
+	/// Hero selection window with no extra data beyond the window base.
+	/// </summary>
+	public class PveHeroSelectModelView : WindowModelViewBase
+	{
+	}
+}
