@@ -92,7 +92,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
     int hash = 1;
     // Only non-default fields feed the hash, matching WriteTo's skip rules. A message with Wood
     // and 0 hashes to the seed 1.
-    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.Wood) hash ^= Type.GetHashCode();
+    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) hash ^= Type.GetHashCode();
     if (Count != 0) hash ^= Count.GetHashCode();
     return hash;
   }
@@ -104,7 +104,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public void WriteTo(pb::CodedOutputStream output) {
-    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.Wood) {
+    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) {
       // Tag 8 is field 1 as a varint: (1 << 3) | 0.
       output.WriteRawTag(8);
       output.WriteEnum((int) Type);
@@ -120,7 +120,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public int CalculateSize() {
     int size = 0;
-    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.Wood) {
+    if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) {
       // The tag costs one byte because field numbers up to 15 fit in a single tag byte. This sum
       // must follow the same conditions as WriteTo, or length prefixes written by a parent message
       // go wrong.
@@ -138,7 +138,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
       return;
     }
     // Default values in other never overwrite. Merging cannot reset Type to Wood or Count to 0.
-    if (other.Type != global::Com.Albetro.Cod.Protocol.ResourceType.Wood) {
+    if (other.Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) {
       Type = other.Type;
     }
     if (other.Count != 0) {
