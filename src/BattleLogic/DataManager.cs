@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BattleLogic.Entities;
 using BattleLogic.Model;
-using UnityEngine;
 
 namespace BattleLogic
 {

@@ -50,7 +50,7 @@ namespace BattleLogic.AIComponents
         /// </summary>
         private Vector3 GetChargeTarget()
         {
-            if (_owner.Side == BattleSides.Red)
+            if (_owner.Side == BattleSide.Red)
             {
                 return new Vector3(520f, _owner.Position.y, _owner.Position.z);
             }

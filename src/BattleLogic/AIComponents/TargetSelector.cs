@@ -131,7 +131,7 @@ namespace BattleLogic.AIComponents
                 // The box runs 500 units forward along x, on the Red side toward larger x, and 30
                 // units either side in z. Only x and z are tested; y is ignored.
                 Rect bounds;
-                if (_owner.Side == BattleSides.Red)
+                if (_owner.Side == BattleSide.Red)
                 {
                     bounds = new Rect
                     {

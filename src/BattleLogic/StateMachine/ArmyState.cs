@@ -1,5 +1,3 @@
-using BattleLogic.Core;
-
 namespace BattleLogic.StateMachine
 {
     public abstract class ArmyStateBase : State<Entities.ArmyEntity>

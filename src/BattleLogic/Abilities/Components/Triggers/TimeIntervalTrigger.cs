@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace BattleLogic.Abilities.Components.Triggers
 {
     public class TimeIntervalTrigger : Trigger

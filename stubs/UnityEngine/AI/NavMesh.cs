@@ -1,0 +1,54 @@
+// Stand-in for the Unity engine: UnityEngine.AI (an agent walks in a straight line to its destination; paths are always complete).
+using System.Collections.Generic;
+
+namespace UnityEngine.AI
+{
+    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+    public sealed class NavMeshPath { public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid; public Vector3[] corners { get; internal set; } = new Vector3[0]; }
+
+    public static class NavMesh
+    {
+        public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
+        { path.status = NavMeshPathStatus.PathComplete; path.corners = new[] { sourcePosition, targetPosition }; return true; }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        static readonly List<NavMeshAgent> agents = new();
+        static NavMeshAgent() => EngineLoop.EngineUpdate += MoveAll;
+        public NavMeshAgent() => agents.Add(this);
+        [System.NonSerialized] Vector3 dest;
+        [System.NonSerialized] bool hasDest;
+        public float speed { get; set; } = 3.5f;
+        public float angularSpeed { get; set; } = 120;
+        public float stoppingDistance { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2;
+        public bool updateRotation { get; set; } = true;
+        public bool updatePosition { get; set; } = true;
+        public bool isStopped { get; set; }
+        public bool hasPath => hasDest;
+        public Vector3 velocity { get; set; }
+        public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
+        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path) => NavMesh.CalculatePath(transform.position, targetPosition, -1, path);
+        public bool SetPath(NavMeshPath path) { if (path.corners.Length > 0) SetDestination(path.corners[path.corners.Length - 1]); return true; }
+
+        static void MoveAll()
+        {
+            agents.RemoveAll(a => a.destroyed);
+            foreach (var a in agents.ToArray())
+            {
+                if (!a.hasDest || a.isStopped || !a.isActiveAndEnabled || !a.updatePosition) { if (a) a.velocity = Vector3.zero; continue; }
+                var to = a.dest - a.transform.position;
+                float dist = to.magnitude, step = a.speed * Time.deltaTime;
+                if (dist <= Mathf.Max(a.stoppingDistance, 1e-4f)) { a.velocity = Vector3.zero; continue; }
+                var dir = to / dist;
+                a.transform.position += dir * Mathf.Min(step, dist);
+                a.velocity = dir * a.speed;
+                if (a.updateRotation && (dir.x != 0 || dir.z != 0)) a.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.z));
+            }
+        }
+    }
+
+    public class NavMeshObstacle : Behaviour { }
+}
