@@ -1,10 +1,8 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using View.UiItem;
 using UnityEngine.UI;
 using UnityEngine;
 using UFramework;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Assets.CustomAssets.Scripts.Model.Home;
 using Assets.CustomAssets.Scripts.Model.Player;
 
 public class GuideAni : MonoBehaviour {

@@ -1,16 +1,11 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Log;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Assets.CustomAssets.Scripts.Model.Config;
 using Assets.CustomAssets.Scripts.Model.Gds;
-using Assets.CustomAssets.Scripts.Model.Hero;
-using Assets.CustomAssets.Scripts.Model.Home;
 using Assets.CustomAssets.Scripts.Model.Mail;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.Model.Pve;
-using Assets.CustomAssets.Scripts.Model.UnitInBattle;
 using Assets.CustomAssets.Scripts.Model.World;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Assets.CustomAssets.Scripts.View.World;
@@ -21,8 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using View.Anim;
-using View.Unit;
+using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
 
 
 /// <summary>

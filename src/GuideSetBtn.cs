@@ -1,7 +1,6 @@
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using View.UiItem;
 
 public class GuideSetBtn : MonoBehaviour
 {

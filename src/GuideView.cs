@@ -1,20 +1,12 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Assets.CustomAssets.Scripts.Model.Battle;
-using Assets.CustomAssets.Scripts.Model.Config;
-using Assets.CustomAssets.Scripts.Model.Hero;
-using Assets.CustomAssets.Scripts.Model.Office;
 using Assets.CustomAssets.Scripts.Model.Pve;
-using Assets.CustomAssets.Scripts.Model.UnitInBattle;
-using Assets.CustomAssets.Scripts.View.Unit.Npc;
+using Assets.CustomAssets.Scripts.View.UiManager;
 using Assets.CustomAssets.Scripts.View.World;
-using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using View.Anim;
-using View.Unit;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 

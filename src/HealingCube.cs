@@ -2,7 +2,6 @@ using System.Collections;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.View.ActorSystem;
 using Com.Albetro.Cod.Protocol;
 using DG.Tweening;
 using UFramework;

@@ -11,7 +11,6 @@ using UFramework;
 using Assets.CustomAssets.Scripts.View.Ui;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Assets.CustomAssets.Scripts.Foundation.UI.CustomUI;
 
 /// <summary>
 /// Hero detail card: fills its name, level, type icon, portrait and star range from the hero table,

@@ -1,5 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.Res;
-using Assets.CustomAssets.Scripts.Model.ModelData;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -144,15 +144,15 @@ public class ResourceUseView : Window<ResourceUseModelView>
             // For any other Param1, the resource values from an earlier fill are kept.
             switch (_currentItem.Param1)
             {
-                case (int)ResourceType.RtCan:
+                case (int)ResourceType.Can:
                     _currentresource = NoObjSingleton<PlayerData>.Instance.Can;
                     _currentmaxresource = NoObjSingleton<PlayerData>.Instance.CanMax;
                     break;
-                case (int)ResourceType.RtSteel:
+                case (int)ResourceType.Steel:
                     _currentresource = NoObjSingleton<PlayerData>.Instance.Steel;
                     _currentmaxresource = NoObjSingleton<PlayerData>.Instance.SteelMax;
                     break;
-                case (int)ResourceType.RtOil:
+                case (int)ResourceType.Oil:
                     _currentresource = NoObjSingleton<PlayerData>.Instance.Oil;
                     _currentmaxresource = NoObjSingleton<PlayerData>.Instance.OilMax;
                     break;

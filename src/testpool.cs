@@ -1,4 +1,5 @@
 using UnityEngine;
+using MarchType = Com.Albetro.Cod.Protocol.MarchType;
 using System.Collections;
 using PathologicalGames;
 using Assets.CustomAssets.Scripts.View.World;

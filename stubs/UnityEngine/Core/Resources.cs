@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             if (type == typeof(GameObject))
             {
-                var go = new GameObject(name) { asset = true };
+                var go = new GameObject(name, typeof(RectTransform)) { asset = true }; // a RectTransform fits UI windows and 3D code alike
                 GameObject.All.Remove(go);
                 return go;
             }

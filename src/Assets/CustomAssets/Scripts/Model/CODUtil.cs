@@ -1,13 +1,9 @@
 using System.Linq;
 using System;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Grid;
-using Assets.CustomAssets.Scripts.Foundation.LuaUtils;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.UI.Panels;
-using Assets.CustomAssets.Scripts.UI.Panels.MainMenu;
 using UnityEngine;
 using UFramework;
 using Com.Albetro.Cod.Protocol;

@@ -51,6 +51,8 @@ namespace Assets.CustomAssets.Scripts.Model
         /// 飞机
         /// </summary>
         Plane = 4,
+        // other spellings used by CODUtil
+        None = All, Mecha = Machine,
     }
 
     /// <summary>

@@ -1,19 +1,11 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.DebugUtils;
-using Assets.CustomAssets.Scripts.Foundation.LuaUtils;
-using Assets.CustomAssets.Scripts.Foundation.Network.Http;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Mail;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.UI.Panels;
 using Com.Albetro.Cod.Protocol;
-using LuaInterface;
 using UnityEngine;
 using Newtonsoft.Json;
-using Assets.CustomAssets.Scripts.VO;
-using Assets.CustomAssets.Scripts.Foundation.Platform;
-using Assets.CustomAssets.Scripts.UI.Panels.MainMenu;
 namespace Assets.CustomAssets.Scripts.Model
 {
     /// <summary>

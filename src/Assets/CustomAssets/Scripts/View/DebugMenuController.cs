@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.CustomAssets.Scripts.Foundation.Collect;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.DebugMenu;
 using Assets.CustomAssets.Scripts.Foundation.LoadingProgress;
@@ -9,10 +8,8 @@ using Assets.CustomAssets.Scripts.Model.Mail;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.View.DynamicTrain.Map;
 using Assets.CustomAssets.Scripts.View.Formation;
 using Assets.CustomAssets.Scripts.View.UiManager;
-using StateMachine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -61,7 +61,7 @@ namespace Assets.CustomAssets.Scripts.View
             // Cleared first because Add throws on a duplicate key; each condition type may appear
             // only once per scene.
             NoObjSingleton<BattleData>.Instance.MainMissionData.Clear();
-            for (int i = 0, max = pveSceneData.FullStarConditionType.Length; i < max; i++)
+            for (int i = 0, max = pveSceneData.FullStarConditionType.Count; i < max; i++)
             {
                 var targetInfo = new TargetInfo();
                 targetInfo.SetData(pveSceneData.FullStarConditionType[i]);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using Assets.CustomAssets.Scripts.Foundation.Res;
 using UnityEngine;
 using UnityEngine.UI;

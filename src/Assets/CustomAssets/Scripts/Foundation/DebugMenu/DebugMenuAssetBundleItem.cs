@@ -1,5 +1,5 @@
 using System.IO;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Assets.CustomAssets.Scripts.Foundation.DebugMenu

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.LoadingProgress;
+using Assets.CustomAssets.Scripts.View.Formation;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -118,7 +119,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.DebugMenu
 
         private void OnResetFirstLoginButton()
         {
-            PlayerPrefs.SetInt(LoadingSceneFirstPlayItem.IsFirstPlayGame, 0);
+            LoadingSceneFirstPlayItem.SetFirstPlay(true);
         }
 
         private void OnResetAccountButton()

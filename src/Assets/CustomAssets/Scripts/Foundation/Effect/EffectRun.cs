@@ -99,7 +99,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
 
             // With a skill the effect is placed at a fixed height of 2 over the unit; otherwise it
             // takes the unit's own height, and following keeps that height.
-            if (_efin.posTarget == PosTarget.sender)
+            if (_efin.posTarget == EffectTarget.me)
             {
                 if (ep._sender == null)
                 {
@@ -351,7 +351,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
             //跟随
             if (_efin.follow)
             {
-                if (_efin.posTarget == PosTarget.sender)
+                if (_efin.posTarget == EffectTarget.me)
                 {
                     if (_sender == null)
                     {

@@ -1,9 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.DataBase;
 using Assets.CustomAssets.Scripts.Foundation.TrackUtil;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
+using Assets.CustomAssets.Scripts.View.Ui;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.CustomAssets.Scripts.Foundation.DataBase;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

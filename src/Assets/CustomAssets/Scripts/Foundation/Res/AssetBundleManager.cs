@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using Newtonsoft.Json.Utilities;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using Assets.CustomAssets.Scripts.Foundation._3rdExt.GZip;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using UnityEngine;
 using ThreadPriority = System.Threading.ThreadPriority;
 

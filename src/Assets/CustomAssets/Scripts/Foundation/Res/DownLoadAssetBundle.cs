@@ -7,12 +7,11 @@ using System.Security.Cryptography;
 using System.Threading;
 using Assets.CustomAssets.Scripts.Foundation._3rdExt.GZip;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using Assets.CustomAssets.Scripts.Foundation.GameFramework.Event;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend.Events;
 using Assets.CustomAssets.Scripts.Foundation.Network;
-using Assets.CustomAssets.Scripts.Foundation.Res.Behavior;
 using Assets.CustomAssets.Scripts.Foundation.TrackUtil;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.Foundation.Res

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading;
 using Assets.CustomAssets.Scripts.Foundation._3rdExt.GZip;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Common.Consts;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using Assets.CustomAssets.Scripts.Foundation.GameFramework.Event;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend.Events;

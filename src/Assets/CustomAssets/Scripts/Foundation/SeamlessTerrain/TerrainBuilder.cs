@@ -60,7 +60,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.SeamlessTerrain
         // 获取屏幕中心到平面的地理位置
         private Vector3 GetViewCenter()
         {
-            Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0.0f));
+            Ray ray = UnityEngine.Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0.0f));
             Plane plane = new Plane(new Vector3(0, 1, 0), new Vector3(0, 0, 0));
 
             float distance;

@@ -108,7 +108,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
         }
 
 
-        public void SetCamera(Camera targetCamera)
+        public void SetCamera(UnityEngine.Camera targetCamera)
         {
             // Reuses the camera's AudioListener, adding one only if the camera has none.
             CamerAudioListenerListener = targetCamera.gameObject.GetComponent<AudioListener>();
@@ -156,9 +156,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
             // music request is dropped.
             if (null == CamerAudioListenerListener)
             {
-                if (null != GetComponent<Camera>())
+                if (null != GetComponent<UnityEngine.Camera>())
                 {
-                    SetCamera(GetComponent<Camera>());
+                    SetCamera(GetComponent<UnityEngine.Camera>());
                 }
                 if (null == CamerAudioListenerListener)
                 {

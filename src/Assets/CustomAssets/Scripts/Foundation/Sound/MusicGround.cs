@@ -9,6 +9,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
         /// 无背景
         /// </summary>
         NO = 0,
+        M_Null = NO,
         /// <summary>
         /// 游戏开场
         /// </summary>

@@ -16,7 +16,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
         {
             // The stored value 0 means on. A missing key also returns 0, so sound defaults to on.
             GetComponent<Toggle>().isOn = PlayerPrefs.GetInt("MusicSetting" + Sound) == 0 ? true : false;
-            if (Sound == SoundTypeContral.BgMusic)
+            if (Sound == SoundTypeContral.music)
             {
                 Singleton<SoundData>.Instance.BgMusic = GetComponent<Toggle>().isOn;
             }
@@ -32,7 +32,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
         /// </summary>
         public void setSound()
         {
-            if (Sound == SoundTypeContral.BgMusic)
+            if (Sound == SoundTypeContral.music)
             {
                 Singleton<SoundData>.Instance.BgMusic = GetComponent<Toggle>().isOn;
                 // On is stored as 0, the reverse of the usual bool mapping, to match the read in

@@ -2,8 +2,9 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.CustomAssets.Scripts.Foundation.Res.LoadingAssetBundle;
+using static Assets.CustomAssets.Scripts.Foundation.Res.LoadingAssetBundle;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
+using Assets.CustomAssets.Scripts.View.Ui;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -24,7 +24,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
         /// even under another canvas.
         /// </summary>
         private static Canvas _canvas;
-        private Camera _camera;
+        private UnityEngine.Camera _camera;
 
         public void Start()
         {
@@ -35,7 +35,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
 
             // If this object has no Camera the null is passed on, which the conversion treats as
             // an overlay canvas.
-            _camera = GetComponent<Camera>();
+            _camera = GetComponent<UnityEngine.Camera>();
             _alphaGroup = GetComponent<CanvasGroup>();
             LvText.text = string.Empty;
         }

@@ -59,7 +59,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
 
         protected void Awake()
         {
-            Srect = GetComponent<ScrollRect>();
+            Srect = GetComponent<UnityEngine.UI.ScrollRect>();
         }
 
         private void ListPageValueInit()

@@ -9,7 +9,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
     {
         public GameObject Target;
         public Vector3 Offset;
-        public Camera FollowCamera;
+        public UnityEngine.Camera FollowCamera;
         public string uiViewName;
     }
 }

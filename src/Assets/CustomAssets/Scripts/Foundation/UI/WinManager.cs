@@ -1,10 +1,7 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.Res;
-using Assets.CustomAssets.Scripts.Foundation.Singleton;
 using Assets.CustomAssets.Scripts.Foundation.StateMachine;
-using Assets.CustomAssets.Scripts.Foundation.UI.DIY;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Logic.UI.Menu;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -53,8 +53,9 @@ namespace Assets.CustomAssets.Scripts.Model.Account
             }
             postData.AddField("sig", finalSig);
 
-            // Debug builds go to the debug endpoint and release builds to the release one.
-            string url = UnityEngine.Debug.isDebugBuild ? DebugGmUrl : ReleaseGmRrl;
+            // Debug builds go to the debug endpoint and release builds to the release one, unless
+            // the "GmPlatformUrl" setting names another address.
+            string url = PlayerPrefs.GetString("GmPlatformUrl", UnityEngine.Debug.isDebugBuild ? DebugGmUrl : ReleaseGmRrl);
             UnityNet.PostRequest(url, postData, GetResourceListOk, GetResourceListError);
         }
 

@@ -69,10 +69,9 @@ namespace Assets.CustomAssets.Scripts.Model.Gds
 
         public byte[] ReadDataConfig(string fileName)
         {
-            // Matches by name prefix and takes the first hit, so a name such as "formation" can
-            // also match "formationlist" depending on list order. First throws when nothing
-            // matches.
-            var textAsset = GdsTextAssets.First(asset => asset.name.StartsWith(fileName));
+            // Matches the whole name: a prefix match let "formation" pick "formationlist".
+            // First throws when nothing matches.
+            var textAsset = GdsTextAssets.First(asset => asset.name == fileName);
             return textAsset.bytes;
         }
 

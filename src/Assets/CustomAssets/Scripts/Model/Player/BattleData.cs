@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Camera.DrawMapFromCamera;
+using static Assets.CustomAssets.Scripts.Foundation.Camera.DrawMapFromCamera;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Com.Albetro.Cod.Protocol;
 using UFramework;

@@ -10,7 +10,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UFramework;
 using UnityEngine;
-using Building = Assets.CustomAssets.Scripts.UI.UIHome.Building;
 using Region = UFramework.Region;
 using TileCoordinate = Com.Albetro.Cod.Protocol.TileCoordinate;
 namespace Assets.CustomAssets.Scripts.Model.Player

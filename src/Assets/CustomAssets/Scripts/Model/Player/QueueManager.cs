@@ -3,7 +3,7 @@ using Com.Albetro.Cod.Protocol;
 using System;
 using System.Collections.Generic;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
-using Com.Albetro.Cod.Protocol.CmdWrapper.Types;
+using static Com.Albetro.Cod.Protocol.CmdWrapper.Types;
 
 namespace Assets.CustomAssets.Scripts.Model.Player
 {

@@ -4,6 +4,7 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.Res;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
 using UFramework;
+using Assets.CustomAssets.Scripts.View.Ui;
 
 namespace Assets.CustomAssets.Scripts.Model.Pve
 {

@@ -4,16 +4,14 @@ using Assets.CustomAssets.Scripts.Foundation.Res;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.Model.Utils;
 using Assets.CustomAssets.Scripts.Model.World;
-using TextureRT;
 using UnityEngine;
 using Com.Albetro.Cod.Protocol;
 using UFramework;
 
 namespace Assets.CustomAssets.Scripts.Model.World
 {
-    using MarchState = Com.Albetro.Cod.Protocol.MarchState;
+    using MarchState = Com.Albetro.Cod.Protocol.QueueInfo.Types.MarchQueueMsg.Types.MarchState;
 
     /// <summary>
     /// One march on the world map, holding its tile ends and their world positions.

@@ -1,15 +1,11 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;
-using Assets.CustomAssets.Scripts.ModelView.Start;
 using Random = UnityEngine.Random;
 using Assets.CustomAssets.Scripts.View.Ui;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
-using Assets.CustomAssets.Scripts.Foundation.Event;
-using Assets.CustomAssets.Scripts.Model.Fumen;
-using Assets.CustomAssets.Scripts.Model.TdLog;
 using Assets.CustomAssets.Scripts.Model.Player;
 using System;
 using Assets.CustomAssets.Scripts.Foundation.Res;

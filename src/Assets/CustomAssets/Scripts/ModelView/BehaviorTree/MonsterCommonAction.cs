@@ -1,6 +1,7 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 using UnityEngine;
 namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 {

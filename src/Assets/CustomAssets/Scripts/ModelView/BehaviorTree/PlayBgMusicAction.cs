@@ -1,4 +1,3 @@
-using Assets.CustomAssets.Scripts.Foundation.Common.ResourcesManager;
 using Assets.CustomAssets.Scripts.Foundation.Sound;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;

@@ -3,7 +3,6 @@ using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;
 using System.Linq;
-using UnityEngine.Serialization;
 
 namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 {

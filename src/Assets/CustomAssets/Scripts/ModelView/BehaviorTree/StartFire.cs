@@ -1,5 +1,4 @@
 using System;
-using Assets.CustomAssets.Scripts.Model.FriendTest;
 using Assets.CustomAssets.Scripts.ModelView.Bullet;
 using Assets.CustomAssets.Scripts.ModelView.PVEModelView;
 using BehaviorDesigner.Runtime.Tasks;

@@ -1,4 +1,3 @@
-using Assets.CustomAssets.Scripts.Model.FriendTest;
 using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Bullet

@@ -11,6 +11,11 @@ namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
         public static Action<Mission> TargetCompleteEvent;
         public static Action<Mission> TargetFailedEvent;
 
+        /// <summary>
+        /// Set once the mission's target is reached.
+        /// </summary>
+        public bool Reached { get; set; }
+
         public Mission()
         {
         }

@@ -1,6 +1,5 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.ModelView.Hero;
-using ProtectedLand.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

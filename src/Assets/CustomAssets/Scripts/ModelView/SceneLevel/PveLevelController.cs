@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Com.Albetro.Cod.Protocol;
+using HeroList = UFramework.HeroList;
 
 namespace Assets.CustomAssets.Scripts.ModelView.SceneLevel
 {

@@ -1,4 +1,3 @@
-using Assets.CustomAssets.Scripts.Model.Soldier;
 using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.ModelView.UAV {

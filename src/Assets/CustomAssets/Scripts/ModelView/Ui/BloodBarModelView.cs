@@ -92,6 +92,16 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui {
         }
 
         /// <summary>
+        /// The same for a destructible building, whose health comes from its Health component.
+        /// </summary>
+        public void SetData(DestructibleBuildingModelView building) {
+            Hp = building.Hp;
+            MaxHp = (int)building.MaxHealth;
+            DestructibleBuildingModelView = building;
+            TargetTransform = building.transform;
+        }
+
+        /// <summary>
         /// There is no unhide here; HideFlag stays true until set directly.
         /// </summary>
         public void Hide() {

@@ -1,7 +1,6 @@
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 using System;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Ui

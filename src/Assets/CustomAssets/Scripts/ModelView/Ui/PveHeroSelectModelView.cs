@@ -1,7 +1,6 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.Model.Skill;
 using Com.Albetro.Cod.Protocol;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Ui

@@ -1,7 +1,6 @@
 using System;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using ExitGames.Client.Photon;
 using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Ui

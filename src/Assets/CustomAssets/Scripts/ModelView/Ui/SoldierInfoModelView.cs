@@ -1,7 +1,6 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using Assets.CustomAssets.Scripts.Model;
-using Assets.CustomAssets.Scripts.Model.Arms;
 using Assets.CustomAssets.Scripts.Model.Player;
 
 using Com.Albetro.Cod.Protocol;

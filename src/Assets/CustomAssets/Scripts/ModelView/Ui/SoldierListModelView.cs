@@ -1,6 +1,5 @@
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using UFramework;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Ui
 {

@@ -1,6 +1,5 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
-using Assets.CustomAssets.Scripts.Model.Arms;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Com.Albetro.Cod.Protocol;

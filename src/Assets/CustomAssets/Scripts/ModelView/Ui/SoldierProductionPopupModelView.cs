@@ -1,5 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
-using ModuleCommon;
 using UFramework;
 namespace Assets.CustomAssets.Scripts.ModelView.Ui
 {	

@@ -1,6 +1,5 @@
 using Assets.CustomAssets.Scripts.ModelView.PVEModelView;
 using Assets.CustomAssets.Scripts.Model;
-using Assets.CustomAssets.Scripts.Control;
 using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Weapon

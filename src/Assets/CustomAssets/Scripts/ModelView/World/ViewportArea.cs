@@ -6,6 +6,8 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.World;
+using Assets.CustomAssets.Scripts.Model.Gds;
+using Assets.CustomAssets.Scripts.Model.Player;
 
 namespace Assets.CustomAssets.Scripts.ModelView.World
 {
@@ -32,6 +34,16 @@ namespace Assets.CustomAssets.Scripts.ModelView.World
         public Dictionary<TileCoordinate, WorldPoint> PointsData;
 
         public static System.Action ViewportDataChanged;
+
+        public int Width
+        {
+            get { return XRange; }
+        }
+
+        public int Height
+        {
+            get { return ZRange; }
+        }
 
         private void Awake()
         {
@@ -269,6 +281,33 @@ namespace Assets.CustomAssets.Scripts.ModelView.World
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// The monster of the given level in view that is closest to the player's city; false
+        /// (and the player's coordinate) when there is none.
+        /// </summary>
+        public bool GetNearestMonster(int level, out TileCoordinate coord)
+        {
+            TileCoordinate home = NoObjSingleton<PlayerData>.Instance.Coord;
+            coord = home;
+            int best = int.MaxValue;
+            var gds = Singleton<GdsManager>.Instance.GetGds<GdsEnemySet>();
+            foreach (var point in PointsData.Values)
+            {
+                if (point.Type != WorldPointType.Monster || point.MarkDel || point.MonsterData == null)
+                    continue;
+                var monster = gds.GetItemById(point.MonsterData.MonsterId);
+                if (monster == null || monster.Level != level)
+                    continue;
+                int dx = point.Coord.X - home.X, dz = point.Coord.Z - home.Z;
+                if (dx * dx + dz * dz < best)
+                {
+                    best = dx * dx + dz * dz;
+                    coord = point.Coord;
+                }
+            }
+            return best != int.MaxValue;
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Assets.CustomAssets.Scripts.Model.World;
 using Com.Albetro.Cod.Protocol;
 using UnityEngine;
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
+using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
 
 namespace Assets.CustomAssets.Scripts.ModelView.World
 {

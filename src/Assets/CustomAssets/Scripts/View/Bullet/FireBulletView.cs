@@ -1,5 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Foundation.Timer;
 using Assets.CustomAssets.Scripts.View.Ui;
 using UnityEngine;
 

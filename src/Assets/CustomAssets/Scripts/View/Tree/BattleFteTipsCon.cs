@@ -1,5 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Model.Config;
 using Assets.CustomAssets.Scripts.View.Ui;
 using BehaviorDesigner.Runtime.Tasks;
 

@@ -1,6 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
-using Assets.CustomAssets.Scripts.Model.CODEnum;
-using Assets.CustomAssets.Scripts.Model.Support;
 using Assets.CustomAssets.Scripts.View.Effect;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Assets.CustomAssets.Scripts.View.World;

@@ -7,6 +7,7 @@ using Assets.CustomAssets.Scripts.View.UiManager;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using UFramework;
 
 namespace Assets.CustomAssets.Scripts.View.Ui
 {

@@ -230,7 +230,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 			card.Name.text = LangUtil.GetString(mission.Name);
 			card.SelectBack.gameObject.SetActive(false);
 			card.ClearImg.SetActive(state.Finished);
-			card.StarLayoutByNumber(state.ChallengeList.FindAll(x => x.Finished).Count);
+			card.StarLayoutByNumber(state.ChallengeList.FindAll(x => x.Finished).Count, state.ChallengeList.Count);
 			card.Lock.gameObject.SetActive(locked);
 			card.BlackCover.gameObject.SetActive(locked);
 			var missionIcon =

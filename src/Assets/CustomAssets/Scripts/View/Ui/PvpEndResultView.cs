@@ -59,7 +59,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             CODWindowManager.Instance.CloseWindow(UiViewEnum.PvpHudView);
             Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PvpPlaybackComplete);
             SoundManager.PlayBgAudio("world_BGM02", 0.5f);
-            SoundManager.SetBgmVolume(1); 
+            SoundManager.SetBgmVolume(1f, 0f); 
             Close();
         }
 

@@ -18,7 +18,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
-using PlayerTask = Assets.CustomAssets.Scripts.Foundation.Utils.Task;
 using Random = UnityEngine.Random;
 
 					

@@ -4,8 +4,6 @@ using Assets.CustomAssets.Scripts.Foundation.Sound;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
 using Assets.CustomAssets.Scripts.View.Effect;
-using Assets.CustomAssets.Scripts.View.Formation.Recorder;
-using Assets.CustomAssets.Scripts.View.Formation.UI;
 using Assets.CustomAssets.Scripts.View.PvpBattle;
 using Assets.CustomAssets.Scripts.View.PvpBattle.Entities;
 using Assets.CustomAssets.Scripts.View.UiManager;
@@ -46,7 +44,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui {
         /// </summary>
         protected void Start() {
             int TeamSize = 0, EnemySize = 0;
-            foreach (var a in BattleLogic.BattleManager.Instance.AliveTroops) {
+            foreach (var a in ModelView.BattleService.BattleManager.AliveTroops) {
                 if (a.Value.Side == BattleSide.Red) {
                     TeamSize += a.Value.Data.Size;
                 } else {
@@ -58,8 +56,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui {
             TeamBar.value = TeamSize;
             EnemyBar.maxValue = EnemySize;
             EnemyBar.value = EnemySize;
-            TeamName.text = BattleLogic.BattleManager.Instance.RedPlayer.PlayerName;
-            EnemyName.text = BattleLogic.BattleManager.Instance.BluePlayer.PlayerName;
+            TeamName.text = ModelView.BattleService.BattleManager.RedPlayer.PlayerName;
+            EnemyName.text = ModelView.BattleService.BattleManager.BluePlayer.PlayerName;
             PauseBtn.onClick.AddListener(OnPauseClick);
             ResumeBtn.onClick.AddListener(OnResumeClick);
             SpeedBtn.onClick.AddListener(OnSpeedClick);
@@ -136,7 +134,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui {
         /// </summary>
         private void OnOverClick() {
             CODWindowManager.Instance.CloseWindow(UiViewEnum.PvpHudView);
-            SceneRoot<World.WorldMapSceneRoot>.SetRootActive(true);
+            SceneRoot<View.World.WorldMapSceneRoot>.SetRootActive(true);
             SceneLoadManager.Instance.UnLoadSceneAsync("PVPScene");
             SoundManager.PlayBgAudio("world_BGM02", 0.5f);
             SoundManager.SetBgmVolume(1.0f, 0.0f);

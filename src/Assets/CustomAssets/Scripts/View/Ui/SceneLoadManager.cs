@@ -3,6 +3,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui
     using Foundation;
     using Foundation.Common;
     using Foundation.Sound;
+    using Foundation.Utils;
+    using View.World;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -26,6 +28,30 @@ namespace Assets.CustomAssets.Scripts.View.Ui
         }
 
         public static Action<string> SceneLoadComplete;
+
+        /// <summary>
+        /// Raised with the scene name once a LoadScene or ReLoadScene has finished.
+        /// </summary>
+        public static Action<string> LoadSceneCompleteAction;
+
+        private const string WorldMapSceneName = "WorldMapScene";
+
+        /// <summary>
+        /// The scene each state leaves (null: none, "": the active one) and the scene it opens. PVP
+        /// playback and formation open over the world map, which stays loaded with its root hidden.
+        /// </summary>
+        private static readonly Dictionary<SceneStateEnum, string[]> StateScenes = new Dictionary<SceneStateEnum, string[]>
+        {
+            { SceneStateEnum.LoadPrePve, new[] { null, "PVEScenes_art02" } },
+            { SceneStateEnum.LoadWorldMap, new[] { null, WorldMapSceneName } },
+            { SceneStateEnum.PrePveComplete, new[] { "", WorldMapSceneName } },
+            { SceneStateEnum.PveEnter, new[] { WorldMapSceneName, "PVEScenes_art02" } },
+            { SceneStateEnum.PveComplete, new[] { "", WorldMapSceneName } },
+            { SceneStateEnum.PvpPlaybackEnter, new[] { null, "PVPScene" } },
+            { SceneStateEnum.PvpPlaybackComplete, new[] { "PVPScene", WorldMapSceneName } },
+            { SceneStateEnum.PvpFormationEnter, new[] { null, "FormationScene" } },
+            { SceneStateEnum.PvpFormationComplete, new[] { "FormationScene", WorldMapSceneName } },
+        };
 
         public void Awake()
         {
@@ -53,9 +79,96 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             SceneManager.UnloadSceneAsync(sceneName);
         }
 
+        /// <summary>
+        /// Leaves and opens the scenes the state names; a non-empty sceneName replaces the scene it
+        /// opens. Scenes load additively, so this manager's own scene stays.
+        /// </summary>
+        public void LoadScene(SceneStateEnum state, Action<string> loadComplete = null, string sceneName = null)
+        {
+            string[] scenes;
+            if (!StateScenes.TryGetValue(state, out scenes))
+            {
+                Debug.LogError("no scenes for state " + state);
+                return;
+            }
+            var leave = scenes[0] == string.Empty ? SceneManager.GetActiveScene().name : scenes[0];
+            var enter = string.IsNullOrEmpty(sceneName) ? scenes[1] : sceneName;
+            StartCoroutine(ChangeSceneCoroutine(leave, enter, false, loadComplete));
+        }
+
+        public void LoadScene(SceneStateEnum state, string sceneName, Action<string> loadComplete)
+        {
+            LoadScene(state, loadComplete, sceneName);
+        }
+
+        /// <summary>
+        /// Unloads the scene if it is loaded and loads it again.
+        /// </summary>
+        public void ReLoadScene(string sceneName, Action<string> loadComplete = null)
+        {
+            StartCoroutine(ChangeSceneCoroutine(sceneName, sceneName, true, loadComplete));
+        }
+
+        /// <summary>
+        /// Shows or hides the loading screen that covers a scene change.
+        /// </summary>
+        public void SetMask(bool active)
+        {
+            if (SceneLoad != null)
+            {
+                SceneLoad.SetActive(active);
+            }
+        }
+
+        private IEnumerator ChangeSceneCoroutine(string leave, string enter, bool reload, Action<string> loadComplete)
+        {
+            SetMask(true);
+            if (!string.IsNullOrEmpty(leave) && (reload || leave != enter) && SceneManager.GetSceneByName(leave).isLoaded)
+            {
+                AsyncOperation unload = SceneManager.UnloadSceneAsync(leave);
+                while (unload != null && !unload.isDone)
+                {
+                    yield return null;
+                }
+            }
+            bool toWorldMap = enter == WorldMapSceneName;
+            if (leave == null && !toWorldMap)
+            {
+                SetWorldMapRootActive(false);
+            }
+            Action<string> complete = name =>
+            {
+                if (toWorldMap)
+                {
+                    SetWorldMapRootActive(true);
+                }
+                loadComplete.SafePostEvent(name);
+                LoadSceneCompleteAction.SafePostEvent(name);
+            };
+            if (SceneManager.GetSceneByName(enter).isLoaded)
+            {
+                // Already loaded (the world map under PVP playback or formation): only made active.
+                SceneManager.SetActiveScene(SceneManager.GetSceneByName(enter));
+                SetMask(false);
+                complete(enter);
+            }
+            else
+            {
+                LoadSceneAsync(enter, complete, LoadSceneMode.Additive);
+            }
+        }
+
+        private static void SetWorldMapRootActive(bool active)
+        {
+            if (FindObjectOfType<WorldMapSceneRoot>() != null)
+            {
+                SceneRoot<WorldMapSceneRoot>.SetRootActive(active);
+            }
+        }
+
         private IEnumerator LoadSceneCoroutine(string sceneName, LoadSceneMode mode, Action<string> loadComplete)
         {
-            SceneLoad.SetActive(true);
+            SetMask(true);
 
             AsyncOperation result = SceneManager.LoadSceneAsync(sceneName, mode);
 
@@ -82,7 +195,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
                 // loading screen is hidden.
                 loadComplete.SafePostEvent(sceneName);
             }
-            SceneLoad.SetActive(false);
+            SetMask(false);
             PlaySceneBgMusic(sceneName);
             SceneLoadComplete.SafePostEvent(sceneName);
         }
@@ -97,7 +210,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             }
             // Volume is reset to full even for scenes with no track listed above, where the
             // current music keeps playing.
-            SoundManager.SetBgmVolume(1f);
+            SoundManager.SetBgmVolume(1f, 0f);
         }
     }
 }

@@ -1,6 +1,4 @@
 using Assets.CustomAssets.Scripts.Foundation.Res;
-using Assets.CustomAssets.Scripts.Model.CSVData;
-using Assets.CustomAssets.Scripts.Model.ModelData;
 using Assets.CustomAssets.Scripts.Model.Player;
 using UnityEngine;
 using UnityEngine.UI;

@@ -192,7 +192,7 @@ namespace Assets.CustomAssets.Scripts.View.World
             if (result)
             {
                 TileCoordinate coord = WorldMapHelper.GetCoordByPosition(intersectionPoint);
-                MapView.OnMoveViewport(coord);
+                MapView.OnMoveViewport(coord, false);
             }
         }
 

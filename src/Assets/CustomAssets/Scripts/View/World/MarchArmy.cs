@@ -9,6 +9,7 @@ using UnityEngine;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {
+    using MarchState = Com.Albetro.Cod.Protocol.QueueInfo.Types.MarchQueueMsg.Types.MarchState;
     /// <summary>
     /// Army model that walks a march route, placed by server time, and fires projectiles at the
     /// target once in attack range.
@@ -66,7 +67,7 @@ namespace Assets.CustomAssets.Scripts.View.World
             // From + 0.4 of the route.
             transform.position = info.From + v * (float) (curT - startT) / (float) (endT - startT);
             transform.forward = v;
-            if (info.State == MarchState.GoForth)
+            if (info.State == MarchState.GoOut)
             {
               
                 // Only tweens when still at least AttackFrom short of the target; the move stops
@@ -80,7 +81,7 @@ namespace Assets.CustomAssets.Scripts.View.World
                     
                 }
             }
-            else if (info.State == MarchState.Attacking)
+            else if (info.State == MarchState.MarchBattle)
             {
                 //到达战斗范围了
                 transform.position = info.To - v.normalized*AttackFrom;
@@ -138,7 +139,7 @@ namespace Assets.CustomAssets.Scripts.View.World
         {
             // 行军时间到期 避免暂时的客户端时钟与服务器时间不同导致的行军流程结束但界面还显示的情景
             var info = ModelView.MarchInfo;
-            if (info.State == MarchState.GoForth)
+            if (info.State == MarchState.GoOut)
             {
                 if (info.ActionType == MarchAction.Collect || info.ActionType == MarchAction.Station)
                 {
@@ -205,7 +206,7 @@ namespace Assets.CustomAssets.Scripts.View.World
 
         public bool IsAimed()
         {
-            return ModelView.MarchInfo.State == MarchState.Attacking;
+            return ModelView.MarchInfo.State == MarchState.MarchBattle;
         }
 
         protected override void Refresh(object dataChangedInfos = null)

@@ -5,6 +5,7 @@ using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.World;
 using Assets.CustomAssets.Scripts.Model.Player;
 using UnityEngine;
+using MarchType = Com.Albetro.Cod.Protocol.MarchType;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {
@@ -50,7 +51,7 @@ namespace Assets.CustomAssets.Scripts.View.World
                     var tex = Resources.Load<Texture2D>(TexPathPrefix + "asset_line_enemy");
                     _renderer.material.SetTexture("_MainTex", tex);
                 }
-            }else if (marchInfo.MType == MarchType.Own )
+            }else if (marchInfo.SponsorUid == PlayerData.Instance.Id)
             {
                 var tex = Resources.Load<Texture2D>(TexPathPrefix + "asset_line_own");
                 _renderer.material.SetTexture("_MainTex", tex);

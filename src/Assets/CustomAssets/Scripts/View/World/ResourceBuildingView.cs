@@ -2,6 +2,7 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Model.World;
 using Com.Albetro.Cod.Protocol;
 using UnityEngine;
+using WorldPoint = Assets.CustomAssets.Scripts.Model.World.WorldPoint;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {

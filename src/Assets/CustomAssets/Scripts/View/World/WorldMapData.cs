@@ -3,6 +3,7 @@ using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.World;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Com.Albetro.Cod.Protocol;
+using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {

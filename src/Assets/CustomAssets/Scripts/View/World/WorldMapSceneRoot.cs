@@ -4,7 +4,7 @@ using Assets.CustomAssets.Scripts.Foundation.TrackUtil;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {
-	public class WorldMapSceneRoot : SceneRoot
+	public class WorldMapSceneRoot : SceneRoot<WorldMapSceneRoot>
 	{
 		protected void Start()
 		{

@@ -6,10 +6,8 @@ using UnityEngine;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Model.World;
 using Assets.CustomAssets.Scripts.ModelView.World;
-using Assets.Fw.ModelView.GUI;
 using PathologicalGames;
 using Assets.CustomAssets.Scripts.ModelView;
-using Assets.CustomAssets.Scripts.Tools;
 
 namespace Assets.CustomAssets.Scripts.View.World
 {

@@ -6,16 +6,6 @@ using Com.Albetro.Cod.Protocol;
 
 namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 {
-	public enum NetWorkState
-	{
-		Start,
-		Connecting,
-		Connected,
-		Disconnected,
-		Error,
-		Timeout
-	}
-
 	public class PomeloClient : NoObjSingleton<PomeloClient>
 	{
 		/// <summary>
@@ -232,7 +222,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 			// The watcher thread is aborted so it cannot report Timeout after a deliberate
 			// disconnect.
 			if (_timeoutThread  != null)
-				this._timeoutThread.Abort ();
+				this._timeoutEvent.Set ();
 			// After this call the heartbeat service is null, so StartHeartBeatService needs
 			// another InitClient first.
 			Dispose ();

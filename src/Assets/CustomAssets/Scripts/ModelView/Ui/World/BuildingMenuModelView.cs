@@ -1,7 +1,5 @@
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.ModelView;
-using Assets.CustomAssets.Scripts.Model.Building;
-using Assets.CustomAssets.Scripts.Model.Config;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.Model.World;
@@ -10,6 +8,7 @@ using Com.Albetro.Cod.Protocol;
 
 using UFramework;
 using UnityEngine;
+using WorldPoint = Assets.CustomAssets.Scripts.Model.World.WorldPoint;
 
 namespace Assets.CustomAssets.Scripts.ModelView.Ui.World
 {

@@ -13,7 +13,6 @@ using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Assets.CustomAssets.Scripts.View.World;
-using Assets.CustomAssets.Scripts.ModelView.Ui.Common;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using UnityEngine.UI;

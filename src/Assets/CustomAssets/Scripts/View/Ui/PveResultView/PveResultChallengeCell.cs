@@ -5,7 +5,6 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.Res;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model;
-using Assets.CustomAssets.Scripts.Model.Battle;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using UnityEngine;
 using UnityEngine.UI;

@@ -9,9 +9,7 @@ using Assets.CustomAssets.Scripts.Foundation.TrackUtil;
 using System.Collections;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.GameScene.GameSceneModelView;
 using Com.Albetro.Cod.Protocol;
-using AssemblyCSharp;
 using Assets.CustomAssets.Scripts.Foundation.Sound;
 
 namespace Assets.CustomAssets.Scripts.View.Ui.PveResultView
@@ -403,7 +401,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.PveResultView
 
       // Switches back to the world music at half level and sets the music volume to full.
       SoundManager.PlayBgAudio("world_BGM02", 0.5f);
-      SoundManager.SetBgmVolume(1);
+      SoundManager.SetBgmVolume(1f, 0f);
     }
 
     private void ShowDefeat()

@@ -6,7 +6,7 @@ using Assets.CustomAssets.Scripts.Model.Gds;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Assets.CustomAssets.Scripts.View.Ui.PvpHudView
+namespace Assets.CustomAssets.Scripts.View.Ui.PvpHud
 {
     /// <summary>
     /// 英雄cell

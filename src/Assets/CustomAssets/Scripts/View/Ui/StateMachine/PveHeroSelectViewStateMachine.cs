@@ -3,8 +3,6 @@ using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
-using Assets.CustomAssets.Scripts.Model.Tutorial;
-using Assets.CustomAssets.Scripts.View.MainCity;
 using Assets.CustomAssets.Scripts.View.World;
 
 

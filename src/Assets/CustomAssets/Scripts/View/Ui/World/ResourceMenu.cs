@@ -11,6 +11,7 @@ using Com.Albetro.Cod.Protocol;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;
+using WorldPoint = Assets.CustomAssets.Scripts.Model.World.WorldPoint;
 
 namespace Assets.CustomAssets.Scripts.View.Ui.World
 {
@@ -105,7 +106,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.World
             ResourceField rf = null;
             // An unoccupied field has no ResData of its own, so its config comes from the map tile
             // type and defence shows as full.
-            if (wp.Type == WorldPoint.WorldPointType.ResField)
+            if (wp.Type == WorldPointType.Npc)
             {
                 Defence.value = 1;
                 DefenceVal.text = "100%";

@@ -1,0 +1,86 @@
+using System.Net;
+using Assets.CustomAssets.Scripts.Foundation.GameFramework.Event;
+using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend;
+using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend.Events;
+using Assets.CustomAssets.Scripts.Foundation.Res;
+using UnityEngine;
+using Xunit;
+using FrameworkGame = Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend.Game;
+
+namespace Game.Tests;
+
+[Collection("Foundation")]
+public class FoundationDownloadTests
+{
+    [Fact]
+    public void DownloadsAreWrittenAndReportedAndAMissingFileFails()
+    {
+        var port = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        port.Start();
+        var prefix = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}/";
+        port.Stop();
+        using var http = new HttpListener();
+        http.Prefixes.Add(prefix);
+        http.Start();
+        var content = Enumerable.Range(0, 200_000).Select(i => (byte)i).ToArray();
+        _ = Task.Run(async () =>
+        {
+            while (http.IsListening)
+            {
+                var context = await http.GetContextAsync();
+                if (context.Request.Url.AbsolutePath == "/gds.zip")
+                    await context.Response.OutputStream.WriteAsync(content);
+                else
+                    context.Response.StatusCode = 404;
+                context.Response.Close();
+            }
+        });
+
+        var folder = Path.Combine(Path.GetTempPath(), "foundation-download-" + Guid.NewGuid().ToString("N"));
+        var successes = new List<DownloadSuccessEventArgs>();
+        var failures = new List<DownloadFailureEventArgs>();
+        long lastLength = 0;
+        EventHandler<GameEventArgs> onSuccess = (s, e) => successes.Add((DownloadSuccessEventArgs)e);
+        EventHandler<GameEventArgs> onFailure = (s, e) => failures.Add((DownloadFailureEventArgs)e);
+        EventHandler<GameEventArgs> onUpdate = (s, e) => lastLength = Math.Max(lastLength, ((DownloadUpdateEventArgs)e).CurrentLength);
+        FrameworkGame.Event.RegisterHandler(EventId.DownloadSuccess, onSuccess);
+        FrameworkGame.Event.RegisterHandler(EventId.DownloadFailure, onFailure);
+        FrameworkGame.Event.RegisterHandler(EventId.DownloadUpdate, onUpdate);
+        try
+        {
+            int free = FrameworkGame.Download.FreeAgentCount;
+            int ok = FrameworkGame.Download.AddDownload(Path.Combine(folder, "gds", "gds.zip"), prefix + "gds.zip", ResourceUpdateType.Gds);
+            int missing = FrameworkGame.Download.AddDownload(Path.Combine(folder, "none.bin"), prefix + "none.bin", ResourceUpdateType.BackgroundAssetbundles);
+            EngineLoop.Step(0.02f);
+            Assert.Equal(free - 2, FrameworkGame.Download.FreeAgentCount);
+
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (successes.Count + failures.Count < 2 && DateTime.UtcNow < deadline)
+            {
+                EngineLoop.Step(0.02f);
+                Thread.Sleep(5);
+            }
+
+            var success = Assert.Single(successes);
+            Assert.Equal(ok, success.SerialId);
+            Assert.Equal(ResourceUpdateType.Gds, (ResourceUpdateType)success.UserData);
+            Assert.Equal(content, File.ReadAllBytes(success.DownloadPath));
+            Assert.Equal(content.Length, lastLength);
+            var failure = Assert.Single(failures);
+            Assert.Equal(missing, failure.SerialId);
+            Assert.Contains("404", failure.ErrorMessage);
+            Assert.False(File.Exists(failure.DownloadPath));
+
+            EngineLoop.Step(0.02f);
+            Assert.Equal(free, FrameworkGame.Download.FreeAgentCount);
+        }
+        finally
+        {
+            FrameworkGame.Event.UnregisterHandler(EventId.DownloadSuccess, onSuccess);
+            FrameworkGame.Event.UnregisterHandler(EventId.DownloadFailure, onFailure);
+            FrameworkGame.Event.UnregisterHandler(EventId.DownloadUpdate, onUpdate);
+            http.Stop();
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        }
+    }
+}
