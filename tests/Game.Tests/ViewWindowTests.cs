@@ -51,7 +51,6 @@ public class ViewWindowTests
     {
         var (manager, screen, _, mask) = Root();
         Preload(manager, UiViewEnum.Home);
-        Preload(manager, UiViewEnum.BackPackView);
 
         manager.Open(UiViewEnum.Home);
         Frames();
@@ -60,6 +59,7 @@ public class ViewWindowTests
         Assert.Same(screen.transform, home.transform.parent);
         Assert.True(mask.activeSelf);
 
+        // BackPackView's prefab is not there: the engine's blank placeholder stands for it.
         manager.Open(UiViewEnum.BackPackView);
         Frames();
         var backPack = manager.GetCurrentScreen();
