@@ -56,16 +56,25 @@ namespace GameServer
     {
         public static void Main(string[] args)
         {
-            var settings = Settings.Read(args);
+            Start(Settings.Read(args));
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>Starts the socket and HTTP sides and the clock on background threads (the tests start it in their process).</summary>
+        public static void Start(Settings settings)
+        {
             var game = new Game(Tables.Load(settings.DataDir), settings);
             new HttpServer(settings).Start();
             new SocketServer(game, settings.Port).Start();
             Console.WriteLine("game server: socket 127.0.0.1:" + settings.Port + ", http://127.0.0.1:" + settings.HttpPort + "/, files " + settings.FilesDir);
-            while (true)
+            new Thread(() =>
             {
-                Thread.Sleep(500);
-                game.Tick();
-            }
+                while (true)
+                {
+                    Thread.Sleep(500);
+                    game.Tick();
+                }
+            }) { IsBackground = true }.Start();
         }
     }
 }

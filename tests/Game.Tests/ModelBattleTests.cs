@@ -106,6 +106,7 @@ public class ModelBattleTests
         Assert.InRange(result.WinerLoss[0].Loss, 0, result.WinerLoss[0].Total - 1);
         Assert.Empty(resolver.AllBattleRequests);
         client.Disconnect();
+        Frames(1); // its Disconnected reaches the listeners now, not in a later test
     }
 
     [Fact]

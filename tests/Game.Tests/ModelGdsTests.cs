@@ -12,7 +12,7 @@ namespace Game.Tests;
 static class ModelTables
 {
     static GdsManager manager;
-    public static GdsManager Manager => manager ??= Load();
+    public static GdsManager Manager => manager ? manager : manager = Load(); // a new one when the start's clean-up destroyed it
 
     static GdsManager Load()
     {

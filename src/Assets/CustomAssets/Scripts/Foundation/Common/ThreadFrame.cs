@@ -54,11 +54,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
 
         protected void OnEnable()
         {
-            // A re-enable aborts the previous worker and drops all registrations before starting a
-            // new one.
+            // A re-enable ends the previous worker (its loop runs only while it is _thread) and drops
+            // all registrations before starting a new one.
             if (_thread != null)
             {
-                _thread.Abort();
                 lock (ActionList)
                 {
                     ActionList.Clear();
@@ -72,7 +71,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
         private static void ThreadUpdate()
         {
             RealTimeSinceStartUp = 0.0f;
-            while (true)
+            while (_thread == Thread.CurrentThread)
             {
                 //执行线程帧包含的方法
                 Action[] actions;

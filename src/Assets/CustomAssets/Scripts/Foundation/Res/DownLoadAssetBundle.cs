@@ -638,13 +638,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             if (resourceUpdateType == ResourceUpdateType.NecessaryAssetbundles)
             {
                 _waitForDecompressNecessaryList.Remove(filePath);
-                Singleton<LoadingAssetBundle>.Instance.AssetBundleItemDic[assetName].DownloadState = DownloadState.SuccessDownload;
+                Utility.ActionOnLateUpdate(assetName, o => Singleton<LoadingAssetBundle>.Instance.AssetBundleItemDic[(string)o].DownloadState = DownloadState.SuccessDownload);
             }
             
             if (resourceUpdateType == ResourceUpdateType.BackgroundAssetbundles)
             {
                 _waitForDecompressBackgroundList.Remove(filePath);
-                Singleton<LoadingAssetBundle>.Instance.AssetBundleItemDic[assetName].DownloadState = DownloadState.SuccessDownload;
+                Utility.ActionOnLateUpdate(assetName, o => Singleton<LoadingAssetBundle>.Instance.AssetBundleItemDic[(string)o].DownloadState = DownloadState.SuccessDownload);
             }
             }
         }

@@ -64,9 +64,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 
 		void GenerateSocket()
 		{
-			// Any previous socket is disconnected and closed before a new one replaces it.
+			// Any previous socket is closed before a new one replaces it (Disconnect would throw on one never connected).
 			if (_socket != null) {
-				this._socket.Disconnect(true);
 				this._socket.Close();
 				this._socket = null;
 			}

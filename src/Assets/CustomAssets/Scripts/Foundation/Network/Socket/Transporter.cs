@@ -173,7 +173,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 
 		/// <summary>
 		/// Shuts the socket down, which also ends the pending read. The socket is left open for
-		/// its owner, PomeloClient, which disconnects and closes it before making the next one.
+		/// its owner, PomeloClient, which closes it before making the next one.
 		/// </summary>
 		private void CloseSocket ()
 		{
