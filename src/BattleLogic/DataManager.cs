@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BattleLogic.Entities;
 using BattleLogic.Model;
+using UnityEngine;
 
 namespace BattleLogic
 {

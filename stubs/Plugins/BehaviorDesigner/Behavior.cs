@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace BehaviorDesigner.Runtime
 {
-    // No editor here: give a tree its tasks through Tasks/AddTask and its variables through SetVariable(Value).
+    // No editor here: give a tree its tasks through AddTask and its variables through SetVariableValue.
     // The tasks run in order: each task's OnAwake once when the tree starts, OnStart when it becomes current,
     // OnUpdate each frame until Success or Failure, then OnEnd and the next task (in the same frame).
     // The tree ends on the last success or on a failure. When the tree starts and whenever a variable is added,
@@ -14,7 +14,7 @@ namespace BehaviorDesigner.Runtime
     // variable of that Name; an unset one to the tree's variable of the field's own name, else a fresh variable.
     public abstract class Behavior : MonoBehaviour
     {
-        public readonly List<Task> Tasks = new();
+        internal readonly List<Task> Tasks = new();
         internal readonly VariableSet Variables = new();
         readonly HashSet<SharedVariable> fresh = new(ReferenceEqualityComparer.Instance);
         int current;
@@ -23,7 +23,6 @@ namespace BehaviorDesigner.Runtime
 
         public void AddTask(Task task) { Tasks.Add(task); if (running) Prepare(task); }
         public SharedVariable GetVariable(string name) => Variables.GetVariable(name);
-        public void SetVariable(string name, SharedVariable item) => Variables.SetVariable(name, item);
         public void SetVariableValue(string name, object value) => Variables.SetVariableValue(name, value);
 
         void Start()

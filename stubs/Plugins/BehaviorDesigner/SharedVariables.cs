@@ -43,10 +43,10 @@ namespace BehaviorDesigner.Runtime
     public class SharedInt : SharedVariable<int> { public static implicit operator SharedInt(int v) => new SharedInt { mValue = v }; }
     public class SharedFloat : SharedVariable<float> { public static implicit operator SharedFloat(float v) => new SharedFloat { mValue = v }; }
     public class SharedString : SharedVariable<string> { public static implicit operator SharedString(string v) => new SharedString { mValue = v }; }
-    public class SharedVector2 : SharedVariable<Vector2> { public static implicit operator SharedVector2(Vector2 v) => new SharedVector2 { mValue = v }; }
+    public class SharedVector2 : SharedVariable<Vector2> { }
     public class SharedVector3 : SharedVariable<Vector3> { public static implicit operator SharedVector3(Vector3 v) => new SharedVector3 { mValue = v }; }
-    public class SharedGameObject : SharedVariable<GameObject> { public static implicit operator SharedGameObject(GameObject v) => new SharedGameObject { mValue = v }; }
-    public class SharedTransform : SharedVariable<Transform> { public static implicit operator SharedTransform(Transform v) => new SharedTransform { mValue = v }; }
+    public class SharedGameObject : SharedVariable<GameObject> { }
+    public class SharedTransform : SharedVariable<Transform> { }
     public class SharedGameObjectList : SharedVariable<List<GameObject>> { public static implicit operator SharedGameObjectList(List<GameObject> v) => new SharedGameObjectList { mValue = v }; }
     public class SharedObject : SharedVariable<object> { }
 
@@ -72,7 +72,6 @@ namespace BehaviorDesigner.Runtime
         public static GlobalVariables Instance { get; } = new GlobalVariables();
         internal readonly VariableSet Variables = new();
         public SharedVariable GetVariable(string name) => Variables.GetVariable(name);
-        public void SetVariable(string name, SharedVariable item) => Variables.SetVariable(name, item);
         public void SetVariableValue(string name, object value) => Variables.SetVariableValue(name, value);
     }
 }

@@ -34,9 +34,9 @@ namespace BehaviorDesigner.Runtime.Tasks
     public abstract class Conditional : Task { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class TaskCategoryAttribute : Attribute { public readonly string Category; public TaskCategoryAttribute(string category) { Category = category; } }
+    public class TaskCategoryAttribute : Attribute { public TaskCategoryAttribute(string category) { } }
     [AttributeUsage(AttributeTargets.All)]
-    public class TooltipAttribute : Attribute { public readonly string Tooltip; public TooltipAttribute(string tooltip) { Tooltip = tooltip; } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)]
     public class RequiredFieldAttribute : Attribute { }
 }

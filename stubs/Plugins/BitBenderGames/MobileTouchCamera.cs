@@ -6,11 +6,7 @@ namespace BitBenderGames
 {
     public enum CameraAxes { XY, XZ }
 
-    public class PinchUpdateData
-    {
-        public Vector3 pinchCenter;
-        public float pinchDistance, pinchStartDistance, pinchAngleDelta;
-    }
+    public class PinchUpdateData { }
 
     // The engine stand-in reads no touches, so these events are not raised here.
     public class TouchInputController : MonoBehaviour

@@ -10,7 +10,7 @@ namespace DG.Tweening
     public delegate void TweenCallback();
     public enum Ease { Linear, OutQuad, InCubic }
     public enum PathType { Linear, CatmullRom }
-    public enum PathMode { Ignore, Full3D }
+    public enum PathMode { Full3D = 1 }
 
     // A tween takes its start value on its first frame, then sets getter..end by the eased fraction of elapsed/duration.
     public abstract class Tween

@@ -43,8 +43,7 @@ namespace HedgehogTeam.EasyTouch
 
 public class FingerTouch : MonoBehaviour
 {
-    public int fingerId;
-    public void InitTouch(int ind) => fingerId = ind;
+    public void InitTouch(int ind) { }
 }
 
 public class ETCJoystick : MonoBehaviour

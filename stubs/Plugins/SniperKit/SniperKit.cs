@@ -43,12 +43,11 @@ public class AS_BulletHiter : MonoBehaviour
     }
 }
 
-// Turns the view by aim input; Holdbreath sets how much the scope sways (0 while the breath is held).
+// Turns the view by aim input; the scope doesn't sway here, so Holdbreath has nothing to set.
 public class FPSController : MonoBehaviour
 {
     public float Sensitivity = 1;
     public float MinPitch = -60, MaxPitch = 60;
-    public float BreathNoise { get; private set; } = 1;
     float yaw, pitch;
 
     public void Aim(Vector2 delta)
@@ -58,7 +57,7 @@ public class FPSController : MonoBehaviour
         transform.localRotation = Quaternion.Euler(pitch, yaw, 0);
     }
 
-    public void Holdbreath(float noise) => BreathNoise = noise;
+    public void Holdbreath(float noise) { }
 }
 
 // One gun: fires a ray along its forward and tells the AS_BulletHiter it hits; busy for FireRate seconds after a shot.

@@ -36,22 +36,16 @@ namespace Opsive.ThirdPersonController
             foreach (var d in list.ToArray()) if (d is T t) yield return t;
         }
 
-        public static void RegisterEvent(string name, Action handler) => Add(null, name, handler);
         public static void RegisterEvent(object obj, string name, Action handler) => Add(obj, name, handler);
         public static void RegisterEvent<T1>(object obj, string name, Action<T1> handler) => Add(obj, name, handler);
-        public static void RegisterEvent<T1, T2>(object obj, string name, Action<T1, T2> handler) => Add(obj, name, handler);
         public static void RegisterEvent<T1, T2, T3>(object obj, string name, Action<T1, T2, T3> handler) => Add(obj, name, handler);
 
-        public static void UnregisterEvent(string name, Action handler) => Remove(null, name, handler);
         public static void UnregisterEvent(object obj, string name, Action handler) => Remove(obj, name, handler);
         public static void UnregisterEvent<T1>(object obj, string name, Action<T1> handler) => Remove(obj, name, handler);
-        public static void UnregisterEvent<T1, T2>(object obj, string name, Action<T1, T2> handler) => Remove(obj, name, handler);
         public static void UnregisterEvent<T1, T2, T3>(object obj, string name, Action<T1, T2, T3> handler) => Remove(obj, name, handler);
 
-        public static void ExecuteEvent(string name) { foreach (var h in Handlers<Action>(null, name)) h(); }
         public static void ExecuteEvent(object obj, string name) { foreach (var h in Handlers<Action>(obj, name)) h(); }
         public static void ExecuteEvent<T1>(object obj, string name, T1 a) { foreach (var h in Handlers<Action<T1>>(obj, name)) h(a); }
-        public static void ExecuteEvent<T1, T2>(object obj, string name, T1 a, T2 b) { foreach (var h in Handlers<Action<T1, T2>>(obj, name)) h(a, b); }
         public static void ExecuteEvent<T1, T2, T3>(object obj, string name, T1 a, T2 b, T3 c) { foreach (var h in Handlers<Action<T1, T2, T3>>(obj, name)) h(a, b, c); }
         public static void ExecuteEvent<T1, T2, T3, T4>(object obj, string name, T1 a, T2 b, T3 c, T4 d) { foreach (var h in Handlers<Action<T1, T2, T3, T4>>(obj, name)) h(a, b, c, d); }
     }

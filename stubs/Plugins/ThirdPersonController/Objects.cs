@@ -102,21 +102,18 @@ namespace Opsive.ThirdPersonController.Abilities
     public abstract class Ability : MonoBehaviour
     {
         protected GameObject m_GameObject;
-        protected Transform m_Transform;
         protected AnimatorMonitor m_AnimatorMonitor;
-        public bool IsActive { get; private set; }
 
         protected virtual void Awake()
         {
             m_GameObject = gameObject;
-            m_Transform = transform;
             m_AnimatorMonitor = GetComponent<AnimatorMonitor>();
         }
 
         public virtual string GetDestinationState(int layer) => string.Empty;
-        public void StartAbility() { if (!IsActive) { IsActive = true; AbilityStarted(); } }
+        // The controller starts abilities on the player's input, which doesn't arrive here.
         protected virtual void AbilityStarted() { }
-        public void StopAbility() => IsActive = false;
+        public void StopAbility() { }
     }
 }
 

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.AI (an agent walks in a straight line to its destination; paths are always complete).
-using System.Collections.Generic;
+// Stand-in for the Unity engine: UnityEngine.AI (plain holders: an agent keeps its destination and settings, paths are straight and complete).
 
 namespace UnityEngine.AI
 {
@@ -14,9 +13,6 @@ namespace UnityEngine.AI
 
     public class NavMeshAgent : Behaviour
     {
-        static readonly List<NavMeshAgent> agents = new();
-        static NavMeshAgent() => EngineLoop.EngineUpdate += MoveAll;
-        public NavMeshAgent() => agents.Add(this);
         [System.NonSerialized] Vector3 dest;
         [System.NonSerialized] bool hasDest;
         public float speed { get; set; } = 3.5f;
@@ -32,22 +28,6 @@ namespace UnityEngine.AI
         public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path) => NavMesh.CalculatePath(transform.position, targetPosition, -1, path);
         public bool SetPath(NavMeshPath path) { if (path.corners.Length > 0) SetDestination(path.corners[path.corners.Length - 1]); return true; }
-
-        static void MoveAll()
-        {
-            agents.RemoveAll(a => a.destroyed);
-            foreach (var a in agents.ToArray())
-            {
-                if (!a.hasDest || a.isStopped || !a.isActiveAndEnabled || !a.updatePosition) { if (a) a.velocity = Vector3.zero; continue; }
-                var to = a.dest - a.transform.position;
-                float dist = to.magnitude, step = a.speed * Time.deltaTime;
-                if (dist <= Mathf.Max(a.stoppingDistance, 1e-4f)) { a.velocity = Vector3.zero; continue; }
-                var dir = to / dist;
-                a.transform.position += dir * Mathf.Min(step, dist);
-                a.velocity = dir * a.speed;
-                if (a.updateRotation && (dir.x != 0 || dir.z != 0)) a.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.z));
-            }
-        }
     }
 
     public class NavMeshObstacle : Behaviour { }

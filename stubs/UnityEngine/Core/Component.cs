@@ -16,16 +16,10 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public Component GetComponentInParent(Type type) => go.GetComponentInParent(type);
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, parameter, options);
 
         internal override void OnDestroyNow()
         {
@@ -93,9 +87,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => EngineLoop.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
     }
 
     // Message methods (Awake, Update, ...) found by reflection, private and inherited ones included, cached per type.

@@ -17,7 +17,6 @@ namespace UnityEngine
         static readonly List<Action> endOfFrame = new();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static double lastStep;
-        internal static event Action EngineUpdate;
 
         public static void Step()
         {
@@ -40,7 +39,6 @@ namespace UnityEngine
                 Time.EndFixed();
             }
             Each(snapshot, "Update");
-            EngineUpdate?.Invoke();
             RunInvokes();
             RunCoroutines(false);
             Each(snapshot, "LateUpdate");
@@ -71,8 +69,7 @@ namespace UnityEngine
 
         // ---- Invoke / InvokeRepeating ----
         internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate) => invokes.Add((mb, name, Time.time + time, rate));
-        internal static void CancelInvoke(MonoBehaviour mb, string name) => invokes.RemoveAll(i => i.mb == mb && (name == null || i.name == name));
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => i.mb == mb && (name == null || i.name == name));
+        internal static void CancelInvoke(MonoBehaviour mb, string name) => invokes.RemoveAll(i => i.mb == mb && i.name == name);
         static void RunInvokes()
         {
             foreach (var inv in invokes.ToArray())
@@ -105,7 +102,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static float fixedTime { get; private set; }
@@ -113,18 +109,17 @@ namespace UnityEngine
         public static float maximumDeltaTime { get; set; } = 1f / 3;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static bool inFixedTimeStep { get; private set; }
         static float levelLoadTime, frameDelta;
 
         internal static void BeginFrame(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt; unscaledTime += dt; realtimeSinceStartup += dt;
+            unscaledTime += dt; realtimeSinceStartup += dt;
             frameDelta = deltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void BeginFixed() { fixedTime += fixedDeltaTime; inFixedTimeStep = true; deltaTime = fixedDeltaTime; }
-        internal static void EndFixed() { inFixedTimeStep = false; deltaTime = frameDelta; }
+        internal static void BeginFixed() { fixedTime += fixedDeltaTime; deltaTime = fixedDeltaTime; }
+        internal static void EndFixed() => deltaTime = frameDelta;
         internal static void LevelLoaded() => levelLoadTime = time;
     }
 
@@ -149,12 +144,6 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
         public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
-        public override bool keepWaiting => predicate();
     }
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {

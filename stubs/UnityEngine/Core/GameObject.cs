@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Cube = 3 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public sealed class GameObject : Object
@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool asset;
         internal Scene ownScene = SceneManager.GetActiveScene();
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)))
         {
@@ -85,18 +84,12 @@ namespace UnityEngine
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) => Walk(includeInactive).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Walk(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);
         public T GetComponentInParent<T>(bool includeInactive) => Ancestors(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
-        public Component GetComponentInParent(Type type) => Ancestors(false).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => Ancestors(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         internal IEnumerable<GameObject> Walk(bool includeInactive)
         {
@@ -111,7 +104,6 @@ namespace UnityEngine
                 if (includeInactive || t.gameObject.activeInHierarchy) yield return t.gameObject;
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -119,10 +111,6 @@ namespace UnityEngine
             bool any = false;
             foreach (var c in components.ToArray()) if (c is MonoBehaviour mb && !mb.destroyed) any |= Messages.Send(mb, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError($"SendMessage {methodName} has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var g in Walk(false).ToArray()) g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
         }
 
         internal override void OnDestroyNow()
@@ -164,10 +152,7 @@ namespace UnityEngine
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>().mesh = new Mesh { name = type.ToString() };
             go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-            else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
-            else if (type == PrimitiveType.Plane || type == PrimitiveType.Quad) go.AddComponent<MeshCollider>();
-            else go.AddComponent<BoxCollider>();
+            go.AddComponent<BoxCollider>();
             return go;
         }
     }

@@ -9,8 +9,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) => data = System.Text.Encoding.UTF8.GetBytes(text ?? "");
         public TextAsset(byte[] bytes) => data = bytes ?? Array.Empty<byte>();
         public string text => System.Text.Encoding.UTF8.GetString(data);
         public byte[] bytes => data;

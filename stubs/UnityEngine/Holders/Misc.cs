@@ -9,13 +9,13 @@ namespace UnityEngine
     {
     }
 
-    public struct Resolution { public int width { get; set; } public int height { get; set; } public int refreshRate { get; set; } }
+    public struct Resolution { public int width { get; set; } public int height { get; set; } }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
     }
 
     public enum TouchPhase { Began }

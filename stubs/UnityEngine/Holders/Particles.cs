@@ -17,9 +17,7 @@ namespace UnityEngine
         public struct MinMaxCurve
         {
             public float constant { get; set; }
-            public float constantMin { get; set; }
-            public float constantMax { get; set; }
-            public MinMaxCurve(float constant) : this() => this.constant = constantMin = constantMax = constant;
+            public MinMaxCurve(float constant) : this() => this.constant = constant;
             public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }
         public struct Burst

@@ -46,9 +46,7 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
         public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
     }
-    public class SphereCollider : Collider { }
     public class CapsuleCollider : Collider { }
-    public class MeshCollider : Collider { }
 
     public struct RaycastHit
     {

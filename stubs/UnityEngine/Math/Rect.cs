@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public Rect(float x, float y, float width, float height) { _x = x; _y = y; _w = width; _h = height; }
 
-        public float x { get => _x; set => _x = value; }
-        public float y { get => _y; set => _y = value; }
         public float width { get => _w; set => _w = value; }
         public float height { get => _h; set => _h = value; }
         public Vector2 position { get => new Vector2(_x, _y); set { _x = value.x; _y = value.y; } }
@@ -19,8 +17,6 @@ namespace UnityEngine
         public float yMin { get => _y; set { float m = yMax; _y = value; _h = m - _y; } }
         public float xMax { get => _x + _w; set => _w = value - _x; }
         public float yMax { get => _y + _h; set => _h = value - _y; }
-
-        public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 
         public bool Equals(Rect o) => _x == o._x && _y == o._y && _w == o._w && _h == o._h;
         public override bool Equals(object o) => o is Rect r && Equals(r);

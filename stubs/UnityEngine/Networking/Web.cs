@@ -34,27 +34,11 @@ namespace UnityEngine
 
     public class WWWForm
     {
-        readonly List<(string name, byte[] data, string file, string mime)> fields = new();
-        public void AddField(string fieldName, string value) => fields.Add((fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, null));
-        bool Multipart => fields.Any(f => f.file != null);
-        const string Boundary = "----UnityFormBoundary7MA4YWxk";
-        public Dictionary<string, string> headers => new() { ["Content-Type"] = Multipart ? "multipart/form-data; boundary=" + Boundary : "application/x-www-form-urlencoded" };
-        public byte[] data
-        {
-            get
-            {
-                if (!Multipart) return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.name) + "=" + Uri.EscapeDataString(Encoding.UTF8.GetString(f.data)))));
-                var ms = new System.IO.MemoryStream();
-                void W(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
-                foreach (var f in fields)
-                {
-                    W($"--{Boundary}\r\nContent-Disposition: form-data; name=\"{f.name}\"" + (f.file != null ? $"; filename=\"{f.file}\"\r\nContent-Type: {f.mime}" : "") + "\r\n\r\n");
-                    ms.Write(f.data, 0, f.data.Length); W("\r\n");
-                }
-                W($"--{Boundary}--\r\n");
-                return ms.ToArray();
-            }
-        }
+        // Only text fields are added, so the form goes url-encoded.
+        readonly List<(string name, string value)> fields = new();
+        public void AddField(string fieldName, string value) => fields.Add((fieldName, value ?? ""));
+        public Dictionary<string, string> headers => new() { ["Content-Type"] = "application/x-www-form-urlencoded" };
+        public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.name) + "=" + Uri.EscapeDataString(f.value))));
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -95,20 +79,18 @@ namespace UnityEngine.Networking
         internal byte[] bytes;
         public byte[] data => bytes;
         public string text => bytes == null ? null : Encoding.UTF8.GetString(bytes);
-        public bool isDone { get; internal set; }
         public void Dispose() { }
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler { }
     public class UploadHandler : IDisposable { internal byte[] payload; public string contentType { get; set; } public void Dispose() { } }
     public sealed class UploadHandlerRaw : UploadHandler { public UploadHandlerRaw(byte[] data) => payload = data; }
-    public class UnityWebRequestAsyncOperation : AsyncOperation { public UnityWebRequest webRequest { get; internal set; } }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
         readonly Dictionary<string, string> headers = new();
         Http.Result result;
         UnityWebRequestAsyncOperation op;
-        public UnityWebRequest() { }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) { this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
         public string url { get; set; }
         public string method { get; set; } = "GET";
@@ -121,14 +103,14 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (op != null) return op;
-            op = new UnityWebRequestAsyncOperation { webRequest = this };
+            op = new UnityWebRequestAsyncOperation();
             if (uploadHandler?.contentType != null && !headers.ContainsKey("Content-Type")) headers["Content-Type"] = uploadHandler.contentType;
             var task = Http.Send(method, url, uploadHandler?.payload, headers);
             void Poll()
             {
                 if (!task.IsCompleted) { EngineLoop.AtEndOfFrame(Poll); return; }
                 result = task.Result;
-                if (downloadHandler != null) { downloadHandler.bytes = result.data; downloadHandler.isDone = true; }
+                if (downloadHandler != null) { downloadHandler.bytes = result.data; }
                 op.isDone = true;
             }
             EngineLoop.AtEndOfFrame(Poll);

@@ -66,7 +66,6 @@ namespace UnityEngine.UI
     {
         readonly List<UIVertex> verts = new();
         readonly List<int> indices = new();
-        public VertexHelper() { }
         public int currentVertCount => verts.Count;
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, normal = new Vector3(0, 0, -1) });

@@ -21,7 +21,7 @@ namespace UnityEngine.UI
         protected override void Awake() { if (targetGraphic == null) targetGraphic = GetComponent<Graphic>(); }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new();
@@ -30,7 +30,7 @@ namespace UnityEngine.UI
         public virtual void OnSubmit(BaseEventData eventData) => Press();
     }
 
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         bool m_IsOn;
@@ -57,7 +57,6 @@ namespace UnityEngine.UI
         protected override void OnDisable() => m_Group?.UnregisterToggle(this);
         void Flip() { if (IsActive() && IsInteractable()) isOn = !isOn; }
         public virtual void OnPointerClick(PointerEventData eventData) => Flip();
-        public virtual void OnSubmit(BaseEventData eventData) => Flip();
     }
 
     public class ToggleGroup : UIBehaviour

@@ -1,5 +1,3 @@
-using System;
-
 // The game's enums that their callers use but that were defined nowhere; each sits in the
 // namespace its callers see, with the values they use.
 namespace Assets.CustomAssets.Scripts.Model
@@ -53,57 +51,5 @@ namespace Assets.CustomAssets.Scripts.Model
     public enum MiniMapIconType
     {
         MyTroop, Enemy, ArrivedInArea, DestroyTarget, RescueTarget
-    }
-}
-
-namespace Assets.CustomAssets.Scripts.Model.Player
-{
-    /// <summary>
-    /// Item table "Label" column (bag tabs).
-    /// </summary>
-    public enum ItemType
-    {
-        ItemProp = 1, Equipment = 2, Preciousstuff = 3, Task = 4
-    }
-
-    /// <summary>
-    /// Item table "Function" column.
-    /// </summary>
-    public enum ItemFunction
-    {
-        None = 0, Dispensable = 1
-    }
-
-    /// <summary>
-    /// ConditionType table "Type" column.
-    /// </summary>
-    public enum TargetInfoType
-    {
-        CompleteMission = 1, AlliesSurvival = 2, MissionTime = 3, ProtectUnit = 4, KillUnit = 5
-    }
-}
-
-namespace Assets.CustomAssets.Scripts.Model.World
-{
-    [Flags]
-    public enum ResFieldStatusFlag
-    {
-        None = 0, Occupying = 1, Gather = 2, Garrison = 4, Protect = 8, Own = 16, Enemy = 32
-    }
-}
-
-namespace Assets.CustomAssets.Scripts.View.Ui
-{
-    public enum HeroCardState
-    {
-        None, Available, Unavailable, InList, ListCard
-    }
-
-    /// <summary>
-    /// Enabled/Disabled are other spellings of Enable/Disable; Normal (nothing chosen yet) shows as disabled.
-    /// </summary>
-    public enum CommonButtonState
-    {
-        Disable = 0, Enable = 1, Normal = Disable, Enabled = Enable, Disabled = Disable
     }
 }

@@ -1,23 +1,20 @@
 namespace Assets.CustomAssets.Scripts.ModelView
 {
+    // Types of serialized fields (SoldierBaseModelView, EnemyBaseModelView, WeaponModelView); no code
+    // names a value, so they hold none.
+
     /// <summary>
     /// The side a soldier fights on.
     /// </summary>
     public enum CampEnum
     {
-        Friend,
-        Enemy,
     }
 
     /// <summary>
-    /// What an enemy is doing: patrolling its area, alerted, attacking, or dead.
+    /// What an enemy is doing.
     /// </summary>
     public enum EnemyStateEnum
     {
-        Patrol,
-        Alert,
-        Attack,
-        Dead,
     }
 
     /// <summary>
@@ -25,9 +22,6 @@ namespace Assets.CustomAssets.Scripts.ModelView
     /// </summary>
     public enum WeaponTypeEnum
     {
-        Melee,
-        Ranged,
-        Throw,
     }
 
     /// <summary>
@@ -35,7 +29,5 @@ namespace Assets.CustomAssets.Scripts.ModelView
     /// </summary>
     public enum WeaponAttackType
     {
-        Single,
-        Area,
     }
 }

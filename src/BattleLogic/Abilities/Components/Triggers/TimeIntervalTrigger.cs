@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace BattleLogic.Abilities.Components.Triggers
 {
     public class TimeIntervalTrigger : Trigger

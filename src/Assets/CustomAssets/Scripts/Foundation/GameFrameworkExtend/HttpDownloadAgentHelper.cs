@@ -78,16 +78,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend
                         }
                         using (var stream = await response.Content.ReadAsStreamAsync(token))
                         {
-                            long total = 0;
                             while (true)
                             {
                                 var buffer = new byte[BufferSize];
                                 int read = await stream.ReadAsync(buffer, 0, buffer.Length, token);
                                 if (read <= 0) break;
-                                total += read;
                                 Post(generation, new DownloadAgentHelperUpdateEventArgs(buffer, read));
                             }
-                            Post(generation, new DownloadAgentHelperCompleteEventArgs(total));
+                            Post(generation, new DownloadAgentHelperCompleteEventArgs());
                         }
                     }
                 }

@@ -67,10 +67,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         protected override void OnEnable()
         {
             base.OnEnable();
-            // Both dictionaries are keyed by SceneName: the item enabled last (e.g. in the SplashScene
-            // of a restart) replaces the entry, and its scene counts as not loaded yet.
-            LoadingSceneFirstPlayItemDic[SceneName] = this;
-            LoadingSceneFinishDic[SceneName] = false;
+            // Both dictionaries are keyed by SceneName, so two enabled items sharing a SceneName
+            // make Add throw, as does re-enabling an item whose entry is still present.
+            LoadingSceneFirstPlayItemDic.Add(SceneName, this);
+            LoadingSceneFinishDic.Add(SceneName, false);
         }
     }
 }

@@ -17,16 +17,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.GameFramework.Download
     }
 
     /// <summary>
-    /// 下载代理工具完成: Length is the number of bytes received.
+    /// 下载代理工具完成
     /// </summary>
     public sealed class DownloadAgentHelperCompleteEventArgs : FrameworkEventArgs
     {
-        public DownloadAgentHelperCompleteEventArgs(long length)
-        {
-            Length = length;
-        }
-
-        public long Length { get; private set; }
     }
 
     /// <summary>

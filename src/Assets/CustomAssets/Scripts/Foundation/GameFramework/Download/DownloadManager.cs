@@ -23,7 +23,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.GameFramework.Download
         }
 
         /// <summary>Seconds without data after which a download fails.</summary>
-        public float Timeout { get; set; }
+        public float Timeout { get; private set; }
 
         public int FreeAgentCount
         {

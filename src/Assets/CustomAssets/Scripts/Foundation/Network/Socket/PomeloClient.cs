@@ -218,7 +218,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 				_heartBeatService.Stop ();
 				_heartBeatService = null;
 			}
-			// The watcher thread is aborted so it cannot report Timeout after a deliberate
+			// The watcher thread is woken (as if connected) so it cannot report Timeout after a deliberate
 			// disconnect.
 			if (_timeoutThread  != null)
 				this._timeoutEvent.Set ();

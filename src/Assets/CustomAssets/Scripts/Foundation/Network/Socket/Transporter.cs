@@ -23,11 +23,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 	/// </summary>
 	public class Transporter
 	{
-		public const int HeadLength = 4;
+		private const int HeadLength = 4;
 		/// <summary>
 		/// A longer length than this can only be a broken stream, so the connection is dropped.
 		/// </summary>
-		public const int MaxBodyLength = 16 * 1024 * 1024;
+		private const int MaxBodyLength = 16 * 1024 * 1024;
 
 		public Action OnDisconnect;
 
