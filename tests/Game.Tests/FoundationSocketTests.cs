@@ -12,24 +12,6 @@ namespace Game.Tests;
 [Collection("Foundation")]
 public class FoundationSocketTests
 {
-    static byte[] Frame(byte[] body)
-    {
-        var frame = new byte[4 + body.Length];
-        frame[0] = (byte)(body.Length >> 24);
-        frame[1] = (byte)(body.Length >> 16);
-        frame[2] = (byte)(body.Length >> 8);
-        frame[3] = (byte)body.Length;
-        body.CopyTo(frame, 4);
-        return frame;
-    }
-
-    static byte[] ReadExactly(NetworkStream stream, int count)
-    {
-        var bytes = new byte[count];
-        stream.ReadExactly(bytes, 0, count);
-        return bytes;
-    }
-
     // Steps engine frames (LateUpdate hands the socket's frames to the game) until done.
     static void RunFramesUntil(Func<bool> done)
     {
@@ -65,8 +47,7 @@ public class FoundationSocketTests
             client.Login(CmdWrapper.Types.CmdType.ReqLogin, new ReqLogin { DeviceId = "dev-1" }, bytes => reply = bytes);
 
             // Out: 4-byte big-endian length, then the CmdWrapper bytes.
-            int length = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(ReadExactly(stream, 4));
-            var request = CmdWrapper.Parser.ParseFrom(ReadExactly(stream, length));
+            var request = SocketFrames.Read(stream);
             Assert.Equal(CmdWrapper.Types.CmdType.ReqLogin, request.CmdType);
             Assert.Equal("dev-1", ReqLogin.Parser.ParseFrom(request.CmdData).DeviceId);
 
@@ -77,7 +58,7 @@ public class FoundationSocketTests
                 CmdNumber = request.CmdNumber,
                 CmdData = new ResLogin { PlayerId = 42 }.ToByteString(),
             };
-            var frame = Frame(answer.ToByteArray());
+            var frame = SocketFrames.Frame(answer.ToByteArray());
             stream.Write(frame, 0, 2);
             stream.Flush();
             Thread.Sleep(50);
@@ -125,7 +106,7 @@ public class FoundationSocketTests
 
             // Two frames in one write and an empty frame; then a header claiming 2 GB.
             var stream = server.GetStream();
-            var data = Frame("a"u8.ToArray()).Concat(Frame("bc"u8.ToArray())).Concat(Frame(Array.Empty<byte>())).ToArray();
+            var data = SocketFrames.Frame("a"u8.ToArray()).Concat(SocketFrames.Frame("bc"u8.ToArray())).Concat(SocketFrames.Frame(Array.Empty<byte>())).ToArray();
             stream.Write(data);
             RunFramesUntil(() => received.Count == 3);
             Assert.Equal(new[] { "a", "bc", "" }, received);

@@ -83,17 +83,17 @@ public class ModelBattleTests
         Until(() => client.NetWorkState == NetWorkState.Connected);
 
         client.Login(CmdType.ReqLogin, new ReqLogin(), _ => { });
-        var login = Read(stream);
+        var login = SocketFrames.Read(stream);
         Assert.Equal(CmdType.ReqLogin, login.CmdType);
-        Write(stream, new CmdWrapper { CmdType = CmdType.ResLogin, CmdNumber = login.CmdNumber, CmdData = new ResLogin().ToByteString() });
+        SocketFrames.Write(stream, new CmdWrapper { CmdType = CmdType.ResLogin, CmdNumber = login.CmdNumber, CmdData = new ResLogin().ToByteString() });
         Until(() => client.ProtocolState == ProtocolState.Working);
 
         var resolver = Singleton<PvpBattleResolver>.Instance;
         Frames(1); // Start: the resolver listens for PushPvpStart
-        Write(stream, new CmdWrapper { CmdType = CmdType.PushPvpStart, CmdData = push.ToByteString() });
+        SocketFrames.Write(stream, new CmdWrapper { CmdType = CmdType.PushPvpStart, CmdData = push.ToByteString() });
         Until(() => stream.DataAvailable);
 
-        var upload = Read(stream);
+        var upload = SocketFrames.Read(stream);
         Assert.Equal(CmdType.NotifyPvpInfoUpload, upload.CmdType);
         var result = NotifyPvpInfoUpload.Parser.ParseFrom(upload.CmdData);
         Assert.Equal("battle-1", result.BattleId);
@@ -197,23 +197,5 @@ public class ModelBattleTests
             Thread.Sleep(10);
         }
         Assert.True(done());
-    }
-
-    // The socket frame: a 4-byte big-endian length, then the CmdWrapper bytes.
-    static void Write(NetworkStream stream, CmdWrapper msg)
-    {
-        var body = msg.ToByteArray();
-        var len = IPAddress.HostToNetworkOrder(body.Length);
-        stream.Write(BitConverter.GetBytes(len));
-        stream.Write(body);
-    }
-
-    static CmdWrapper Read(NetworkStream stream)
-    {
-        var head = new byte[4];
-        stream.ReadExactly(head);
-        var body = new byte[IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head))];
-        stream.ReadExactly(body);
-        return CmdWrapper.Parser.ParseFrom(body);
     }
 }

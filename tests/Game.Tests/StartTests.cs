@@ -129,8 +129,7 @@ public class StartTests(StartFixture start) : IClassFixture<StartFixture>
         {
             // Another login to the server drops the game's connection (the server keeps one connection).
             using var other = new TcpClient("127.0.0.1", start.Server.Port);
-            var body = new CmdWrapper { CmdType = CmdWrapper.Types.CmdType.ReqLogin, CmdNumber = 1, CmdData = new ReqLogin { DeviceId = "other" }.ToByteString() }.ToByteArray();
-            other.GetStream().Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(body.Length)).Concat(body).ToArray());
+            SocketFrames.Write(other.GetStream(), new CmdWrapper { CmdType = CmdWrapper.Types.CmdType.ReqLogin, CmdNumber = 1, CmdData = new ReqLogin { DeviceId = "other" }.ToByteString() });
 
             var box = UnityEngine.Object.FindObjectOfType<MessageBoxView>();
             var boxView = HostProgram.Get<GameObject>(box, "BoxView");
