@@ -25,7 +25,7 @@ using FrameworkGame = Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend
 namespace Game.Tests;
 
 // The host's start, in this process, against the game server stand-in started here on free ports with its own
-// folder. The game keeps much in statics, so it starts once for both tests and is taken down after them.
+// folder. The game keeps much in statics, so it starts once for the tests of the "Game" collection and is taken down after them.
 public sealed class StartFixture : IDisposable
 {
     public readonly GameServer.Settings Server;
@@ -94,8 +94,8 @@ public sealed class StartFixture : IDisposable
     }
 }
 
-[Collection("Engine")]
-public class StartTests(StartFixture start) : IClassFixture<StartFixture>
+[Collection("Game")]
+public class StartTests(StartFixture start)
 {
     [Fact]
     public void TheStartReachesTheWorldMapLoggedInWithThePlayersDataFromTheServer()
@@ -127,16 +127,22 @@ public class StartTests(StartFixture start) : IClassFixture<StartFixture>
         NetHelper.LoginSuccessEvent += onLogin;
         try
         {
+            // First a refusal: its box has no action, so it hides both buttons.
+            var box = UnityEngine.Object.FindObjectOfType<MessageBoxView>();
+            var boxView = HostProgram.Get<GameObject>(box, "BoxView");
+            var confirm = HostProgram.Get<Button>(box, "ConfirmButton");
+            NoObjSingleton<PlayerData>.Instance.UpgradeBuilding(-1);
+            StartFixture.Frames(() => boxView.activeSelf);
+            Assert.Equal("Building not found", HostProgram.Get<Text>(box, "MessageContentText").text);
+            Assert.False(confirm.gameObject.activeSelf);
+
             // Another login to the server drops the game's connection (the server keeps one connection).
             using var other = new TcpClient("127.0.0.1", start.Server.Port);
             SocketFrames.Write(other.GetStream(), new CmdWrapper { CmdType = CmdWrapper.Types.CmdType.ReqLogin, CmdNumber = 1, CmdData = new ReqLogin { DeviceId = "other" }.ToByteString() });
 
-            var box = UnityEngine.Object.FindObjectOfType<MessageBoxView>();
-            var boxView = HostProgram.Get<GameObject>(box, "BoxView");
-            StartFixture.Frames(() => boxView.activeSelf);
-            Assert.Equal(NetWorkState.Disconnected, PomeloClient.Instance.NetWorkState);
-            Assert.Equal("UI_Warning_NetError_Title".GetString(), HostProgram.Get<Text>(box, "MessageTitleText").text);
-            var confirm = HostProgram.Get<Button>(box, "ConfirmButton");
+            StartFixture.Frames(() => PomeloClient.Instance.NetWorkState == NetWorkState.Disconnected);
+            HostProgram.Step();
+            Assert.Equal("Network error", HostProgram.Get<Text>(box, "MessageTitleText").text);
             Assert.True(confirm.gameObject.activeSelf);
 
             // Confirm: the game connects and logs in again.

@@ -56,7 +56,7 @@ namespace UnityEngine
                 if (!go || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (var c in go.components)
-                    if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
             }
             return found.ToArray();
         }

@@ -95,7 +95,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
 
         /// <summary>
         /// Runs the action on the main thread in the next LateUpdate; callable from any thread.
-        /// With an id, a second action queued under that id before it runs replaces the first.
+        /// With an id, a second action of the same target queued under that id before it runs replaces the first.
         /// </summary>
         public static void ActionOnLateUpdate(object param, Action<object> action, string id = null)
         {
@@ -103,7 +103,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             lock (LateActions)
             {
                 var lateAction = new LateAction { Param = param, Action = action, Id = id };
-                int index = id == null ? -1 : LateActions.FindIndex(a => a.Id == id);
+                int index = id == null ? -1 : LateActions.FindIndex(a => a.Id == id && a.Action.Target == action.Target);
                 if (index >= 0) LateActions[index] = lateAction;
                 else LateActions.Add(lateAction);
             }
@@ -190,10 +190,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             Interlocked.Exchange(ref _serverTimeOffsetMs, serverTimeMs - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
         }
 
-        /// <summary>Local date and time of a millisecond timestamp.</summary>
-        public static DateTime GetDateTime(long timeMs)
+        /// <summary>Local date and time of a timestamp in seconds since 1970.</summary>
+        public static DateTime GetDateTime(long timeSeconds)
         {
-            return DateTimeOffset.FromUnixTimeMilliseconds(timeMs).LocalDateTime;
+            return DateTimeOffset.FromUnixTimeSeconds(timeSeconds).LocalDateTime;
         }
 
         /// <summary>"hh:mm:ss"; negative durations show as zero.</summary>

@@ -20,8 +20,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.ModelView
 
         protected virtual void OnEnable()
         {
-            // The id is built from the concrete type name, so views of the same type share one
-            // deferred action.
+            // The id is built from the concrete type name; each model view keeps its own deferred action.
             string cacheActionId = GetType().Name + "::OnEnable";
             Utility.ActionOnLateUpdate(null, (o) => { SafePostDataChangeEvent(); }, cacheActionId);
         }

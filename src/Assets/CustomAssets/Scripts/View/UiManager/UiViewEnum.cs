@@ -6,6 +6,8 @@ namespace Assets.CustomAssets.Scripts.View.UiManager
     /// </summary>
     public enum UiViewEnum
     {
+        /// <summary>No window: the default of a field that names the window open, such as WorldMapData.CurrentMenuType.</summary>
+        None,
         Home,
         BuildAreaInfo,
         BuildUpgradeView,

@@ -74,8 +74,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui.MessageBox{
             if (!string.IsNullOrEmpty(MessageInfo.ConfirmText)) {
                 confirm = MessageInfo.ConfirmText;
             }
-            ConfirmButton.GetComponentInChildren<Text>().text = confirm;
-            CancelButton.GetComponentInChildren<Text>().text = MessageInfo.CancelText;
+            ConfirmButton.GetComponentInChildren<Text>(true).text = confirm;
+            CancelButton.GetComponentInChildren<Text>(true).text = MessageInfo.CancelText;
             _confirmAction = MessageInfo.ConfirnAction;
             // Each button is shown only when its action is set. A box with neither action closes
             // only through the background, unless DontClose is set.

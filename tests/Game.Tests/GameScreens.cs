@@ -1,0 +1,39 @@
+using Assets.CustomAssets.Scripts.Foundation.UI;
+using Assets.CustomAssets.Scripts.View.UiManager;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests;
+
+// The test classes that play the game started by the host share one start (StartFixture).
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<StartFixture> { }
+
+// The windows the game opens, built as their prefabs would hold them.
+public static class Screens
+{
+    // A UI object with its components, their inspector fields filled as the host fills SplashScene's. Like an asset it
+    // wakes nowhere: it lies under a switched-off holder, and its copies come out active at the root.
+    public static GameObject Prefab(string name, params Type[] components)
+    {
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(holder.transform, false);
+        foreach (var type in components) HostProgram.Fill(go.AddComponent(type), 1);
+        return go;
+    }
+
+    // Opens the window as the game does, from its prefab, and waits until it is on its layer.
+    public static GameObject Open(UiViewEnum view, GameObject prefab, object data = null, WindowLayer layer = WindowLayer.Screen)
+    {
+        var manager = CODWindowManager.Instance;
+        manager.PreloadFiles[view.ToString()] = prefab;
+        manager.Open(view, data, layer);
+        StartFixture.Frames(() => manager.CheckOpenWindow(view.ToString()));
+        // Its first refresh, and its rows', run in the late updates after it opens.
+        for (int i = 0; i < 3; i++) HostProgram.Step();
+        return manager.GetWindowByName(view.ToString());
+    }
+}
