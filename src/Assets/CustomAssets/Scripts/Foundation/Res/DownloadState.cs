@@ -25,7 +25,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
         /// </summary>
         FailureDownload = 3,
 
-        WaitForDownload = 4,    //下载前
+        WaitForDownload = WaitToDownload,    //下载前
         /// <summary>
         /// InLocal is not handled by LoadSceneAsync, which then returns the item without loading
         /// it.
