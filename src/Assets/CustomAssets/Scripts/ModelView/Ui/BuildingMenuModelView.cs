@@ -63,7 +63,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui
                         ButtonHints[BMBtnId.Detect] = false;
                     }
                     break;
-                case WorldPointType.NPC:
+                case WorldPointType.Npc:
                     ButtonHints[BMBtnId.Info] = true;
                     ButtonHints[BMBtnId.Attack] = true;
                     ButtonHints[BMBtnId.Detect] = true;
