@@ -88,7 +88,7 @@ public class FoundationSocketTests
     }
 
     [Fact]
-    public void TransporterHandsEachFrameOverInOrderAndDropsAnImpossibleLength()
+    public void TransporterHandsEachFrameOverInOrder()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -104,17 +104,13 @@ public class FoundationSocketTests
             transporter.OnDisconnect = () => disconnected = true;
             transporter.Start();
 
-            // Two frames in one write and an empty frame; then a header claiming 2 GB.
+            // Two frames in one write and an empty frame.
             var stream = server.GetStream();
             var data = SocketFrames.Frame("a"u8.ToArray()).Concat(SocketFrames.Frame("bc"u8.ToArray())).Concat(SocketFrames.Frame(Array.Empty<byte>())).ToArray();
             stream.Write(data);
             RunFramesUntil(() => received.Count == 3);
             Assert.Equal(new[] { "a", "bc", "" }, received);
             Assert.False(disconnected);
-
-            stream.Write(new byte[] { 0x7f, 0xff, 0xff, 0xff, 1 });
-            RunFramesUntil(() => disconnected);
-            Assert.Equal(3, received.Count);
         }
         finally
         {

@@ -17,11 +17,9 @@ namespace UnityEngine.AI
         [System.NonSerialized] bool hasDest;
         public float speed { get; set; } = 3.5f;
         public float angularSpeed { get; set; } = 120;
-        public float stoppingDistance { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2;
         public bool updateRotation { get; set; } = true;
-        public bool updatePosition { get; set; } = true;
         public bool isStopped { get; set; }
         public bool hasPath => hasDest;
         public Vector3 velocity { get; set; }

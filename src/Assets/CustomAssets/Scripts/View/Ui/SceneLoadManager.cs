@@ -114,10 +114,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
         /// </summary>
         public void SetMask(bool active)
         {
-            if (SceneLoad != null)
-            {
-                SceneLoad.SetActive(active);
-            }
+            SceneLoad.SetActive(active);
         }
 
         private IEnumerator ChangeSceneCoroutine(string leave, string enter, bool reload, Action<string> loadComplete)
@@ -168,7 +165,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 
         private IEnumerator LoadSceneCoroutine(string sceneName, LoadSceneMode mode, Action<string> loadComplete)
         {
-            SetMask(true);
+            SceneLoad.SetActive(true);
 
             AsyncOperation result = SceneManager.LoadSceneAsync(sceneName, mode);
 
@@ -195,7 +192,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
                 // loading screen is hidden.
                 loadComplete.SafePostEvent(sceneName);
             }
-            SetMask(false);
+            SceneLoad.SetActive(false);
             PlaySceneBgMusic(sceneName);
             SceneLoadComplete.SafePostEvent(sceneName);
         }

@@ -24,10 +24,6 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 	public class Transporter
 	{
 		private const int HeadLength = 4;
-		/// <summary>
-		/// A longer length than this can only be a broken stream, so the connection is dropped.
-		/// </summary>
-		private const int MaxBodyLength = 16 * 1024 * 1024;
 
 		public Action OnDisconnect;
 
@@ -110,17 +106,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 				return;
 			}
 			// A read of 0 bytes means the server closed the connection.
-			if (length <= 0 || !ProcessBytes (((StateObject)asyncResult.AsyncState).buffer, length)) {
+			if (length <= 0) {
 				Disconnected ();
 				return;
 			}
+			ProcessBytes (((StateObject)asyncResult.AsyncState).buffer, length);
 			Receive ();
 		}
 
-		/// <summary>
-		/// False when the stream holds a length no frame can have.
-		/// </summary>
-		private bool ProcessBytes (byte[] bytes, int limit)
+		private void ProcessBytes (byte[] bytes, int limit)
 		{
 			int offset = 0;
 			while (offset < limit) {
@@ -133,10 +127,6 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 						break;
 					_headOffset = 0;
 					int bodyLength = (_head[0] << 24) | (_head[1] << 16) | (_head[2] << 8) | _head[3];
-					if (bodyLength < 0 || bodyLength > MaxBodyLength) {
-						Debug.LogError ("socket frame length out of range: " + bodyLength);
-						return false;
-					}
 					_body = new byte[bodyLength];
 					_bodyOffset = 0;
 					_transportState = TransportState.ReadBody;
@@ -153,10 +143,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 					_transportState = TransportState.ReadHead;
 					Utility.ActionOnLateUpdate (body, o => _messageProcesser ((byte[])o));
 				} else {
-					return true;
+					return;
 				}
 			}
-			return true;
 		}
 
 		private void Disconnected ()
