@@ -5,6 +5,7 @@ using Assets.CustomAssets.Scripts.View.Ui;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Opsive.ThirdPersonController;
 using UnityEngine;
+using Utility = Assets.CustomAssets.Scripts.Foundation.Common.Utility;
 
 public class GuideAgent : MonoBehaviour
 {

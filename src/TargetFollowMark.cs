@@ -6,6 +6,7 @@ using Opsive.ThirdPersonController;
 using Opsive.ThirdPersonController.Wrappers;
 using UnityEngine;
 using UnityEngine.UI;
+using Utility = Assets.CustomAssets.Scripts.Foundation.Common.Utility;
 
 /// <summary>
 /// Edge-of-screen arrow that points toward this object while it is outside the canvas, and is

@@ -1,4 +1,4 @@
-// Stand-in for Opsive Third Person Controller: SharedManager with SharedProperty<T>/SharedMethod<T>, and LayerManager.
+// Stand-in for Opsive Third Person Controller: SharedManager with SharedProperty<T>/SharedMethod<T>, LayerManager and Utility.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -51,5 +51,10 @@ namespace Opsive.ThirdPersonController
     {
         // Physics is not simulated by the engine stand-in: nothing to tell it.
         public static void IgnoreCollision(Collider a, Collider b) { }
+    }
+
+    public static class Utility
+    {
+        public static T GetComponentForType<T>(GameObject go) where T : Component => go.GetComponent<T>();
     }
 }

@@ -8,6 +8,7 @@ using UFramework;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Opsive.ThirdPersonController;
 using Assets.CustomAssets.Scripts.Model.Player;
+using Utility = Assets.CustomAssets.Scripts.Foundation.Common.Utility;
 
 namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
 {

@@ -190,7 +190,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.Weapon
             if (m_Explosion != null) {
                 // With an explosion prefab, the explosion deals the damage and the direct-hit
                 // damage below is skipped.
-                var explosion = ObjectPool.Spawn(m_Explosion, m_Transform.position, m_Transform.rotation).GetComponent<Explosion>();
+                var explosion = Utility.GetComponentForType<Explosion>(ObjectPool.Spawn(m_Explosion, m_Transform.position, m_Transform.rotation));
                 explosion.Explode(originator);
                 _move = false;
                 _distanceToTarget = 0;
@@ -200,7 +200,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.Weapon
                         m_Transform.forward * -m_ImpactForce, originator);
 
                 // Add damage if the collision object contains a health component.
-                if (collisionTransform.gameObject.GetComponent<Item>() == null)
+                if (Utility.GetComponentForType<Item>(collisionTransform.gameObject) == null)
                 {
                     Health health;
                     if ((health = collisionTransform.GetComponentInParent<Health>()) != null)

@@ -5,6 +5,7 @@ using Assets.CustomAssets.Scripts.ModelView.Effect;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
 using Opsive.ThirdPersonController;
 using UnityEngine;
+using Utility = Assets.CustomAssets.Scripts.Foundation.Common.Utility;
 
 namespace Assets.CustomAssets.Scripts.View.Effect
 {
