@@ -9,7 +9,7 @@ namespace Com.Albetro.Cod.Protocol {
 
 #region Messages
 /// <summary>
-/// Wire message for a resource amount. Fields equal to their default (Type Wood, Count 0) are never
+/// Wire message for a resource amount. Fields equal to their default (Type None, Count 0) are never
 /// written, so they cannot be told apart from absent fields after a round trip.
 /// </summary>
 public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
@@ -90,7 +90,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override int GetHashCode() {
     int hash = 1;
-    // Only non-default fields feed the hash, matching WriteTo's skip rules. A message with Wood
+    // Only non-default fields feed the hash, matching WriteTo's skip rules. A message with None
     // and 0 hashes to the seed 1.
     if (Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) hash ^= Type.GetHashCode();
     if (Count != 0) hash ^= Count.GetHashCode();
@@ -137,7 +137,7 @@ public sealed class ResourceMsg : pb::IMessage<ResourceMsg> {
     if (other == null) {
       return;
     }
-    // Default values in other never overwrite. Merging cannot reset Type to Wood or Count to 0.
+    // Default values in other never overwrite. Merging cannot reset Type to None or Count to 0.
     if (other.Type != global::Com.Albetro.Cod.Protocol.ResourceType.None) {
       Type = other.Type;
     }
