@@ -30,6 +30,8 @@ public sealed class StartFixture : IDisposable
 {
     public readonly GameServer.Settings Server;
     public readonly bool Reached;
+    // What the login brought into PlayerData, taken as the world map is reached (the other tests then spend and build).
+    public readonly (long Can, long Steel, long GameCurrency, int[] Buildings) Login;
     readonly Action<NetWorkState> _networkListeners = PomeloClient.NetWorkStateChangedEvent;
     readonly string _root = Path.Combine(Path.GetTempPath(), "game-tests-start-" + Guid.NewGuid().ToString("N"));
 
@@ -42,6 +44,8 @@ public sealed class StartFixture : IDisposable
         var host = new HostSettings { ServerPort = Server.Port, HttpPort = Server.HttpPort, Root = Path.Combine(_root, "client"), UntilWorldMap = true, Seconds = 60 };
         HostProgram.Start(host);
         Reached = HostProgram.Run(host);
+        var player = NoObjSingleton<PlayerData>.Instance;
+        if (Reached) Login = (player.Can, player.Steel, player.GameCurrency, player.BuildData.Select(b => b.BuildingId).Order().ToArray());
     }
 
     static int FreePort()
@@ -111,10 +115,10 @@ public class StartTests(StartFixture start)
         using var owned = JsonDocument.Parse(File.ReadAllText(start.Server.StartFile));
         Assert.True(player.Id > 0);
         Assert.False(string.IsNullOrEmpty(player.Name));
-        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("Can").GetInt32(), player.Can);
-        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("Steel").GetInt32(), player.Steel);
-        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("GameCurrency").GetInt32(), player.GameCurrency);
-        Assert.Equal(owned.RootElement.GetProperty("buildings").EnumerateArray().Select(b => b.GetInt32()).Order(), player.BuildData.Select(b => b.BuildingId).Order());
+        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("Can").GetInt32(), start.Login.Can);
+        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("Steel").GetInt32(), start.Login.Steel);
+        Assert.Equal(owned.RootElement.GetProperty("resources").GetProperty("GameCurrency").GetInt32(), start.Login.GameCurrency);
+        Assert.Equal(owned.RootElement.GetProperty("buildings").EnumerateArray().Select(b => b.GetInt32()).Order(), start.Login.Buildings);
         Assert.Equal((250, 250), (player.Coord.X, player.Coord.Z));
     }
 
