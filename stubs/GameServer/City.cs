@@ -323,7 +323,7 @@ namespace GameServer
             else
             {
                 Pay(TrainCost(arms, count));
-                _training.Add(new ProtoArmsQueue { Id = NewId(), ArmyId = arms.Id, TotalTime = seconds, RemainCalculateTime = seconds, Count = count, SingleTime = arms.Time, Type = QueueType.ArmsBuild, ArmsType = arms.Type });
+                _training.Add(new ProtoArmsQueue { Id = NewId(), ArmyId = arms.Id, TotalTime = seconds, RemainCalculateTime = seconds, Count = count, BacklogCount = count, SingleTime = arms.Time, Type = QueueType.ArmsBuild, ArmsType = arms.Type });
                 UpdateTraining(now);
             }
             return new ResArmsProductionApply { ArmsQueue = { _training }, Des = arms.Name };
@@ -438,7 +438,7 @@ namespace GameServer
                 else
                 {
                     var arms = ArmsRow(entry.ArmsId);
-                    _curing.Add(new ProtoArmsQueue { Id = NewId(), ArmyId = arms.Id, TotalTime = (long)arms.HealTime * entry.Count, RemainCalculateTime = (long)arms.HealTime * entry.Count, Count = entry.Count, SingleTime = arms.HealTime, Type = QueueType.CureSolider, ArmsType = arms.Type });
+                    _curing.Add(new ProtoArmsQueue { Id = NewId(), ArmyId = arms.Id, TotalTime = (long)arms.HealTime * entry.Count, RemainCalculateTime = (long)arms.HealTime * entry.Count, Count = entry.Count, BacklogCount = entry.Count, SingleTime = arms.HealTime, Type = QueueType.CureSolider, ArmsType = arms.Type });
                 }
             }
             UpdateTraining(Now);
@@ -453,7 +453,7 @@ namespace GameServer
         {
             var item = _items.Find(i => i.ItemId == itemId);
             if (item == null)
-                _items.Add(item = new ProtoItem { Id = NewId(), ItemId = itemId, GainTime = Now, IsNew = 1 });
+                _items.Add(item = new ProtoItem { Id = NewId(), ItemId = itemId, GainTime = Now / 1000, IsNew = 1 });
             item.Count += count;
             _changedItems[item.Id] = item;
         }

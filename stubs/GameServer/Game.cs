@@ -192,13 +192,14 @@ namespace GameServer
             return new ResLogin { PlayerId = _data.PlayerId, PlayerName = _data.NickName, Time = now, PlayerInfo = info, UpdateStatus = ResLogin.Types.UpdateStatus.Normal };
         }
 
-        /// <summary>What a new player owns (start.json): resources by ResourceType name, building level rows, heroes (HeroData id, arms, soldiers), arms and items by id.</summary>
+        /// <summary>What a new player owns (start.json): resources by ResourceType name, building level rows, heroes (HeroData id, arms, soldiers), arms, items and wounded soldiers by id.</summary>
         private sealed class Start
         {
             public Dictionary<string, int> Resources = new Dictionary<string, int>();
             public List<int> Buildings = new List<int>();
             public List<StartHero> Heroes = new List<StartHero>();
             public Dictionary<int, int> Arms = new Dictionary<int, int>(), Items = new Dictionary<int, int>();
+            public Dictionary<int, int> Wounded = new Dictionary<int, int>();
         }
 
         private sealed class StartHero
@@ -227,6 +228,8 @@ namespace GameServer
                     _buildings.Add(NewBuilding(_t.Get<BuildingData>(id), now));
             foreach (var pair in start.Arms.Where(a => Known<ArmsData>(a.Key)))
                 _arms[pair.Key] = pair.Value;
+            foreach (var pair in start.Wounded.Where(a => Known<ArmsData>(a.Key)))
+                _wounded[pair.Key] = pair.Value;
             foreach (var h in start.Heroes.Where(h => Known<HeroData>(h.Id)))
             {
                 var data = _t.Get<HeroData>(h.Id);
