@@ -19,8 +19,6 @@ using Upgrade = Assets.CustomAssets.Scripts.ModelView.Ui.BuildUpgradeModelView.B
 namespace Game.Tests;
 
 // Soldiers, hospital, heroes, lucky draw, backpack and speed-ups, through the screens the game opens for them.
-// These change the player's resources: the file's name keeps them after StartTests, whose first test reads the start's
-// amounts (the classes of a collection run here in the reverse order of their files).
 [Collection("Game")]
 public class ArmyAndItemScreenTests(StartFixture start)
 {
