@@ -386,7 +386,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildUpgradeView
                     // pass.
                     if (ModelView.BuildingCurLevelInfo.Level > 0 || ModelView.UpgradeType != BuildUpgradeModelView.BuildingUpgradeType.Upgrading)
                     {
-                        BtnFunction.GetComponentInChildren<Text>().text = LangUtil.GetString(eventData.Descript);
+                        BtnFunction.GetComponentInChildren<Text>(true).text = LangUtil.GetString(eventData.Descript);
                         BtnFunction.gameObject.SetActive(true);
                         //登入後的新手指引 - 是否有按到按鈕
                         EventGuidebtn.SetName("Building_" + eventData.Id);
@@ -774,12 +774,12 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildUpgradeView
 
                 if (restSeconds > 300)
                 {
-                    BtnSpeedUp.GetComponentInChildren<Text>().text = LangUtil.GetString("UI_Speed_Title_Speed");
+                    BtnSpeedUp.GetComponentInChildren<Text>(true).text = LangUtil.GetString("UI_Speed_Title_Speed");
                     SpeedGuidebtn.SetName("Building_Speed");
                 }
                 else
                 {
-                    BtnSpeedUp.GetComponentInChildren<Text>().text = LangUtil.GetString("UI_Lucky_Button_Free");
+                    BtnSpeedUp.GetComponentInChildren<Text>(true).text = LangUtil.GetString("UI_Lucky_Button_Free");
                     SpeedGuidebtn.SetName("Building_Free");
                 }
 
