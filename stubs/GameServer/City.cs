@@ -167,7 +167,8 @@ namespace GameServer
             if (queued && _queues.Values.Count(q => q.Type == QueueType.Build) >= MaxBuildQueues)
                 throw new GameError(ResultCode.BuildingQueueFull, "both build queues busy");
             Pay(instant ? BuyOut(Cost(data), 5, data.BuildTime) : Cost(data));
-            var building = new BuildingMsg { BuildingId = data.Id, Bid = NewId(), Timestamp = now };
+            // Under construction it stands at level 0, the row before level 1, as the client reads it.
+            var building = new BuildingMsg { BuildingId = queued ? data.Id - 1 : data.Id, Bid = NewId(), Timestamp = now };
             _buildings.Add(building);
             if (queued)
                 StartBuildQueue(building, data, now);
@@ -207,6 +208,8 @@ namespace GameServer
                 return Upgrade(q.Bid, true);
             long now = Now;
             Pay(new Dictionary<ResourceType, long> { { ResourceType.RechargeCurrency, Price(5, (queue.FinishTime - now + 999) / 1000) } });
+            queue.FinishTime = now;
+            Push(CmdType.PushQueueList, new PushQueueList { QueueInfo = { queue } });
             FinishBuild(queue, now);
             return new ResBuildingBuild { Building = FindBuilding(q.Bid) };
         }
