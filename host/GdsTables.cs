@@ -1,4 +1,4 @@
-// Turns the data tables of data/gds into the TextAssets that GdsManager reads (its GdsTextAssets list).
+// Turns the data tables of data/gds into the TextAssets that GdsManager reads (its GdsTextAssets list), and data/orgdata.json into WorldMapOrgData's grid.
 // Each file <name>.json holds the JSON form (Google.Protobuf JsonFormatter) of the table's
 // UFramework.<Name>_ARRAY message; its TextAsset is named <name> and holds that message's bytes, which
 // the table's LoadData parses with <Name>_ARRAY.Parser.ParseFrom(GdsManager.ReadDataConfig("<name>")).
@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
+using Assets.CustomAssets.Scripts.Model.World;
 using Google.Protobuf;
 using UnityEngine;
 
@@ -29,6 +31,16 @@ public static class GdsTables
             assets.Add(new TextAsset(message.ToByteArray()) { name = name });
         }
         return assets;
+    }
+
+    /// <summary>WorldMapOrgData's OrgData: data/orgdata.json lists the grid's non-zero tiles as [x, z, tile id]; the
+    /// asset holds the whole grid, one byte a tile, row by row (index z * Width + x), the rest 0.</summary>
+    public static TextAsset OrgData(string dir = null)
+    {
+        var grid = new byte[WorldMapOrgData.Width * WorldMapOrgData.Height];
+        foreach (var tile in JsonSerializer.Deserialize<int[][]>(File.ReadAllText(Path.Combine(dir ?? FindDataDir(), "..", "orgdata.json"))))
+            grid[tile[1] * WorldMapOrgData.Width + tile[0]] = (byte)tile[2];
+        return new TextAsset(grid) { name = "OrgData" };
     }
 
     /// <summary>The checkout's data/gds folder, found upwards from the program's folder or else from this

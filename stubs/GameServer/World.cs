@@ -1,9 +1,11 @@
 // Stand-in for the game's server: the world map (the player's city, monsters, resource points), what the client's viewport sees, and the resource fields the player holds.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Com.Albetro.Cod.Protocol;
 using Google.Protobuf;
+using Newtonsoft.Json;
 using UFramework;
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
 using ResultCode = Com.Albetro.Cod.Protocol.CmdWrapper.Types.ResultCode;
@@ -39,13 +41,12 @@ namespace GameServer
         private WorldPoint PointAt(int x, int z) => _points.TryGetValue(Key(x, z), out var p) ? p : null;
 
         /// <summary>
-        /// Scatters monsters (Monster ids), resource points (ResourceField ids) and enemy camps (user points held by an EnemySet row)
-        /// over the map with a fixed seed; the player's city stands at home.
+        /// Scatters monsters (Monster ids) and enemy camps (user points held by an EnemySet row) over the map with a fixed seed;
+        /// resource points stand on the resource tiles (ids 1-100) of the client's grid, the tile id their ResourceField row; the player's city stands at home.
         /// </summary>
         private void CreateWorld()
         {
             var monsters = _t.All<Monster>().Select(m => m.Id).ToList();
-            var fields = _t.All<ResourceField>().Select(f => f.Id).ToList();
             var camps = _t.All<EnemySet>().ToList();
             var random = new Random(MapSize);
             for (int x = 0; x < MapSize; x++)
@@ -57,8 +58,6 @@ namespace GameServer
                     var at = new TileCoordinate { X = x, Z = z };
                     if (roll < ResourceEvery * CampEvery && monsters.Count > 0)
                         _points[Key(x, z)] = new WorldPoint { UUID = PointId(x, z), Coord = at, Type = PointType.Monster, MonsterMsg = new MonsterMsg { MonsterId = monsters[roll % monsters.Count] } };
-                    else if (roll < (ResourceEvery + MonsterEvery) * CampEvery && fields.Count > 0)
-                        _points[Key(x, z)] = new WorldPoint { UUID = PointId(x, z), Coord = at, Type = PointType.Resource, ResourceField = new ResourceFieldMsg { ResourceFieldId = fields[roll % fields.Count], Status = ResourceFieldStatus.Normal } };
                     else if (roll >= MonsterEvery * ResourceEvery * (CampEvery - 1) && camps.Count > 0)
                     {
                         var camp = camps[roll % camps.Count];
@@ -66,6 +65,9 @@ namespace GameServer
                         _camps[PointId(x, z)] = camp.Id;
                     }
                 }
+            // The client's grid (WorldMapOrgData's OrgData): orgdata.json beside the tables lists its non-zero tiles as [x, z, tile id].
+            foreach (var tile in JsonConvert.DeserializeObject<int[][]>(File.ReadAllText(Path.Combine(_s.DataDir, "..", "orgdata.json"))).Where(t => t[2] >= 1 && t[2] <= 100))
+                _points[Key(tile[0], tile[1])] = new WorldPoint { UUID = PointId(tile[0], tile[1]), Coord = new TileCoordinate { X = tile[0], Z = tile[1] }, Type = PointType.Resource, ResourceField = new ResourceFieldMsg { ResourceFieldId = tile[2], Status = ResourceFieldStatus.Normal } };
             _points[Key(HomeX, HomeZ)] = new WorldPoint
             {
                 UUID = _data.PlayerId, Coord = _data.Coord, Type = PointType.User, HostUUID = _data.PlayerId,
@@ -136,10 +138,10 @@ namespace GameServer
             return field;
         }
 
-        /// <summary>A field's ResourceType is a resource type; gold (10) yields can, steel and oil.</summary>
+        /// <summary>A field's ResourceType is a resource type; gold (0) yields can, steel and oil.</summary>
         private static IEnumerable<ResourceType> FieldResources(ResourceField field)
         {
-            return field.ResourceType == (int)ResourceType.Gold ? new[] { ResourceType.Can, ResourceType.Steel, ResourceType.Oil } : new[] { (ResourceType)field.ResourceType };
+            return field.ResourceType == 0 ? new[] { ResourceType.Can, ResourceType.Steel, ResourceType.Oil } : new[] { (ResourceType)field.ResourceType };
         }
 
         private ResourceFieldListMsg HeldField(TileCoordinate at)

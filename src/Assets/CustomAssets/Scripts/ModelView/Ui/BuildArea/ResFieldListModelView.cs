@@ -21,5 +21,16 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui.BuildArea
             ListData = NoObjSingleton<PlayerData>.Instance.ResFiledList;
             SafePostDataChangeEvent();
         }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            PlayerData.ResFieldListUpdate += SafePostDataChangeEvent;
+        }
+
+        protected void OnDisable()
+        {
+            PlayerData.ResFieldListUpdate -= SafePostDataChangeEvent;
+        }
     }
 }

@@ -123,6 +123,10 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildArea
         protected override void Refresh(object dataChangedInfos = null)
         {
             int r1 = 0, r2 = 0, r3 = 0;
+            for (int i = 0; i < Scroll.content.childCount; i++)
+            {
+                Destroy(Scroll.content.GetChild(i).gameObject);
+            }
             foreach (var kv in ModelView.ListData)
             {
                 var go = Instantiate(ResFieldCellPrefab, Scroll.content, false);
