@@ -1,0 +1,113 @@
+using System.Reflection;
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Model.Player;
+using Assets.CustomAssets.Scripts.ModelView.BehaviorTree;
+using Assets.CustomAssets.Scripts.ModelView.Ui;
+using Assets.CustomAssets.Scripts.ModelView.Ui.PveResultModelView;
+using Assets.CustomAssets.Scripts.View.BehaviorTree;
+using Assets.CustomAssets.Scripts.View.Ui;
+using Assets.CustomAssets.Scripts.View.Ui.PveResultView;
+using Assets.CustomAssets.Scripts.View.UiManager;
+using Assets.CustomAssets.Scripts.View.World;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Card = Assets.CustomAssets.Scripts.View.Ui.HeroCard;
+using Tree = BehaviorDesigner.Runtime.BehaviorTree;
+
+namespace Game.Tests;
+
+[Collection("Game")]
+public class ModelViewPveMissionTests(StartFixture start)
+{
+    // A window or cell as its prefab holds it: Screens.Prefab's fields, and its public references too, each a child.
+    static GameObject Prefab(string name, params Type[] components)
+    {
+        var go = Screens.Prefab(name, components);
+        foreach (var c in go.GetComponents<MonoBehaviour>()) Refs(c, 2);
+        return go;
+    }
+
+    static void Refs(Component c, int depth)
+    {
+        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            var t = f.FieldType;
+            if (f.GetValue(c) is UnityEngine.Object o && o || t.IsAbstract || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) continue;
+            var child = new GameObject(f.Name, typeof(RectTransform));
+            child.transform.SetParent(c.transform, false);
+            var part = t == typeof(GameObject) ? null : typeof(Transform).IsAssignableFrom(t) ? child.transform : child.AddComponent(t);
+            if (part is Button) new GameObject("Label", typeof(Text)).transform.SetParent(child.transform, false);
+            if (part is ScrollRect scroll) (scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform).SetParent(child.transform, false);
+            if (part != null && depth > 1) Refs(part, depth - 1);
+            f.SetValue(c, (object)part ?? child);
+        }
+    }
+
+    static GameObject MissionScreen()
+    {
+        var prefab = Prefab("PveMissionView", typeof(PveMissionModelView), typeof(PveMissionView));
+        var view = prefab.GetComponent<PveMissionView>();
+        view.MissionCardPrefab = Prefab("MissionCard", typeof(MissionCard));
+        view.ChallengeItemPrefab = Screens.Prefab("ChallengeItem", typeof(Text));
+        foreach (var star in new[] { "Star", "Star_Empty" }) new GameObject(star).transform.SetParent(view.ChallengeItemPrefab.transform, false);
+        view.RewardItemPrefab = Screens.Prefab("RewardItem", typeof(Image), typeof(Text));
+        return Screens.Open(UiViewEnum.PveMissionView, prefab);
+    }
+
+    [Fact]
+    public void AMissionBegunFromTheMissionAndHeroScreensEndsWithItsRewardsAndStars()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var manager = CODWindowManager.Instance;
+        var player = NoObjSingleton<PlayerData>.Instance;
+        var battle = NoObjSingleton<BattleData>.Instance;
+        long can = player.Can, steel = player.Steel;
+        var heroes = Prefab("PveHeroSelectView", typeof(PveHeroSelectModelView), typeof(PveHeroSelectView)).GetComponent<PveHeroSelectView>();
+        heroes.HeroCardPrefab = Prefab("HeroCard", typeof(Card));
+        heroes.HeroSlots = Enumerable.Range(0, 4).Select(_ => new GameObject("Slot", typeof(Image)).GetComponent<Image>()).ToArray();
+        foreach (var slot in heroes.HeroSlots) slot.transform.SetParent(heroes.transform, false);
+        heroes.CardCountPerRow = 4;
+        manager.PreloadFiles[UiViewEnum.PveHeroSelectView.ToString()] = heroes.gameObject;
+        // The world map scene's camera focus, which a mission's start resets.
+        var focus = new GameObject("BuildingFocus");
+        focus.SetActive(false);
+        focus.AddComponent<BuildingFocus>().Camera = new GameObject("WorldCamera").AddComponent<Camera>();
+        focus.SetActive(true);
+
+        // Fight on the first mission, then on the hero screen, whose team holds the mission's main hero.
+        MissionScreen().GetComponent<PveMissionView>().FightButton.EnableButton.onClick.Invoke();
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PveHeroSelectView.ToString()));
+        HostProgram.Step();
+        manager.GetWindowByName(UiViewEnum.PveHeroSelectView.ToString()).GetComponent<PveHeroSelectView>().FightButton.EnableButton.onClick.Invoke();
+        StartFixture.Frames(() => battle.PveBeginDataReady && SceneManager.GetSceneByName("PveScene1").isLoaded
+            && !HostProgram.Get<GameObject>(SceneLoadManager.Instance, "SceneLoad").activeSelf);
+        Assert.Equal(1, battle.SceneId);
+        Assert.Single(battle.HeroData);
+
+        // The level prefab loads as a blank placeholder; its tree, as the prefab holds it: a pass, the result screen,
+        // whose quit goes back to the world map.
+        manager.PreloadFiles[UiViewEnum.PveResultView.ToString()] = Screens.Prefab("PveResultView", typeof(PveResultModelView), typeof(PveResultView));
+        var level = new GameObject("PveLevel1").AddComponent<Tree>();
+        level.AddTask(new PveCompleteAction());
+        level.AddTask(new ShowPveResultViewAction());
+        level.AddTask(new BackToMainSceneAction());
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PveResultView.ToString()));
+        Assert.Equal((can + 1, steel + 2), (player.Can, player.Steel));
+        var record = player.PveData.Single(p => p.Id == 1);
+        Assert.True(record.Status);
+        Assert.Equal(new[] { 1, 2, 3 }, record.ConditionTypes.Order());
+        var result = manager.GetWindowByName(UiViewEnum.PveResultView.ToString());
+        HostProgram.Get<Button>(result.GetComponent<PveResultView>(), "QuitButton").onClick.Invoke();
+        StartFixture.Frames(() => HostProgram.WorldMapLoaded && !result);
+
+        // The mission screen again: the first mission cleared, and it docks on the next one.
+        var missions = MissionScreen().GetComponent<PveMissionView>();
+        Assert.True(missions.GetComponentsInChildren<MissionCard>()[0].ClearImg.activeSelf);
+        StartFixture.Frames(() => missions.MissionDetail.text == "Push on and take the bridge.");
+        manager.CloseWindow(UiViewEnum.PveMissionView);
+        HostProgram.Step();
+    }
+}
