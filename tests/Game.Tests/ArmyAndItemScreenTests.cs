@@ -143,9 +143,6 @@ public class ArmyAndItemScreenTests(StartFixture start)
     public void TheHerosScreenGivesTheHeroMoreSoldiersFromThePool()
     {
         Assert.True(start.Reached, "the world map was not reached");
-        // The scene's canvas that the hero screen sizes its model's picture by.
-        if (!UnityEngine.Object.FindObjectOfType<PVESceneCanvas>())
-            new GameObject("PVESceneCanvas").AddComponent<PVESceneCanvas>().transform.SetParent(HostProgram.Get<GameObject>(CODWindowManager.Instance, "SinglePVEUI").transform, false);
         var hero = Player.HeroData.First(h => h.Id == 10101);
         int troops = hero.ArmsNum, pool = Arms(hero.ArmsId);
 
