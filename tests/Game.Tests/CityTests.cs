@@ -46,18 +46,6 @@ public class CityTests(StartFixture start)
 
     static void Tap(Component view, string button) => HostProgram.Get<Button>(view, button).onClick.Invoke();
 
-    // The inspector's public references (Screens.Prefab fills the [SerializeField] ones): a child holding each component.
-    static T Public<T>(T c) where T : Component
-    {
-        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null))
-        {
-            var child = new GameObject(f.Name, typeof(RectTransform));
-            child.transform.SetParent(c.transform, false);
-            f.SetValue(c, child.AddComponent(f.FieldType));
-        }
-        return c;
-    }
-
     [Fact]
     public void HomeShowsTheResourcesAndARowPerBuildQueueWithTheBuildTextThatGoesWhenDiamondsFinishIt()
     {
@@ -155,8 +143,9 @@ public class CityTests(StartFixture start)
         focus.SetActive(true);
         var prefab = Screens.Prefab("ResFieldList", typeof(ResFieldListModelView), typeof(ResFieldList));
         var list = prefab.GetComponent<ResFieldList>();
-        list.ResFieldCellPrefab = Public(Screens.Prefab("ResFieldCell", typeof(ResFieldCell)).GetComponent<ResFieldCell>());
-        Public(list).Scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+        list.ResFieldCellPrefab = Screens.Prefab("ResFieldCell", typeof(ResFieldCell)).GetComponent<ResFieldCell>();
+        Screens.PublicParts(list.ResFieldCellPrefab, 1);
+        Screens.PublicParts(list, 1);
         list.Scroll.content.SetParent(list.Scroll.transform, false);
         manager.PreloadFiles["ResFieldList"] = prefab;
         var hq = Building(101);

@@ -1,7 +1,9 @@
+using System.Reflection;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Host;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests;
@@ -23,6 +25,24 @@ public static class Screens
         go.transform.SetParent(holder.transform, false);
         foreach (var type in components) HostProgram.Fill(go.AddComponent(type), 1);
         return go;
+    }
+
+    // The inspector's public references still empty (Prefab fills the [SerializeField] ones): a child holding each
+    // component (a button with its label, a scroll view with its content), filled `depth` levels deep.
+    public static void PublicParts(Component c, int depth)
+    {
+        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            var t = f.FieldType;
+            if (f.GetValue(c) is UnityEngine.Object o && o || t.IsAbstract || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) continue;
+            var child = new GameObject(f.Name, typeof(RectTransform));
+            child.transform.SetParent(c.transform, false);
+            var part = t == typeof(GameObject) ? null : typeof(Transform).IsAssignableFrom(t) ? child.transform : child.AddComponent(t);
+            if (part is Button) new GameObject("Label", typeof(Text)).transform.SetParent(child.transform, false);
+            if (part is ScrollRect scroll) (scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform).SetParent(child.transform, false);
+            if (part != null && depth > 1) PublicParts(part, depth - 1);
+            f.SetValue(c, (object)part ?? child);
+        }
     }
 
     // Opens the window as the game does, from its prefab, and waits until it is on its layer.

@@ -22,28 +22,12 @@ namespace Game.Tests;
 [Collection("Game")]
 public class ModelViewPveMissionTests(StartFixture start)
 {
-    // A window or cell as its prefab holds it: Screens.Prefab's fields, and its public references too, each a child.
+    // A window or cell as its prefab holds it: Screens.Prefab's fields, and its public references too.
     static GameObject Prefab(string name, params Type[] components)
     {
         var go = Screens.Prefab(name, components);
-        foreach (var c in go.GetComponents<MonoBehaviour>()) Refs(c, 2);
+        foreach (var c in go.GetComponents<MonoBehaviour>()) Screens.PublicParts(c, 2);
         return go;
-    }
-
-    static void Refs(Component c, int depth)
-    {
-        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            var t = f.FieldType;
-            if (f.GetValue(c) is UnityEngine.Object o && o || t.IsAbstract || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) continue;
-            var child = new GameObject(f.Name, typeof(RectTransform));
-            child.transform.SetParent(c.transform, false);
-            var part = t == typeof(GameObject) ? null : typeof(Transform).IsAssignableFrom(t) ? child.transform : child.AddComponent(t);
-            if (part is Button) new GameObject("Label", typeof(Text)).transform.SetParent(child.transform, false);
-            if (part is ScrollRect scroll) (scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform).SetParent(child.transform, false);
-            if (part != null && depth > 1) Refs(part, depth - 1);
-            f.SetValue(c, (object)part ?? child);
-        }
     }
 
     static GameObject MissionScreen()
