@@ -11,12 +11,12 @@ namespace BattleLogic
         private static Dictionary<int, BuffData> BuffMap;
 
         /// <summary>
-        /// Only the first call loads anything; later calls with another source are ignored, so the
-        /// tables are shared by every battle.
+        /// Only the first call with a source loads anything, so the tables are shared by every battle;
+        /// another source (the one a restarted game builds) is loaded afresh.
         /// </summary>
         public static void Init(global::Assets.CustomAssets.Scripts.Model.Gds.IDataSource source)
         {
-            if (_dataSource != null)
+            if (_dataSource == source)
                 return;
             _dataSource = source;
             SkillMap = new Dictionary<int, SkillData>();

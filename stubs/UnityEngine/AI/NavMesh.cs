@@ -11,7 +11,8 @@ namespace UnityEngine.AI
         { path.status = NavMeshPathStatus.PathComplete; path.corners = new[] { sourcePosition, targetPosition }; return true; }
     }
 
-    public class NavMeshAgent : Behaviour
+    // The one part that acts: on the frame loop an agent that is not stopped walks straight toward its destination at its speed.
+    public class NavMeshAgent : MonoBehaviour
     {
         [System.NonSerialized] Vector3 dest;
         [System.NonSerialized] bool hasDest;
@@ -28,6 +29,7 @@ namespace UnityEngine.AI
         public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path) => NavMesh.CalculatePath(transform.position, targetPosition, -1, path);
         public bool SetPath(NavMeshPath path) { if (path.corners.Length > 0) SetDestination(path.corners[path.corners.Length - 1]); return true; }
+        void Update() { if (hasDest && !isStopped) transform.position = Vector3.MoveTowards(transform.position, dest, speed * Time.deltaTime); }
     }
 
     public class NavMeshObstacle : Behaviour { }

@@ -1,0 +1,245 @@
+using System.Reflection;
+using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
+using Assets.CustomAssets.Scripts.Foundation.UI;
+using Assets.CustomAssets.Scripts.Model.Gds;
+using Assets.CustomAssets.Scripts.Model.Mail;
+using Assets.CustomAssets.Scripts.Model.Player;
+using Assets.CustomAssets.Scripts.ModelView.Ui;
+using Assets.CustomAssets.Scripts.ModelView.Ui.Mail;
+using Assets.CustomAssets.Scripts.ModelView.Ui.World;
+using Assets.CustomAssets.Scripts.ModelView.World;
+using Assets.CustomAssets.Scripts.View.Formation;
+using Assets.CustomAssets.Scripts.View.PvpBattle;
+using Assets.CustomAssets.Scripts.View.PvpBattle.Entities;
+using Assets.CustomAssets.Scripts.View.Ui;
+using Assets.CustomAssets.Scripts.View.Ui.Mail;
+using Assets.CustomAssets.Scripts.View.Ui.World;
+using Assets.CustomAssets.Scripts.View.UiManager;
+using Assets.CustomAssets.Scripts.View.World;
+using Com.Albetro.Cod.Protocol;
+using Host;
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
+using Object = UnityEngine.Object;
+using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
+
+namespace Game.Tests;
+
+// A march on a world-map monster, the battle the client fights, its mail and its replay, against the server stand-in.
+[Collection("Game")]
+public class WorldBattleTests : IDisposable
+{
+    readonly StartFixture start;
+    readonly int _marchSeconds;
+
+    // Marches take the shortest time while these tests run.
+    public WorldBattleTests(StartFixture start)
+    {
+        this.start = start;
+        _marchSeconds = start.Server.MarchSecondsPerTile;
+        start.Server.MarchSecondsPerTile = 0;
+    }
+
+    public void Dispose() => start.Server.MarchSecondsPerTile = _marchSeconds;
+
+    // As Screens.Prefab, the last component's given fields set before it is filled; public inspector fields get their
+    // widgets too, and each scroll view a content.
+    static GameObject Prefab(string name, Type[] components, params (string field, object value)[] fields)
+    {
+        var go = Screens.Prefab(name);
+        foreach (var type in components)
+        {
+            var c = go.AddComponent(type);
+            if (type == components[^1]) foreach (var (field, value) in fields) HostProgram.Set(c, field, value);
+            HostProgram.Fill(c, 1);
+            foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.GetValue(c) != null || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector)) || f.FieldType.IsAbstract
+                    || !(f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))) continue;
+                var widget = new GameObject(f.Name, typeof(RectTransform));
+                widget.transform.SetParent(go.transform, false);
+                widget.SetActive(f.FieldType != typeof(GameObject));
+                f.SetValue(c, f.FieldType == typeof(GameObject) ? widget : f.FieldType == typeof(Transform) ? widget.transform : widget.AddComponent(f.FieldType));
+            }
+        }
+        foreach (var scroll in go.GetComponentsInChildren<ScrollRect>(true).Where(s => !s.content))
+        {
+            scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+            scroll.content.SetParent(scroll.transform, false);
+        }
+        return go;
+    }
+
+    // A scene as the game loads it, once it is the active scene: its camera, its follow-UI layer and the given object.
+    static GameObject InScene(string scene, GameObject prefab)
+    {
+        StartFixture.Frames(() => SceneManager.GetActiveScene().name == scene);
+        var camera = Screens.Prefab("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        Object.Instantiate(camera);
+        Object.Instantiate(Screens.Prefab("SceneUI", typeof(SceneUIManager)));
+        return Object.Instantiate(prefab);
+    }
+
+    // WorldMapScene's map model, kept as the scene keeps it, moved to the player's city as the map view moves it.
+    static WorldMapModelView _map;
+
+    static (WorldMapModelView, TileCoordinate) NearestMonster()
+    {
+        if (!_map)
+        {
+            _map = Object.Instantiate(Prefab("WorldMap", new[] { typeof(ViewportArea), typeof(WorldMapModelView) })).GetComponent<WorldMapModelView>();
+            HostProgram.Step();
+            // Away first and back: the server sends a viewport only the points that are new to it.
+            var home = NoObjSingleton<PlayerData>.Instance.Coord;
+            _map.UpdateAreaDataWithCenter(new TileCoordinate(home.X + 2 * _map.ViewportArea.Width, home.Z));
+            _map.UpdateAreaDataWithCenter(home);
+        }
+        TileCoordinate monster = default;
+        StartFixture.Frames(() => _map.ViewportArea.GetNearestMonster(1, out monster));
+        return (_map, monster);
+    }
+
+    static ProtoMailInfo NextBattleMail(Action march)
+    {
+        int before = NoObjSingleton<MailManager>.Instance.GetBattleMailList().Count;
+        march();
+        StartFixture.Frames(() => NoObjSingleton<MailManager>.Instance.GetBattleMailList().Count > before, 20);
+        return NoObjSingleton<MailManager>.Instance.GetBattleMailList()[0];
+    }
+
+    static BattleMailList OpenMails()
+    {
+        var prefab = Prefab("BattleMailList", new[] { typeof(BattleMailListModelView), typeof(BattleMailList) });
+        HostProgram.Fill(HostProgram.Get<BattleMailReport>(prefab.GetComponent<BattleMailList>(), "Report"), 2);
+        return Screens.Open(UiViewEnum.BattleMailList, prefab).GetComponent<BattleMailList>();
+    }
+
+    // The march comes home and the server's clock (a tick each half second) ends it, so the next test finds the heroes free.
+    static void Home()
+    {
+        StartFixture.Frames(() => NoObjSingleton<QueueManager>.Instance.GetAllQueue().All(q => q.Type != QueueType.March), 20);
+        var ended = DateTime.UtcNow.AddSeconds(1);
+        StartFixture.Frames(() => DateTime.UtcNow > ended);
+        CODWindowManager.Instance.CloseWindow(UiViewEnum.BattleMailList);
+        HostProgram.Step();
+    }
+
+    // The soldiers the mail says one side kept.
+    static int Left(ProtoMailInfo mail, bool ours) =>
+        mail.BattleContent.players.Where(p => p.id == NoObjSingleton<PlayerData>.Instance.Id == ours).Sum(p => p.armys.Sum(a => a.total - a.loss));
+
+    [Fact]
+    public void AMarchOnAMonsterFromItsMenuAndTheFormationIsFoughtAndItsMailReportsItAndTheLosses()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var manager = CODWindowManager.Instance;
+        var player = NoObjSingleton<PlayerData>.Instance;
+        var (map, at) = NearestMonster();
+
+        // The tapped monster's menu, as WorldMapView.SelectTile opens it: the monster's enemy set names it.
+        var point = map.ViewportArea.PointsData[at];
+        NoObjSingleton<WorldMapData>.Instance.SelectedCoord = at;
+        var menuPrefab = Prefab("MonsterMenu", new[] { typeof(BuildingMenuModelView), typeof(MonsterMenu) }, ("MenuTran", Screens.Prefab("Menu").transform));
+        var menu = Screens.Open(UiViewEnum.MonsterMenu, menuPrefab, new BuildingMenuModelView.BuildingMenuParam { mp = point }, WindowLayer.SinglePVEUI)
+            .GetComponent<MonsterMenu>();
+        Assert.Equal(Singleton<GdsManager>.Instance.GetGds<GdsEnemySet>().GetItemById(point.MonsterData.MonsterId).Name, menu.UserName.text);
+
+        // Attack: the formation scene opens its screen with the default line-up, each hero's troop in its formation's places.
+        manager.PreloadFiles[UiViewEnum.PvpFormationView.ToString()] = Prefab("PvpFormationView", new[] { typeof(PvpFormationModelView), typeof(PvpFormationView) },
+            ("Item", Screens.Prefab("HeroCard", typeof(FormationRect)).GetComponent<FormationRect>()));
+        HostProgram.Fill(Resources.Load<GameObject>("FormationHeroInfo").AddComponent<FormationHeroInfo>(), 1);
+        var cell = Screens.Prefab("Hexagon", typeof(FormationHexagonRect)).GetComponent<FormationHexagonRect>();
+        HostProgram.Get<GameObject>(cell, "ColorPic").AddComponent<MeshRenderer>();
+        var troop = Screens.Prefab("Troop", typeof(FormationDragRect)).GetComponent<FormationDragRect>();
+        var grid = Prefab("FormationSceneMain", new[] { typeof(FormationSceneMain) }, ("Rect", cell), ("Item", troop));
+        HostProgram.Get<Button>(menu, "AttackBtn").onClick.Invoke();
+        InScene("FormationScene", grid);
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PvpFormationView.ToString()));
+        HostProgram.Step();
+        var troops = Object.FindObjectsOfType<FormationDragRect>().Where(t => t.gameObject.activeInHierarchy && t.GetData() != null).ToList();
+        Assert.NotEmpty(troops);
+        var places = Singleton<GdsManager>.Instance.GetGds<GdsFormationList>();
+        Assert.All(troops, t => Assert.Equal(places.GetItemById(t.GetArmsData().Formation).Count, t.transform.childCount));
+
+        // Fight: the march reaches the monster, the client fights the battle it is sent, the server takes the losses and mails the result.
+        var soldiers = player.HeroData.ToDictionary(h => h.ArmsId, h => h.ArmsNum);
+        var view = manager.GetWindowByName(UiViewEnum.PvpFormationView.ToString()).GetComponent<PvpFormationView>();
+        var mail = NextBattleMail(() => HostProgram.Get<Button>(view, "FightBtn").onClick.Invoke());
+        var ours = mail.BattleContent.players.Single(p => p.id == player.Id);
+        Assert.Equal((at.X, at.Z), (mail.TileCoordinate.X, mail.TileCoordinate.Z));
+        Assert.Equal(ours.armys.Select(a => a.loss), ours.armys.Select(a => soldiers[a.id] - player.HeroData.Single(h => h.ArmsId == a.id).ArmsNum));
+        Assert.Equal(ours.win, Left(mail, false) == 0);
+
+        var report = HostProgram.Get<BattleMailReport>(OpenMails(), "Report");
+        Assert.Equal(ours.win ? "Attack succeeded" : "Attack failed", HostProgram.Get<Text>(report, "WarResult").text);
+        Assert.Equal("Position X:" + at.X + " Z:" + at.Z, HostProgram.Get<Text>(report, "WarPos").text);
+        Home();
+    }
+
+    [Fact]
+    public void TheBattleMailsPlayButtonReplaysTheStoredBattleToItsEndResult()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var manager = CODWindowManager.Instance;
+        var player = NoObjSingleton<PlayerData>.Instance;
+        var (_, at) = NearestMonster();
+        // A battle to replay: the heroes with soldiers march on the monster, as the formation screen's Fight sends them.
+        NextBattleMail(() => PomeloClient.Instance.Request(CmdType.ReqMarchStart, new ReqMarchStart
+        {
+            To = at.ToProto(), MarchType = MarchType.Attack,
+            RectInfos = { player.HeroData.Where(h => h.ArmsNum > 0).Select(h => new RectInfo { HeroId = h.Id, ArmsId = h.ArmsId, ArmyQuantity = h.ArmsNum }) },
+        }));
+        // The earliest battle mail is replayed: its two sides met at full strength, the closest fight.
+        var list = OpenMails();
+        HostProgram.Get<ScrollRect>(list, "Scroll").content.GetComponentsInChildren<Toggle>()[^1].isOn = true;
+        var mail = NoObjSingleton<MailManager>.Instance.GetBattleMailList()[^1];
+
+        // The replay's screens, the units' models and PVPScene's battle field.
+        manager.PreloadFiles[UiViewEnum.PvpHudView.ToString()] = Prefab("PvpHudView", new[] { typeof(PvpHudModelView), typeof(PvpHudView) });
+        manager.PreloadFiles[UiViewEnum.PvpStartTipsView.ToString()] = Prefab("PvpStartTipsView", new[] { typeof(PvpStartTipsModelView), typeof(PvpStartTipsView) });
+        var end = Prefab("PvpEndResultView", new[] { typeof(PvpEndResultModelView), typeof(PvpEndResultView) });
+        foreach (var side in end.GetComponentsInChildren<BattleMailPlayer>(true)) HostProgram.Fill(side, 1);
+        manager.PreloadFiles[UiViewEnum.PvpEndResultView.ToString()] = end;
+        foreach (var arms in Singleton<GdsManager>.Instance.GetGds<GdsArmsData>().GetAllItem().Values)
+        {
+            var unit = (GameObject)Resources.Load("Prefabs/PvpBattle/Units/" + arms.ModelName);
+            unit.AddComponent<Animator>();
+            unit.AddComponent<NavMeshAgent>();
+            var launcher = unit.AddComponent<ProjectileLauncher>();
+            launcher.LaunchPt = new GameObject("LaunchPt", typeof(AudioSource)).transform;
+            launcher.LaunchPt.SetParent(unit.transform, false);
+            launcher.ProjectilePrefab = Screens.Prefab("Bullet", typeof(SimpleBullet));
+            HostProgram.Fill(unit.AddComponent<BattleUnit>(), 1);
+        }
+        var field = Prefab("BattleField", new[] { typeof(SpawnPool), typeof(BattleFieldView) }, ("ArmyNodePrefab", Screens.Prefab("ArmyNode", typeof(ArmyNode))));
+
+        // Play: the battle is fought again from the stored start, in the longest frames the engine makes (Time.maximumDeltaTime).
+        HostProgram.Get<Button>(HostProgram.Get<BattleMailReport>(list, "Report"), "PlayButton").onClick.Invoke();
+        var battle = InScene("PVPScene", field).GetComponent<BattleFieldView>();
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!manager.CheckOpenWindow(UiViewEnum.PvpEndResultView.ToString()) && clock.Elapsed.TotalSeconds < 20) EngineLoop.Step(Time.maximumDeltaTime);
+        HostProgram.Step(); // its refresh
+        var result = manager.GetWindowByName(UiViewEnum.PvpEndResultView.ToString());
+        Assert.NotNull(result);
+        var ours = mail.BattleContent.players.Single(p => p.id == player.Id);
+        Assert.Equal(ours.win ? "Attack succeeded" : "Attack failed", HostProgram.Get<Text>(result.GetComponent<PvpEndResultView>(), "ResultText").text);
+        // The HUD's bars came to what the stored battle left of each side.
+        var bars = manager.GetWindowByName(UiViewEnum.PvpHudView.ToString()).GetComponent<PvpHudView>();
+        Assert.Equal((Left(mail, true), Left(mail, false)),
+            ((int)HostProgram.Get<Slider>(bars, "TeamBar").value, (int)HostProgram.Get<Slider>(bars, "EnemyBar").value));
+        // The units walked with their armies.
+        foreach (var node in battle.GetComponentsInChildren<ArmyNode>().Where(n => !n.Army.IsDead))
+            Assert.All(node.Units, u => Assert.InRange(Vector3.Distance(u.transform.position, node.transform.position), 0, 12));
+
+        HostProgram.Get<Button>(result.GetComponent<PvpEndResultView>(), "ExitBtn").onClick.Invoke();
+        StartFixture.Frames(() => !SceneManager.GetSceneByName("PVPScene").isLoaded && SceneManager.GetActiveScene().name == HostProgram.WorldMapSceneName);
+        Home();
+    }
+}
