@@ -123,18 +123,21 @@ public class ArmyAndItemScreenTests(StartFixture start)
     public void TheHospitalHealsTheSelectedWoundedInAQueueShowingTheirCount()
     {
         Assert.True(start.Reached, "the world map was not reached");
-        int wounded = Player.HospitalData.Sum(a => a.Count), can = Player.Can;
-        Assert.True(wounded > 0, "no wounded soldiers");
+        // The start's wounded, and those of any battle another test fought: one kind of soldier a queue.
+        var wounded = Player.HospitalData.Select(a => a.Count).ToList();
+        int can = Player.Can;
+        Assert.NotEmpty(wounded);
         var hospital = Screens.Open(UiViewEnum.HospitalView, Prefab("HospitalView", 3, typeof(HospitalModelView), typeof(HospitalView))).GetComponent<HospitalView>();
 
-        // All are selected and healed: five cans each, one queue of them.
+        // All are selected and healed: five cans each, in queues showing their counts.
         Tap(HostProgram.Get<SoldierListRect>(hospital, "SoldierList"), "SelectAllBtn");
         HostProgram.Step();
         Tap(HostProgram.Get<SelectListRect>(hospital, "SelectList"), "HealBtn");
         var healing = HostProgram.Get<HealingListRect>(hospital, "HealingList");
-        StartFixture.Frames(() => healing.gameObject.activeSelf && HostProgram.Get<ScrollRect>(healing, "Scroll").content.GetComponentsInChildren<HealingCube>().Length == 1);
-        Assert.Equal(wounded.ToString("n0"), Text(HostProgram.Get<ScrollRect>(healing, "Scroll").content.GetComponentInChildren<HealingCube>(), "NumTxt"));
-        Assert.Equal(can - 5 * wounded, Player.Can);
+        HealingCube[] Queues() => HostProgram.Get<ScrollRect>(healing, "Scroll").content.GetComponentsInChildren<HealingCube>();
+        StartFixture.Frames(() => healing.gameObject.activeSelf && Queues().Length == wounded.Count);
+        Assert.Equal(wounded.Select(n => n.ToString("n0")).Order(), Queues().Select(q => Text(q, "NumTxt")).Order());
+        Assert.Equal(can - 5 * wounded.Sum(), Player.Can);
         Assert.Empty(Player.HospitalData);
         Close(UiViewEnum.HospitalView);
     }

@@ -132,6 +132,10 @@ public class CityTests(StartFixture start)
                   select new TileCoordinate { X = x, Z = z }).First();
 
         // Held by the march that the formation's garrison button sends.
+        // A hero with troops (the battles of other tests may have cost them all), as the hero screen gives them.
+        if (!Player.HeroData.Any(h => h.ArmsNum > 0))
+            Player.SaveHeroSoldier(Player.HeroData[0].Id, Player.HeroData[0].ArmsId, 10);
+        StartFixture.Frames(() => Player.HeroData.Any(h => h.ArmsNum > 0));
         var hero = Player.HeroData.First(h => h.ArmsNum > 0);
         NoObjSingleton<PomeloClient>.Instance.Request(CmdWrapper.Types.CmdType.ReqMarchStart, new ReqMarchStart { To = at, MarchType = MarchType.Station, RectInfos = { new RectInfo { HeroId = hero.Id } } });
         StartFixture.Frames(() => Player.ResFiledList.ContainsKey(at));

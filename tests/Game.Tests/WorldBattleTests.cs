@@ -25,6 +25,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using BuildingMenuModelView = Assets.CustomAssets.Scripts.ModelView.Ui.World.BuildingMenuModelView;
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
 using Object = UnityEngine.Object;
 using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
@@ -58,15 +59,7 @@ public class WorldBattleTests : IDisposable
             var c = go.AddComponent(type);
             if (type == components[^1]) foreach (var (field, value) in fields) HostProgram.Set(c, field, value);
             HostProgram.Fill(c, 1);
-            foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (f.GetValue(c) != null || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector)) || f.FieldType.IsAbstract
-                    || !(f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))) continue;
-                var widget = new GameObject(f.Name, typeof(RectTransform));
-                widget.transform.SetParent(go.transform, false);
-                widget.SetActive(f.FieldType != typeof(GameObject));
-                f.SetValue(c, f.FieldType == typeof(GameObject) ? widget : f.FieldType == typeof(Transform) ? widget.transform : widget.AddComponent(f.FieldType));
-            }
+            Screens.PublicParts(c, 1);
         }
         foreach (var scroll in go.GetComponentsInChildren<ScrollRect>(true).Where(s => !s.content))
         {

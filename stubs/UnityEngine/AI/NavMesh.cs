@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.AI (plain holders: an agent keeps its destination and settings, paths are straight and complete).
+// Stand-in for the Unity engine: UnityEngine.AI (an agent keeps its settings and walks straight to its destination; paths are straight and complete).
 
 namespace UnityEngine.AI
 {
