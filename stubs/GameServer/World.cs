@@ -141,7 +141,7 @@ namespace GameServer
         /// <summary>A field's ResourceType is a resource type; gold (0) yields can, steel and oil.</summary>
         private static IEnumerable<ResourceType> FieldResources(ResourceField field)
         {
-            return field.ResourceType == 0 ? new[] { ResourceType.Can, ResourceType.Steel, ResourceType.Oil } : new[] { (ResourceType)field.ResourceType };
+            return field.ResourceType == Assets.CustomAssets.Scripts.View.Ui.BuildArea.ResourceTypeEnumMsg.Gold ? new[] { ResourceType.Can, ResourceType.Steel, ResourceType.Oil } : new[] { (ResourceType)field.ResourceType };
         }
 
         private ResourceFieldListMsg HeldField(TileCoordinate at)
