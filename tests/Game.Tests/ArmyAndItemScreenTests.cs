@@ -30,11 +30,7 @@ public class ArmyAndItemScreenTests(StartFixture start)
         var go = Screens.Prefab(name, components);
         for (int i = 1; i < levels; i++)
             foreach (var part in go.GetComponentsInChildren<MonoBehaviour>(true)) HostProgram.Fill(part, 1);
-        foreach (var scroll in go.GetComponentsInChildren<ScrollRect>(true))
-        {
-            scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
-            scroll.content.SetParent(scroll.transform, false);
-        }
+        Screens.ScrollContents(go);
         return go;
     }
 

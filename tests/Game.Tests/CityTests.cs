@@ -150,7 +150,6 @@ public class CityTests(StartFixture start)
         list.ResFieldCellPrefab = Screens.Prefab("ResFieldCell", typeof(ResFieldCell)).GetComponent<ResFieldCell>();
         Screens.PublicParts(list.ResFieldCellPrefab, 1);
         Screens.PublicParts(list, 1);
-        list.Scroll.content.SetParent(list.Scroll.transform, false);
         manager.PreloadFiles["ResFieldList"] = prefab;
         var hq = Building(101);
         Tap(BuildingScreen(new UpgradeParams { TypeId = 101, RegionId = 1, LimitId = 101, BuildingId = hq.BuildingId, BuildingUid = hq.Bid }).GetComponent<BuildUpgradeView>(), "BtnFunction");

@@ -39,10 +39,17 @@ public static class Screens
             child.transform.SetParent(c.transform, false);
             var part = t == typeof(GameObject) ? null : typeof(Transform).IsAssignableFrom(t) ? child.transform : child.AddComponent(t);
             if (part is Button) new GameObject("Label", typeof(Text)).transform.SetParent(child.transform, false);
-            if (part is ScrollRect scroll) (scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform).SetParent(child.transform, false);
+            if (part is ScrollRect) ScrollContents(child);
             if (part != null && depth > 1) PublicParts(part, depth - 1);
             f.SetValue(c, (object)part ?? child);
         }
+    }
+
+    // Each scroll view under the object that has no content yet gets one, as the engine's scroll view comes.
+    public static void ScrollContents(GameObject go)
+    {
+        foreach (var scroll in go.GetComponentsInChildren<ScrollRect>(true).Where(s => !s.content))
+            (scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform).SetParent(scroll.transform, false);
     }
 
     // Opens the window as the game does, from its prefab, and waits until it is on its layer.

@@ -61,11 +61,7 @@ public class WorldBattleTests : IDisposable
             HostProgram.Fill(c, 1);
             Screens.PublicParts(c, 1);
         }
-        foreach (var scroll in go.GetComponentsInChildren<ScrollRect>(true).Where(s => !s.content))
-        {
-            scroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
-            scroll.content.SetParent(scroll.transform, false);
-        }
+        Screens.ScrollContents(go);
         return go;
     }
 
