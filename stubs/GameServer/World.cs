@@ -80,7 +80,7 @@ namespace GameServer
             return point.PlayerMsg?.NickName ?? (point.MonsterMsg != null ? _t.Get<Monster>(point.MonsterMsg.MonsterId)?.Name : null) ?? point.Type.ToString();
         }
 
-        /// <summary>Tells the client the points that came into its rectangle and the ones that left it.</summary>
+        /// <summary>Tells the client every point of its rectangle (it skips the ones it holds) and the ones that left it.</summary>
         private IMessage Viewport(NotifyViewport q)
         {
             var center = q.Coord ?? _data.Coord;
@@ -91,11 +91,10 @@ namespace GameServer
                     if (_points.ContainsKey(Key(x, z)))
                         seen.Add(Key(x, z));
             var gone = _viewport.Where(k => !seen.Contains(k)).ToList();
-            var added = seen.Where(k => !_viewport.Contains(k)).ToList();
             if (gone.Count > 0)
                 Push(CmdType.PushViewportDel, new PushViewportDel { Coord = { gone.Select(k => new TileCoordinate { X = k / MapSize, Z = k % MapSize }) } });
-            if (added.Count > 0)
-                Push(CmdType.PushViewportAdd, new PushViewportAdd { Point = { added.Select(k => _points[k]) } });
+            if (seen.Count > 0)
+                Push(CmdType.PushViewportAdd, new PushViewportAdd { Point = { seen.Select(k => _points[k]) } });
             _viewport.Clear();
             _viewport.UnionWith(seen);
             return null;
@@ -115,7 +114,7 @@ namespace GameServer
                 Push(CmdType.PushViewportUpdate, new PushViewportUpdate { Point = { point } });
         }
 
-        /// <summary>The player holds the resource point: it produces its Harvest per hour for the player until withdrawn.</summary>
+        /// <summary>The player holds the resource point: it produces its Harvest per hour for the player until withdrawn. No troops stay on it, so it stays Normal.</summary>
         private void Claim(WorldPoint point, string formation, long now)
         {
             int key = Key(point.Coord.X, point.Coord.Z);
@@ -123,7 +122,6 @@ namespace GameServer
                 return;
             point.HostUUID = _data.PlayerId;
             point.ResourceField.HostName = _data.NickName;
-            point.ResourceField.Status = ResourceFieldStatus.Station;
             var field = new ResourceFieldListMsg { Coord = point.Coord, FormationIndex = int.TryParse(formation, out int f) ? f : 0 };
             _fields.Add(field);
             _fieldSince[key] = now;

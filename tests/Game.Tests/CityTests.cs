@@ -12,6 +12,7 @@ using Assets.CustomAssets.Scripts.ModelView.Ui.Home;
 using Assets.CustomAssets.Scripts.View.Ui.BuildArea;
 using Assets.CustomAssets.Scripts.View.Ui.BuildUpgradeView;
 using Assets.CustomAssets.Scripts.View.Ui.Home;
+using Assets.CustomAssets.Scripts.View.Ui.World;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Assets.CustomAssets.Scripts.View.World;
 using Com.Albetro.Cod.Protocol;
@@ -131,14 +132,27 @@ public class CityTests(StartFixture start)
                   where fields.GetItemById(grid.GetTileTypeId(x, z))?.ResourceType == ResourceTypeEnumMsg.Gold
                   select new TileCoordinate { X = x, Z = z }).First();
 
-        // Held by the march that the formation's garrison button sends.
-        // A hero with troops (the battles of other tests may have cost them all), as the hero screen gives them.
-        if (!Player.HeroData.Any(h => h.ArmsNum > 0))
-            Player.SaveHeroSoldier(Player.HeroData[0].Id, Player.HeroData[0].ArmsId, 10);
-        StartFixture.Frames(() => Player.HeroData.Any(h => h.ArmsNum > 0));
-        var hero = Player.HeroData.First(h => h.ArmsNum > 0);
-        NoObjSingleton<PomeloClient>.Instance.Request(CmdWrapper.Types.CmdType.ReqMarchStart, new ReqMarchStart { To = at, MarchType = MarchType.Station, RectInfos = { new RectInfo { HeroId = hero.Id } } });
-        StartFixture.Frames(() => Player.ResFiledList.ContainsKey(at));
+        // Taken by the attack that its menu on the world map sends, each hero leading all the soldiers of its arms that its rank's
+        // Troops allow (Cost a soldier), as the hero screen gives them (the battles of other tests may have cost them many).
+        var gds = Singleton<GdsManager>.Instance;
+        var troops = Player.HeroData.ToDictionary(h => h.Id, h => Math.Min(h.ArmsNum + (Player.GetArmsDataById(h.ArmsId)?.Count ?? 0),
+            gds.GetGds<GdsRank>().GetItemById(h.Rank).Troops / gds.GetGds<GdsArmsData>().GetItemById(h.ArmsId).Cost));
+        foreach (var hero in Player.HeroData.ToList()) Player.SaveHeroSoldier(hero.Id, hero.ArmsId, troops[hero.Id]);
+        StartFixture.Frames(() => Player.HeroData.All(h => h.ArmsNum == troops[h.Id]));
+        var points = WorldBattleTests.Map().ViewportArea.PointsData;
+        var tile = new Assets.CustomAssets.Scripts.Model.World.TileCoordinate(at);
+        StartFixture.Frames(() => points.ContainsKey(tile));
+        Tap(WorldBattleTests.Formation(WorldBattleTests.Menu<ResourceMenu>(UiViewEnum.ResourceMenu, points[tile]).AttackBtn), "FightBtn");
+        StartFixture.Frames(() => Player.ResFiledList.ContainsKey(at) && WorldMapHelper.IsPlayer(points[tile]));
+
+        // Held with no troops on it, its menu offers collect and garrison; collect sends the formation, which brings its harvest home.
+        WorldBattleTests.Home();
+        var menu = WorldBattleTests.Menu<ResourceMenu>(UiViewEnum.ResourceMenu, points[tile]);
+        Assert.Equal(("Collect", "Garrison"), (menu.CollectBtn.GetComponentInChildren<Text>().text, menu.GarrisonBtn.GetComponentInChildren<Text>().text));
+        var (can, steel, oil) = (Player.Can, Player.Steel, Player.Oil);
+        Tap(WorldBattleTests.Formation(menu.CollectBtn), "CollectBtn");
+        StartFixture.Frames(() => Player.Can > can && Player.Steel > steel && Player.Oil > oil, 20);
+        WorldBattleTests.Home();
 
         // The headquarters' function button opens the list (from the world map, whose camera holder is there).
         var focus = new GameObject("BuildingFocus");
@@ -163,7 +177,7 @@ public class CityTests(StartFixture start)
         // After a second of output its row's collect brings gold's harvest (can, steel and oil), and the list redraws once.
         var since = DateTime.UtcNow;
         StartFixture.Frames(() => DateTime.UtcNow - since > TimeSpan.FromSeconds(1.2));
-        var (can, steel, oil) = (Player.Can, Player.Steel, Player.Oil);
+        (can, steel, oil) = (Player.Can, Player.Steel, Player.Oil);
         Row().Collect.onClick.Invoke();
         StartFixture.Frames(() => Player.Can > can && Player.Steel > steel && Player.Oil > oil);
         HostProgram.Step();

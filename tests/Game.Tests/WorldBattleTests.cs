@@ -2,10 +2,12 @@ using System.Reflection;
 using Assets.CustomAssets.Scripts.Foundation.Common;
 using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using Assets.CustomAssets.Scripts.Foundation.UI;
+using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Mail;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
+using Assets.CustomAssets.Scripts.ModelView.Ui.Home;
 using Assets.CustomAssets.Scripts.ModelView.Ui.Mail;
 using Assets.CustomAssets.Scripts.ModelView.Ui.World;
 using Assets.CustomAssets.Scripts.ModelView.World;
@@ -13,6 +15,7 @@ using Assets.CustomAssets.Scripts.View.Formation;
 using Assets.CustomAssets.Scripts.View.PvpBattle;
 using Assets.CustomAssets.Scripts.View.PvpBattle.Entities;
 using Assets.CustomAssets.Scripts.View.Ui;
+using Assets.CustomAssets.Scripts.View.Ui.Home;
 using Assets.CustomAssets.Scripts.View.Ui.Mail;
 using Assets.CustomAssets.Scripts.View.Ui.World;
 using Assets.CustomAssets.Scripts.View.UiManager;
@@ -29,10 +32,11 @@ using BuildingMenuModelView = Assets.CustomAssets.Scripts.ModelView.Ui.World.Bui
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
 using Object = UnityEngine.Object;
 using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
+using WorldPoint = Assets.CustomAssets.Scripts.Model.World.WorldPoint;
 
 namespace Game.Tests;
 
-// A march on a world-map monster, the battle the client fights, its mail and its replay, against the server stand-in.
+// A march on a world-map monster, the monster's info, the battle the client fights, its mail and its replay, and the line-up Home's Embattle saves, against the server stand-in.
 [Collection("Game")]
 public class WorldBattleTests : IDisposable
 {
@@ -79,20 +83,49 @@ public class WorldBattleTests : IDisposable
     // WorldMapScene's map model, kept as the scene keeps it, moved to the player's city as the map view moves it.
     static WorldMapModelView _map;
 
-    static (WorldMapModelView, TileCoordinate) NearestMonster()
+    internal static WorldMapModelView Map()
     {
         if (!_map)
         {
             _map = Object.Instantiate(Prefab("WorldMap", new[] { typeof(ViewportArea), typeof(WorldMapModelView) })).GetComponent<WorldMapModelView>();
             HostProgram.Step();
-            // Away first and back: the server sends a viewport only the points that are new to it.
-            var home = NoObjSingleton<PlayerData>.Instance.Coord;
-            _map.UpdateAreaDataWithCenter(new TileCoordinate(home.X + 2 * _map.ViewportArea.Width, home.Z));
-            _map.UpdateAreaDataWithCenter(home);
+            _map.UpdateAreaDataWithCenter(NoObjSingleton<PlayerData>.Instance.Coord);
         }
+        return _map;
+    }
+
+    static (WorldMapModelView, TileCoordinate) NearestMonster()
+    {
         TileCoordinate monster = default;
-        StartFixture.Frames(() => _map.ViewportArea.GetNearestMonster(1, out monster));
+        StartFixture.Frames(() => Map().ViewportArea.GetNearestMonster(1, out monster));
         return (_map, monster);
+    }
+
+    // The tapped point's menu, as WorldMapView.SelectTile opens it.
+    internal static T Menu<T>(UiViewEnum view, WorldPoint point) where T : BuildingMenu
+    {
+        NoObjSingleton<WorldMapData>.Instance.SelectedCoord = point.Coord;
+        var prefab = Prefab(view.ToString(), new[] { typeof(BuildingMenuModelView), typeof(T) }, ("MenuTran", Screens.Prefab("Menu").transform));
+        return Screens.Open(view, prefab, new BuildingMenuModelView.BuildingMenuParam { mp = point }, WindowLayer.SinglePVEUI).GetComponent<T>();
+    }
+
+    // The formation scene that a button loads, its grid and its screen as the scene holds them, once the screen is open.
+    internal static PvpFormationView Formation(Button button)
+    {
+        var manager = CODWindowManager.Instance;
+        manager.PreloadFiles[UiViewEnum.PvpFormationView.ToString()] = Prefab("PvpFormationView", new[] { typeof(PvpFormationModelView), typeof(PvpFormationView) },
+            ("Item", Screens.Prefab("HeroCard", typeof(FormationRect)).GetComponent<FormationRect>()));
+        var info = Resources.Load<GameObject>("FormationHeroInfo");
+        if (!info.GetComponent<FormationHeroInfo>()) HostProgram.Fill(info.AddComponent<FormationHeroInfo>(), 1);
+        var cell = Screens.Prefab("Hexagon", typeof(FormationHexagonRect)).GetComponent<FormationHexagonRect>();
+        HostProgram.Get<GameObject>(cell, "ColorPic").AddComponent<MeshRenderer>();
+        var troop = Screens.Prefab("Troop", typeof(FormationDragRect)).GetComponent<FormationDragRect>();
+        var grid = Prefab("FormationSceneMain", new[] { typeof(FormationSceneMain) }, ("Rect", cell), ("Item", troop));
+        button.onClick.Invoke();
+        InScene("FormationScene", grid);
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PvpFormationView.ToString()));
+        HostProgram.Step();
+        return manager.GetWindowByName(UiViewEnum.PvpFormationView.ToString()).GetComponent<PvpFormationView>();
     }
 
     static ProtoMailInfo NextBattleMail(Action march)
@@ -111,7 +144,7 @@ public class WorldBattleTests : IDisposable
     }
 
     // The march comes home and the server's clock (a tick each half second) ends it, so the next test finds the heroes free.
-    static void Home()
+    internal static void Home()
     {
         StartFixture.Frames(() => NoObjSingleton<QueueManager>.Instance.GetAllQueue().All(q => q.Type != QueueType.March), 20);
         var ended = DateTime.UtcNow.AddSeconds(1);
@@ -132,26 +165,13 @@ public class WorldBattleTests : IDisposable
         var player = NoObjSingleton<PlayerData>.Instance;
         var (map, at) = NearestMonster();
 
-        // The tapped monster's menu, as WorldMapView.SelectTile opens it: the monster's enemy set names it.
+        // The tapped monster's menu: the monster's enemy set names it.
         var point = map.ViewportArea.PointsData[at];
-        NoObjSingleton<WorldMapData>.Instance.SelectedCoord = at;
-        var menuPrefab = Prefab("MonsterMenu", new[] { typeof(BuildingMenuModelView), typeof(MonsterMenu) }, ("MenuTran", Screens.Prefab("Menu").transform));
-        var menu = Screens.Open(UiViewEnum.MonsterMenu, menuPrefab, new BuildingMenuModelView.BuildingMenuParam { mp = point }, WindowLayer.SinglePVEUI)
-            .GetComponent<MonsterMenu>();
+        var menu = Menu<MonsterMenu>(UiViewEnum.MonsterMenu, point);
         Assert.Equal(Singleton<GdsManager>.Instance.GetGds<GdsEnemySet>().GetItemById(point.MonsterData.MonsterId).Name, menu.UserName.text);
 
         // Attack: the formation scene opens its screen with the default line-up, each hero's troop in its formation's places.
-        manager.PreloadFiles[UiViewEnum.PvpFormationView.ToString()] = Prefab("PvpFormationView", new[] { typeof(PvpFormationModelView), typeof(PvpFormationView) },
-            ("Item", Screens.Prefab("HeroCard", typeof(FormationRect)).GetComponent<FormationRect>()));
-        HostProgram.Fill(Resources.Load<GameObject>("FormationHeroInfo").AddComponent<FormationHeroInfo>(), 1);
-        var cell = Screens.Prefab("Hexagon", typeof(FormationHexagonRect)).GetComponent<FormationHexagonRect>();
-        HostProgram.Get<GameObject>(cell, "ColorPic").AddComponent<MeshRenderer>();
-        var troop = Screens.Prefab("Troop", typeof(FormationDragRect)).GetComponent<FormationDragRect>();
-        var grid = Prefab("FormationSceneMain", new[] { typeof(FormationSceneMain) }, ("Rect", cell), ("Item", troop));
-        HostProgram.Get<Button>(menu, "AttackBtn").onClick.Invoke();
-        InScene("FormationScene", grid);
-        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PvpFormationView.ToString()));
-        HostProgram.Step();
+        var view = Formation(menu.AttackBtn);
         var troops = Object.FindObjectsOfType<FormationDragRect>().Where(t => t.gameObject.activeInHierarchy && t.GetData() != null).ToList();
         Assert.NotEmpty(troops);
         var places = Singleton<GdsManager>.Instance.GetGds<GdsFormationList>();
@@ -159,7 +179,6 @@ public class WorldBattleTests : IDisposable
 
         // Fight: the march reaches the monster, the client fights the battle it is sent, the server takes the losses and mails the result.
         var soldiers = player.HeroData.ToDictionary(h => h.ArmsId, h => h.ArmsNum);
-        var view = manager.GetWindowByName(UiViewEnum.PvpFormationView.ToString()).GetComponent<PvpFormationView>();
         var mail = NextBattleMail(() => HostProgram.Get<Button>(view, "FightBtn").onClick.Invoke());
         var ours = mail.BattleContent.players.Single(p => p.id == player.Id);
         Assert.Equal((at.X, at.Z), (mail.TileCoordinate.X, mail.TileCoordinate.Z));
@@ -170,6 +189,62 @@ public class WorldBattleTests : IDisposable
         Assert.Equal(ours.win ? "Attack succeeded" : "Attack failed", HostProgram.Get<Text>(report, "WarResult").text);
         Assert.Equal("Position X:" + at.X + " Z:" + at.Z, HostProgram.Get<Text>(report, "WarPos").text);
         Home();
+    }
+
+    [Fact]
+    public void TheMonstersInfoFromItsMenuShowsItsNameAndItsDrops()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var manager = CODWindowManager.Instance;
+        var (map, at) = NearestMonster();
+        var point = map.ViewportArea.PointsData[at];
+        var menu = Menu<MonsterMenu>(UiViewEnum.MonsterMenu, point);
+        manager.PreloadFiles[UiViewEnum.MonsterInfo.ToString()] = Prefab("MonsterInfo", new[] { typeof(MonsterInfoModelView), typeof(MonsterInfoView) },
+            ("ItemPrefab", Screens.Prefab("Drop", typeof(MonsterDropItem)).GetComponent<MonsterDropItem>()));
+        menu.InfoBtn.onClick.Invoke();
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.MonsterInfo.ToString()));
+        HostProgram.Step();
+        var info = manager.GetWindowByName(UiViewEnum.MonsterInfo.ToString()).GetComponent<MonsterInfoView>();
+
+        // The enemy set's name, and a drop for each item its DropShow names.
+        var row = Singleton<GdsManager>.Instance.GetGds<GdsEnemySet>().GetItemById(point.MonsterData.MonsterId);
+        var items = Singleton<GdsManager>.Instance.GetGds<GdsItem>();
+        Assert.Equal(LangUtil.GetString(row.Name), info.Name.text);
+        Assert.Equal(row.DropShow.Split(';').Select(id => items.GetItemById(int.Parse(id))),
+            info.Scroll.content.GetComponentsInChildren<MonsterDropItem>().Select(d => HostProgram.Get<UFramework.Item>(d, "_conf")));
+        info.BackBtn.onClick.Invoke();
+        manager.CloseWindow(UiViewEnum.MonsterMenu);
+        HostProgram.Step();
+    }
+
+    [Fact]
+    public void HomesEmbattleSavesAChangedLineUpThatTheClientAndTheServerHold()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var player = NoObjSingleton<PlayerData>.Instance;
+        if (!player.HeroData.Any(h => h.ArmsNum > 0))
+            player.SaveHeroSoldier(player.HeroData[0].Id, player.HeroData[0].ArmsId, 10);
+        StartFixture.Frames(() => player.HeroData.Any(h => h.ArmsNum > 0));
+        var home = Screens.Open(UiViewEnum.Home, Screens.Prefab("Home", typeof(HomeUiModelView), typeof(HomeUiView)));
+        var view = Formation(HostProgram.Get<Button>(home.GetComponent<HomeUiView>(), "EmbattleButton"));
+        var save = HostProgram.Get<Button>(view, "SaveBtn");
+        Assert.False(save.interactable);
+
+        // The heroes move to other cells, as the screen's ChangeFormation places them (the grid's drag needs a raycast, which
+        // the engine stand-in never hits): Save is enabled and keeps the new line-up on the client and on the server.
+        var moved = FormationSceneMain.Instance.GetListData().Select((r, i) => new RectInfo(r) { BlockId = (i + 1) + "/3" }).ToList();
+        PvpFormationView.ChangeFormation(new RectInfoList { Type = 1, RectInfos = { moved } });
+        Assert.True(save.interactable);
+        save.onClick.Invoke();
+        ResFormationInfo server = null;
+        PomeloClient.Instance.Request(CmdType.ReqFormationInfo, new ReqFormationInfo(), data => server = ResFormationInfo.Parser.ParseFrom(data));
+        StartFixture.Frames(() => server != null);
+        static IEnumerable<(int, string)> Cells(IEnumerable<RectInfo> line) => line.Select(r => (r.HeroId, r.BlockId));
+        Assert.Equal(Cells(moved), Cells(player.GetFormationByIdAndType(0, 1).RectInfos));
+        Assert.Equal(Cells(moved), Cells(server.RectInfoList.Single(l => l.Type == 1 && l.Index == 0).RectInfos));
+
+        HostProgram.Get<Button>(view, "BackBtn").onClick.Invoke();
+        StartFixture.Frames(() => !SceneManager.GetSceneByName("FormationScene").isLoaded && SceneManager.GetActiveScene().name == HostProgram.WorldMapSceneName);
     }
 
     [Fact]

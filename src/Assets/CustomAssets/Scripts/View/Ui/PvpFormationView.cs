@@ -168,14 +168,14 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 	     	FightBtn.interactable = state;
 		    if (state)
 		    {
-				FightBtn.GetComponentInChildren<Text>().color = new Color(0.62f,0.12f,0.04f);	    
+				FightBtn.GetComponentInChildren<Text>(true).color = new Color(0.62f,0.12f,0.04f);	    
 		    }
 		    else
 		    {
-				FightBtn.GetComponentInChildren<Text>().color = new Color(0.2f,0.2f,0.2f);	    
+				FightBtn.GetComponentInChildren<Text>(true).color = new Color(0.2f,0.2f,0.2f);	    
 		    }
 		    SaveBtn.interactable = true;
-		    SaveBtn.GetComponentInChildren<Text>().color = new Color(0.62f,0.12f,0.04f);	    
+		    SaveBtn.GetComponentInChildren<Text>(true).color = new Color(0.62f,0.12f,0.04f);	    
 	    }
 	    //更新实力数值
 	    private void UpdateStrengthCountUi()
