@@ -5,8 +5,10 @@ using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
 using Assets.CustomAssets.Scripts.ModelView.Ui.GaCha;
+using Assets.CustomAssets.Scripts.ModelView.Ui.Home;
 using Assets.CustomAssets.Scripts.View.Ui;
 using Assets.CustomAssets.Scripts.View.Ui.BuildUpgradeView;
+using Assets.CustomAssets.Scripts.View.Ui.Home;
 using Assets.CustomAssets.Scripts.View.Ui.MessageBox;
 using Assets.CustomAssets.Scripts.View.UiManager;
 using Com.Albetro.Cod.Protocol;
@@ -123,7 +125,14 @@ public class ArmyAndItemScreenTests(StartFixture start)
         var wounded = Player.HospitalData.Select(a => a.Count).ToList();
         int can = Player.Can;
         Assert.NotEmpty(wounded);
-        var hospital = Screens.Open(UiViewEnum.HospitalView, Prefab("HospitalView", 3, typeof(HospitalModelView), typeof(HospitalView))).GetComponent<HospitalView>();
+        // Home's Heal button, hidden in its prefab, shows while wounded wait and the hospital stands, and opens it.
+        Ready(UiViewEnum.HospitalView, Prefab("HospitalView", 3, typeof(HospitalModelView), typeof(HospitalView)));
+        var prefab = Screens.Prefab("Home", typeof(HomeUiModelView), typeof(HomeUiView));
+        HostProgram.Get<Button>(prefab.GetComponent<HomeUiView>(), "HealButton").gameObject.SetActive(false);
+        var home = Screens.Open(UiViewEnum.Home, prefab).GetComponent<HomeUiView>();
+        Assert.True(HostProgram.Get<Button>(home, "HealButton").gameObject.activeSelf);
+        Tap(home, "HealButton");
+        var hospital = Shown<HospitalView>(UiViewEnum.HospitalView);
 
         // All are selected and healed: five cans each, in queues showing their counts.
         Tap(HostProgram.Get<SoldierListRect>(hospital, "SoldierList"), "SelectAllBtn");
@@ -135,7 +144,7 @@ public class ArmyAndItemScreenTests(StartFixture start)
         Assert.Equal(wounded.Select(n => n.ToString("n0")).Order(), Queues().Select(q => Text(q, "NumTxt")).Order());
         Assert.Equal(can - 5 * wounded.Sum(), Player.Can);
         Assert.Empty(Player.HospitalData);
-        Close(UiViewEnum.HospitalView);
+        Close(UiViewEnum.HospitalView, UiViewEnum.Home);
     }
 
     [Fact]
@@ -240,5 +249,30 @@ public class ArmyAndItemScreenTests(StartFixture start)
         Assert.Equal(diamonds - 2, Player.RechargeCurrency);
         Assert.Empty(Player.ArmsQueueData);
         Close(UiViewEnum.SoldierProductionView);
+    }
+
+    [Fact]
+    public void ABuildingQueueOfOverFiveMinutesIsSpedUpWithAnItemThenFinishedFree()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        Ready(UiViewEnum.ItemSpeedUpView, Prefab("ItemSpeedUpView", 2, typeof(ItemSpeedUpModelView), typeof(ItemSpeedUpView)));
+        int speedItems = Player.ItemData.Where(i => i.ItemId == 50001).Sum(i => i.Count);
+        // A farm upgrades to level 2: 500 s.
+        var farm = Player.BuildData.First(b => b.BuildingId == 20101);
+        var building = Screens.Open(UiViewEnum.BuildUpgradeView, Prefab("BuildUpgradeView", 2, typeof(Upgrade), typeof(BuildUpgradeView)),
+            new Upgrade.BuildingUpgradeParams { BuildingUid = farm.Bid, BuildingId = farm.BuildingId, TypeId = 201, RegionId = 1, LimitId = 201 });
+        var view = building.GetComponent<BuildUpgradeView>();
+        Tap(view, "BtnNormal");
+        StartFixture.Frames(() => building.GetComponent<Upgrade>().UpgradeType == Upgrade.BuildingUpgradeType.Upgrading);
+
+        // Over five minutes left, its speed-up opens the items for this queue; one takes 300 s off, and the rest is free.
+        Tap(view, "BtnSpeedUp");
+        Tap(Shown<ItemSpeedUpView>(UiViewEnum.ItemSpeedUpView), "UseBtn");
+        var label = HostProgram.Get<Button>(view, "BtnSpeedUp").GetComponentInChildren<Text>(true);
+        StartFixture.Frames(() => label.text == LangUtil.GetString("UI_Lucky_Button_Free"));
+        Assert.Equal(speedItems - 1, Player.ItemData.Where(i => i.ItemId == 50001).Sum(i => i.Count));
+        Tap(view, "BtnSpeedUp");
+        StartFixture.Frames(() => Player.GetBuildDataByUid(farm.Bid).BuildingId == 20102);
+        Close(UiViewEnum.BuildUpgradeView);
     }
 }

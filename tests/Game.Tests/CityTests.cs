@@ -96,6 +96,7 @@ public class CityTests(StartFixture start)
         HostProgram.Step();
         Assert.Equal((0, 30201), (model.BuildingCurLevelInfo.Level, model.BuildingNextLevelInfo.Id));
         Assert.True(HostProgram.Get<GameObject>(view, "GameObjUpgrading").activeSelf);
+        Assert.Equal(LangUtil.GetString("UI_Build_Titel_Buildingnow", LangUtil.GetString("IDS_Building_302")), HostProgram.Get<Text>(view, "UpgradingTitleText").text);
         // Under five minutes left, the countdown's button finishes it for free.
         Tap(view, "BtnSpeedUp");
         StartFixture.Frames(() => Player.GetBuildDataByUid(model.UpgradeParams.BuildingUid).BuildingId == 30201);

@@ -500,10 +500,11 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildUpgradeView
                     BtnSpeedUp.gameObject.SetActive(true);
                     GameObjUpgrading.SetActive(true);
 
-                    // If there is no data at ID minus 1, the running job is treated as the first
-                    // construction rather than an upgrade, and the text changes to match.
+                    // If the row at ID minus 1 is missing or is the level-0 row a building under
+                    // construction stands at, the running job is the first construction rather than
+                    // an upgrade, and the text changes to match.
                     BuildingData nextBuildingData = Singleton<GdsManager>.Instance.GetGds<GdsBuildingData>().GetItemById(_nextBuildingId - 1);
-                    if (nextBuildingData == null)
+                    if (nextBuildingData == null || nextBuildingData.Level == 0)
                     {
                         UpgradingTitleText.text = LangUtil.GetString("UI_Build_Titel_Buildingnow", ModelView.BuildingName);
                         UpgradingText.text = LangUtil.GetString("UI_Build_Text_Buildingnow");
