@@ -550,7 +550,7 @@ namespace GameServer
         {
             var pool = _t.Get<LuckyCost>(q.PondId) ?? throw new GameError(ResultCode.DataError, "no LuckyCost " + q.PondId);
             long next = _nextFreeDraw.TryGetValue(pool.Id, out long t) ? t : 0;
-            return new ResOpenRecruitPanel { ItemId = { PoolItems().Select(i => i.Id) }, IsHasFreeTime = Now >= next ? 1 : 0, NextFreeTime = (int)(next / 1000) };
+            return new ResOpenRecruitPanel { ItemId = { PoolItems().Select(i => i.Id) }, IsHasFreeTime = 1, NextFreeTime = (int)(next / 1000) };
         }
 
         /// <summary>Times 1: one draw (free once a day), Times 2: ten draws; paid in resource CostType.</summary>

@@ -181,6 +181,25 @@ public class ArmyAndItemScreenTests(StartFixture start)
     }
 
     [Fact]
+    public void TheFreeDrawCostsNothingAndThePanelThenCountsDownADayToTheNext()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        Ready(UiViewEnum.GaChaShowResultView, Prefab("GaChaShowResultView", 2, typeof(GaChaShowResultModelView), typeof(GaChaShowResultView)));
+        int diamonds = Player.RechargeCurrency, items = Player.ItemData.Sum(i => i.Count);
+        GachaContent Panel() => HostProgram.Get<GachaContent>(Screens.Open(UiViewEnum.GaChaView, Prefab("GaChaView", 2, typeof(GaChaModelView), typeof(GaChaView))).GetComponent<GaChaView>(), "Content");
+
+        Tap(Panel(), "SingleBtn");
+        Shown<GaChaShowResultView>(UiViewEnum.GaChaShowResultView);
+        StartFixture.Frames(() => Player.ItemData.Sum(i => i.Count) == items + 1);
+        Assert.Equal(diamonds, Player.RechargeCurrency);
+        Close(UiViewEnum.GaChaShowResultView, UiViewEnum.GaChaView);
+
+        var panel = Panel();
+        StartFixture.Frames(() => Text(panel, "TimeTxt").StartsWith("Free draw in <color=#fb7800>23:59:"));
+        Close(UiViewEnum.GaChaView);
+    }
+
+    [Fact]
     public void TheBackpackUsesResourceItemsAndItsNewTabLeavesOutItemsGainedADayAgo()
     {
         Assert.True(start.Reached, "the world map was not reached");
