@@ -1,5 +1,6 @@
 using System.Reflection;
 using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.ModelView.BehaviorTree;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
@@ -41,14 +42,12 @@ public class ModelViewPveMissionTests(StartFixture start)
         return Screens.Open(UiViewEnum.PveMissionView, prefab);
     }
 
-    [Fact]
-    public void AMissionBegunFromTheMissionAndHeroScreensEndsWithItsRewardsAndStars()
+    // A mission begun as a player begins it: Fight on the mission screen (on the mission it docks on), then on the hero
+    // screen, whose team holds the mission's main hero; its level's scene loaded.
+    internal static void BeginMission()
     {
-        Assert.True(start.Reached, "the world map was not reached");
         var manager = CODWindowManager.Instance;
-        var player = NoObjSingleton<PlayerData>.Instance;
         var battle = NoObjSingleton<BattleData>.Instance;
-        long can = player.Can, steel = player.Steel;
         var heroes = Prefab("PveHeroSelectView", typeof(PveHeroSelectModelView), typeof(PveHeroSelectView)).GetComponent<PveHeroSelectView>();
         heroes.HeroCardPrefab = Prefab("HeroCard", typeof(Card));
         heroes.HeroSlots = Enumerable.Range(0, 4).Select(_ => new GameObject("Slot", typeof(Image)).GetComponent<Image>()).ToArray();
@@ -61,13 +60,24 @@ public class ModelViewPveMissionTests(StartFixture start)
         focus.AddComponent<BuildingFocus>().Camera = new GameObject("WorldCamera").AddComponent<Camera>();
         focus.SetActive(true);
 
-        // Fight on the first mission, then on the hero screen, whose team holds the mission's main hero.
         MissionScreen().GetComponent<PveMissionView>().FightButton.EnableButton.onClick.Invoke();
         StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PveHeroSelectView.ToString()));
         HostProgram.Step();
         manager.GetWindowByName(UiViewEnum.PveHeroSelectView.ToString()).GetComponent<PveHeroSelectView>().FightButton.EnableButton.onClick.Invoke();
-        StartFixture.Frames(() => battle.PveBeginDataReady && SceneManager.GetSceneByName("PveScene1").isLoaded
+        var scenes = Singleton<GdsManager>.Instance.GetGds<GdsPveScene>();
+        StartFixture.Frames(() => battle.PveBeginDataReady && SceneManager.GetSceneByName(scenes.GetItemById(battle.SceneId)?.SceneName ?? "").isLoaded
             && !HostProgram.Get<GameObject>(SceneLoadManager.Instance, "SceneLoad").activeSelf);
+    }
+
+    [Fact]
+    public void AMissionBegunFromTheMissionAndHeroScreensEndsWithItsRewardsAndStars()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var manager = CODWindowManager.Instance;
+        var player = NoObjSingleton<PlayerData>.Instance;
+        var battle = NoObjSingleton<BattleData>.Instance;
+        long can = player.Can, steel = player.Steel;
+        BeginMission();
         Assert.Equal(1, battle.SceneId);
         Assert.Single(battle.HeroData);
 
