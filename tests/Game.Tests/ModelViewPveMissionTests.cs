@@ -88,7 +88,8 @@ public class ModelViewPveMissionTests(StartFixture start)
         level.AddTask(new PveCompleteAction());
         level.AddTask(new ShowPveResultViewAction());
         level.AddTask(new BackToMainSceneAction());
-        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PveResultView.ToString()));
+        // The reply opens the result screen; the resources come in the push after it.
+        StartFixture.Frames(() => manager.CheckOpenWindow(UiViewEnum.PveResultView.ToString()) && player.Steel != steel);
         Assert.Equal((can + 1, steel + 2), (player.Can, player.Steel));
         var record = player.PveData.Single(p => p.Id == 1);
         Assert.True(record.Status);
