@@ -53,6 +53,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
 
             _screenShot.ReadPixels(new Rect(0, 0, ResW, ResH), 0, 0);
 
+            GetComponent<UnityEngine.Camera>().targetTexture = null;
+            RenderTexture.active = null;
+
             _screenShot.Apply();
 
             var _bytes = _screenShot.EncodeToPNG();
