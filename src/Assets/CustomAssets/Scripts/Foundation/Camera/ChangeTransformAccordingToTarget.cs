@@ -90,16 +90,16 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                             }
                             else
                             {
-                                // In this world-scale branch, the vector starts from lossyScale.
-                                // The chosen axis is the mapped value times the parent's lossy
-                                // scale on that axis, or times 1 with no parent. The result is
+                                // In this world-scale branch, the vector starts from localScale.
+                                // The chosen axis is the mapped value divided by the parent's lossy
+                                // scale on that axis, or by 1 with no parent. The result is
                                 // assigned to localScale.
-                                var lossScale = changeTransform.lossyScale;
+                                var lossScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.x;
 
-                                lossScale.x = GetComputedValue(_lastValue) * parentLossScale;
+                                lossScale.x = GetComputedValue(_lastValue) / parentLossScale;
                                 changeTransform.localScale = lossScale;
                             }
 
@@ -151,12 +151,12 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                             }
                             else
                             {
-                                var lossScale = changeTransform.lossyScale;
+                                var lossScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.y;
 
-                                lossScale.y = GetComputedValue(_lastValue) * parentLossScale;
+                                lossScale.y = GetComputedValue(_lastValue) / parentLossScale;
                                 changeTransform.localScale = lossScale;
                             }
 
@@ -208,12 +208,12 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                             }
                             else
                             {
-                                var lossScale = changeTransform.lossyScale;
+                                var lossScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.z;
 
-                                lossScale.z = GetComputedValue(_lastValue) * parentLossScale;
+                                lossScale.z = GetComputedValue(_lastValue) / parentLossScale;
                                 changeTransform.localScale = lossScale;
                             }
 
