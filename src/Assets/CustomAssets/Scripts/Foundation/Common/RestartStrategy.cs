@@ -47,7 +47,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             System.GC.Collect();
 
             //临时-结束UI
-            _uiAction();
+            if (_uiAction != null)
+            {
+                _uiAction();
+            }
             SceneManager.LoadScene("SplashScene");
         }
     }
