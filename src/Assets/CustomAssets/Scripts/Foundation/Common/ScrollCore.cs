@@ -98,8 +98,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
         private void Clear()
         {
             _hasData = false;
-            // The list passed to SetData is cleared here, so a caller's own list is emptied too.
-            _dataList.Clear();
+            // Only the reference is dropped here, so a caller's own list is left as it is.
+            _dataList = new List<ScrollBase>();
             _dataDic.Clear();
             foreach (KeyValuePair<int, GameObject> keyValuePair in _showRectDic)
             {
@@ -158,14 +158,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             }
 
             obj.SendMessage("SetIndexAndDataIndex", id, SendMessageOptions.DontRequireReceiver);
-            // Rows after the insert point get new positions and indices. Only the y value is
-            // changed here.
+            // Rows after the insert point get new positions and indices. Only the offset along the
+            // scrolling axis is changed here.
             foreach (KeyValuePair<int, GameObject> keyValuePair in this._showRectDic)
             {
                 if (keyValuePair.Key > rd.Index)
                 {
-                    keyValuePair.Value.transform.localPosition = new Vector3(keyValuePair.Value.transform.localPosition.x,
-                        GetTmpHeight(keyValuePair.Key), keyValuePair.Value.transform.localPosition.z);
+                    keyValuePair.Value.transform.localPosition = new Vector3(IsHor ? GetTmpWidth(keyValuePair.Key) : keyValuePair.Value.transform.localPosition.x,
+                        IsHor ? keyValuePair.Value.transform.localPosition.y : GetTmpHeight(keyValuePair.Key), keyValuePair.Value.transform.localPosition.z);
                     id = new int[2];
                     id[0] = keyValuePair.Key;
                     id[1] = GetDataIndexByTrans(keyValuePair.Value.transform, keyValuePair.Key);
@@ -175,8 +175,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
                             SendMessageOptions.DontRequireReceiver);
                     }
                     keyValuePair.Value.SendMessage("SetIndexAndDataIndex", id, SendMessageOptions.DontRequireReceiver);
-                    keyValuePair.Value.transform.localPosition = new Vector3(keyValuePair.Value.transform.localPosition.x,
-                        GetTmpHeight(keyValuePair.Key), keyValuePair.Value.transform.localPosition.z);
+                    keyValuePair.Value.transform.localPosition = new Vector3(IsHor ? GetTmpWidth(keyValuePair.Key) : keyValuePair.Value.transform.localPosition.x,
+                        IsHor ? keyValuePair.Value.transform.localPosition.y : GetTmpHeight(keyValuePair.Key), keyValuePair.Value.transform.localPosition.z);
                 }
             }
         }
@@ -209,8 +209,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
                 if (keyValuePair.Key >= index)
                 {
                     Vector3 localPosition = keyValuePair.Value.transform.localPosition;
-                    keyValuePair.Value.transform.localPosition = new Vector3(localPosition.x,
-                        GetTmpHeight(keyValuePair.Key), localPosition.z);
+                    keyValuePair.Value.transform.localPosition = new Vector3(IsHor ? GetTmpWidth(keyValuePair.Key) : localPosition.x,
+                        IsHor ? localPosition.y : GetTmpHeight(keyValuePair.Key), localPosition.z);
                     int[] id = { keyValuePair.Key, GetDataIndexByTrans(keyValuePair.Value.transform, keyValuePair.Key) };
                     if (rd.SpecialData != 0)
                     {
@@ -345,7 +345,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             if (IsHor)
             {
                 int left = GetTmpWidth(index);
-                if (-width + left < top && left > botton)
+                if (left + width > top && left < top + (top - botton))
                 {
                     return true;
                 }
@@ -469,11 +469,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             if (_showRectDic.ContainsKey(index + 1))
             {
                 this._showRectDic[index] = this._showRectDic[index + 1];
-                this.PreShowDic(index + 1);
             }
             else
             {
                 this._showRectDic.Remove(index);
+            }
+            if (index < _dataList.Count)
+            {
+                this.PreShowDic(index + 1);
             }
         }
 
@@ -486,7 +489,18 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             {
                 ChangeShowDic(index + 1, _showRectDic[index]);
             }
-            _showRectDic[index] = obj;
+            else if (index + 1 < _dataList.Count)
+            {
+                ChangeShowDic(index + 1, null);
+            }
+            if (obj != null)
+            {
+                _showRectDic[index] = obj;
+            }
+            else
+            {
+                _showRectDic.Remove(index);
+            }
         }
         #endregion
     }
