@@ -54,8 +54,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
 
         protected void OnEnable()
         {
-            // A re-enable ends the previous worker (its loop runs only while it is _thread) and drops
-            // all registrations before starting a new one.
+            // Enabling while a worker still runs ends it (its loop runs only while it is _thread) and
+            // drops all registrations before starting a new one.
             if (_thread != null)
             {
                 lock (ActionList)
@@ -65,7 +65,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
             }
 
             _thread = new Thread(ThreadUpdate);
+            _thread.IsBackground = true;
             _thread.Start();
+        }
+
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            // The worker's loop runs only while it is _thread, so this ends it.
+            _thread = null;
         }
 
         private static void ThreadUpdate()
@@ -83,7 +91,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
                 }
                 foreach (var action in actions)
                 {
-                    action();
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
 
                 //计算线程
