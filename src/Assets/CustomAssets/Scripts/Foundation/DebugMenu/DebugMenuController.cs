@@ -130,7 +130,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.DebugMenu
 
         private void OnResetAccountIdClick()
         {
-            PlayerPrefs.DeleteAll();
+            int accountId;
+            if (int.TryParse(ResetAccountIdInput.text, out accountId))
+            {
+                PlayerPrefs.SetInt("RandomUserId", accountId);
+            }
         }
 
         private void OnFormationOutputClick()
