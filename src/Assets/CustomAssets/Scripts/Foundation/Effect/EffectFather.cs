@@ -46,6 +46,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
         public void PlayHide()
         {
             _show = false;
+            StopAllCoroutines();
 
             if(goList != null && goList.Count>0)
             {
