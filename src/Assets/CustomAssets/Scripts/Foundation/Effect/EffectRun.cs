@@ -80,9 +80,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
 
             _istep = ep.istep;
             _sender = ep._sender;
-            _target = ep._target[ep._itarget];
-
-            _eType = _efin.EffectEnum;
+            _target = ep._target == null ? null : ep._target[ep._itarget];
 
             _triTime = 0;
 
@@ -96,6 +94,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
                 _actDestroy(this.transform);
                 return;
             }
+
+            _eType = _efin.EffectEnum;
 
             // With a skill the effect is placed at a fixed height of 2 over the unit; otherwise it
             // takes the unit's own height, and following keeps that height.
@@ -120,7 +120,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
             }
             else
             {
-                if (ep._target == null)
+                if (_target == null)
                 {
                     _actDestroy(this.transform);
                     return;
