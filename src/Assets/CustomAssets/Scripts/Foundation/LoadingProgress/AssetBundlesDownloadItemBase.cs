@@ -10,6 +10,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         protected abstract int Version { get; }
         protected abstract string Url { get; }
 
+        private bool downloadFailed;
+
         public override bool NeedLoading
         {
             // The flag is only written after this item reports completion, so a download that
@@ -38,6 +40,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
 
         protected override IEnumerator ActualLoadingCoroutine()
         {
+            downloadFailed = false;
+
             // The cache must be ready before LoadFromCacheOrDownload is called, so this waits
             // frame by frame until it is.
             while (!Caching.ready)
@@ -51,7 +55,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
 
                 if (www.error != null)
                 {
-                    throw new Exception("WWW download had an error:" + www.error);
+                    Debug.LogError("WWW download had an error:" + www.error);
+                    downloadFailed = true;
+                    yield break;
                 }
 
                 // The bundle is fetched only to fill the cache; unloading it right away keeps its
@@ -64,7 +70,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         {
             // The event is static and fires for every item, so each instance ignores completions
             // that are not its own.
-            if (loadingItemBase != this)
+            if (loadingItemBase != this || downloadFailed)
             {
                 return;
             }
