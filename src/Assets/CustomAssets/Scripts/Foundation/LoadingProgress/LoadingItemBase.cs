@@ -111,6 +111,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         private static bool _registerLoadingProgressChangeEvent;
 
         /// <summary>
+        /// Number of currently enabled items sharing the aggregate handlers.
+        /// </summary>
+        private static int _enabledItemCount;
+
+        /// <summary>
         /// Counts Update frames while loading. It is only used in the completion log.
         /// </summary>
         private int _frames;
@@ -225,6 +230,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         {
             // The aggregate handlers are static and shared by all items. The flag keeps them
             // subscribed once, so totals are not recomputed once per item.
+            _enabledItemCount++;
             if (!_registerLoadingProgressChangeEvent)
             {
                 LoadingProgressChangeEvent += OnLoadingProgressChangeEvent;
@@ -266,9 +272,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
 
         protected virtual void OnDisable()
         {
-            // Disabling any one item removes the shared handlers for all items. Aggregates stop
-            // updating until another item is enabled.
-            if (_registerLoadingProgressChangeEvent)
+            // The shared handlers are removed only when the last enabled item is disabled.
+            // Aggregates then stop updating until another item is enabled.
+            if (--_enabledItemCount <= 0 && _registerLoadingProgressChangeEvent)
             {
                 _registerLoadingProgressChangeEvent = false;
                 LoadingProgressChangeEvent -= OnLoadingProgressChangeEvent;
