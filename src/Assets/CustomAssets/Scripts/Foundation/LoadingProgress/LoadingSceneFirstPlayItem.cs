@@ -67,10 +67,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.LoadingProgress
         protected override void OnEnable()
         {
             base.OnEnable();
-            // Both dictionaries are keyed by SceneName, so two enabled items sharing a SceneName
-            // make Add throw, as does re-enabling an item whose entry is still present.
-            LoadingSceneFirstPlayItemDic.Add(SceneName, this);
-            LoadingSceneFinishDic.Add(SceneName, false);
+            // Both dictionaries are keyed by SceneName, so the latest enabled item sharing a SceneName
+            // replaces the earlier entry, and re-enabling an item resets its entry.
+            LoadingSceneFirstPlayItemDic[SceneName] = this;
+            LoadingSceneFinishDic[SceneName] = false;
         }
     }
 }
