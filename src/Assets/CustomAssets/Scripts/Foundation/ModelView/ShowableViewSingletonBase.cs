@@ -76,10 +76,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.ModelView
             {
                 CloseButton.onClick.AddListener(Hide);
             }
-            // UiStackController is used here without a null check, although ShowView and HideView
-            // check it.
-            UiStackController.PopEvent += OnUiPopEvent;
-            UiStackController.PushEvent += OnUiPushEvent;
+            // UiStackController may be unassigned, as ShowView and HideView
+            // allow.
+            if (UiStackController != null)
+            {
+                UiStackController.PopEvent += OnUiPopEvent;
+                UiStackController.PushEvent += OnUiPushEvent;
+            }
         }
 
         protected virtual void OnDisable()
@@ -88,8 +91,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.ModelView
             {
                 CloseButton.onClick.RemoveListener(Hide);
             }
-            UiStackController.PopEvent -= OnUiPopEvent;
-            UiStackController.PushEvent -= OnUiPushEvent;
+            if (UiStackController != null)
+            {
+                UiStackController.PopEvent -= OnUiPopEvent;
+                UiStackController.PushEvent -= OnUiPushEvent;
+            }
         }
 
         protected virtual void OnUiPopEvent(MonoBehaviour monoBehaviour)
