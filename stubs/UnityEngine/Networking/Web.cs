@@ -99,6 +99,7 @@ namespace UnityEngine.Networking
         public bool isNetworkError => result?.networkError ?? false;
         public bool isError => isNetworkError;
         public string error => result?.error;
+        public long responseCode => result?.code ?? 0;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -147,14 +147,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network
 
             yield return request.Send();
 
-            // isError reports only transport failures. An HTTP error status still reaches the
-            // success branch with whatever body came back.
-            if (request.isError)
+            // isError reports only transport failures, so an HTTP error status is checked as well.
+            if (request.isError || request.responseCode >= 400)
             {
                 if (errorHandler != null)
                 {
                     // The second argument is always the fixed "NetworkError" tag.
-                    errorHandler(request.error, NetError);
+                    errorHandler(request.error ?? ("HTTP " + request.responseCode), NetError);
                 }
             }
             else
