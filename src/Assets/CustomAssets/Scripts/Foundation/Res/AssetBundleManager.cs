@@ -136,12 +136,12 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             // bundle that opens lowers it by one, and the wait after the loop holds until it
             // reaches zero.
             int[] count = { _bundles.Count(item => !item.Value.IsProfileLoaded && !item.Value.IsLoadingContent) };
-            while (_bundles.Count(item => !item.Value.IsProfileLoaded && !item.Value.IsLoadingContent) > 0)
+            while (_bundles.Count(item => !item.Value.IsProfileLoaded && !item.Value.IsLoadingContent && !item.Value.NoBundle) > 0)
             {
                 {
                     // Takes the first bundle with no open AssetBundle; each pass opens one bundle
                     // and then waits a frame, so N bundles take at least N frames.
-                    AssetBundleInfo tBundleInfo = _bundles.First(item => !item.Value.IsProfileLoaded).Value;
+                    AssetBundleInfo tBundleInfo = _bundles.First(item => !item.Value.IsProfileLoaded && !item.Value.NoBundle).Value;
                     if (tBundleInfo != null)
                     {
                         string tFullPath = tBundleInfo.GetFileFullPath(AssetbundlePath);
@@ -183,7 +183,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                         }
                         else
                         {
-                            throw new Exception("the bundle is error");
+                            tBundleInfo.NoBundle = true;
+                            count[0] -= 1;
                         }
                     }
                 }
@@ -298,10 +299,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
             LoadBundleManifest();
 
-            // Every dependency must already be registered and have cached content; otherwise this
+            // Every dependency must already be registered and have its bundle open; otherwise this
             // throws instead of loading it on demand.
-            string[] tArr = Manifest.GetAllDependencies(info.Bundle.name);
-            if (tArr != null && tArr.Length > 0 && tArr.Any(dependency => !_bundles.ContainsKey(dependency) || !_bundles[dependency].IsContentLoaded()))
+            string[] tArr = Manifest != null ? Manifest.GetAllDependencies(info.Bundle.name) : null;
+            if (tArr != null && tArr.Length > 0 && tArr.Any(dependency => !_bundles.ContainsKey(dependency) || !_bundles[dependency].IsProfileLoaded))
             {
                 throw new Exception("why r u here? we should load all the dependencies at begain");
             }
@@ -423,6 +424,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             if (AssetBundleConfig.Instance.Configs.ContainsKey(assetName)
                 && AssetBundleConfig.Instance.Configs[assetName].DontDestroy) return;
             _bundles[assetName].Bundle.Unload(false);
+            _bundles[assetName].AssetNames = new string[] { };
         }
 
         public void ClearAllBundles()
