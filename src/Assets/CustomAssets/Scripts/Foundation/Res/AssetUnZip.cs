@@ -84,11 +84,21 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                     }
                     byte[] zipData = Resources.Load<TextAsset>("ZipAssetbundles/" + assetName).bytes;
                     // One thread per package; each removes its target path from the pending list
-                    // once written.
+                    // once it has finished, whether or not the write succeeded.
                     new Thread(() =>
                     {
-                        UnZipFile(zipData, targetBundlePath);
-                        AfterUnzip(targetBundlePath);
+                        try
+                        {
+                            UnZipFile(zipData, targetBundlePath);
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
+                        finally
+                        {
+                            AfterUnzip(targetBundlePath);
+                        }
                     }).Start();
                 }
             }
