@@ -199,11 +199,21 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
             var pathLower = path.ToLower();
             // Only an asset that is already tracked is found here; this method never tracks what
-            // it loads, so repeated calls go back to Resources.
+            // it loads, so repeated calls go back to the bundle or Resources.
             var retVal = Find(pathLower);
             if (retVal != null)
             {
                 return ReturnType<T>(retVal);
+            }
+
+            if (retVal == null && checkBundle)
+            {
+                var assetName = GetAssetsNameInBundle(pathLower);
+                var bundleAssets = Singleton<AssetBundleManager>.Instance.LoadAssetWithSubAssets<T>(assetName);
+                if (bundleAssets != null && bundleAssets.Length > 0)
+                {
+                    retVal = bundleAssets[0];
+                }
             }
 
             if (retVal == null)
