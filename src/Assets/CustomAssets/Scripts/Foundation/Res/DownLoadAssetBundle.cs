@@ -194,9 +194,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             var lineIndex = 0;
             // Lines end at either '\r' or '\n'. A "\r\n" pair yields an empty segment between
             // them, which the IsNullOrEmpty check skips.
-            for (var i = 0; i < bundleListTxt.Length; i++)
+            for (var i = 0; i <= bundleListTxt.Length; i++)
             {
-                if (bundleListTxt[i] != '\r' && bundleListTxt[i] != '\n')
+                if (i < bundleListTxt.Length && bundleListTxt[i] != '\r' && bundleListTxt[i] != '\n')
                     continue;
                 bundleData = bundleListTxt.Substring(lineIndex, i - lineIndex);
                 lineIndex = i + 1;
@@ -459,8 +459,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             {
                 // No more background downloads are started than the manager reports as free
                 // agents. Items leave _currentBackgroundDownloadDic on success or on final
-                // failure, which frees a slot. Retries are re-added without entering the
-                // dictionary.
+                // failure, which frees a slot. A retry takes over the slot of the attempt it
+                // replaces.
                 while (_backgroundDownloadList.Count > 0
                     && _currentBackgroundDownloadDic.Count < Game.Download.FreeAgentCount)
                 {
@@ -620,7 +620,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                 // SuccessDownload.
                 if (CheckFileMd5(filePath))
                 {
-                    var file = Path.GetFileName(filePath);
+                    var file = filePath.Substring(_resourceListPath.Length + 1);
                     if (file != null)
                     {
                         if (_localResFileDictionary.ContainsKey(file))
@@ -657,11 +657,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
         private bool CheckFileMd5(string fullPath)
         {
             var md5 = Utility.GetFileMd5(fullPath);
-            var file = Path.GetFileName(fullPath);
+            var file = fullPath.Substring(_resourceListPath.Length + 1);
             if (file != null)
             {
-                // The file name must be a key of the server list. The list keys come from the same
-                // names the download paths were built from.
+                // The path relative to the resource folder must be a key of the server list. The
+                // list keys come from the same names the download paths were built from.
                 var serverFileMd5 = _serverResFileDictionary[file].Md5;//获取资源服务器资源列表里面的MD5
                 return md5 == serverFileMd5;
             }
@@ -787,7 +787,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                     {
                         _fileDownloadRetryTimes[ne.DownloadUri] += 1;
                         //重试
-                        Game.Download.AddDownload(ne.DownloadPath, ne.DownloadUri, ne.UserData);
+                        RetryBackgroundDownload(ne);
                     }
                     else
                     {
@@ -807,7 +807,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                 {
                     //第一次失败，记录重试次数并重新下载
                     _fileDownloadRetryTimes.Add(ne.DownloadUri, 1);
-                    Game.Download.AddDownload(ne.DownloadPath, ne.DownloadUri, ne.UserData);
+                    RetryBackgroundDownload(ne);
                 }
 
                 if (_trackDownLoadTimeDic.ContainsKey(ne.SerialId))
@@ -819,6 +819,17 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                 {
                     TrackController.TrackValue(TrackCategory.DOWNLOAD, ne.SerialId + "_FailureDownloadBackgorundAssetRetryTimes_" + ne.DownloadUri, _fileDownloadRetryTimes[ne.DownloadUri]);
                 }
+            }
+        }
+
+        private void RetryBackgroundDownload(DownloadFailureEventArgs ne)
+        {
+            var serialId = Game.Download.AddDownload(ne.DownloadPath, ne.DownloadUri, ne.UserData);
+            BackgroundDownloadQueueItem item;
+            if (_currentBackgroundDownloadDic.TryGetValue(ne.SerialId, out item))
+            {
+                _currentBackgroundDownloadDic.Remove(ne.SerialId);
+                _currentBackgroundDownloadDic[serialId] = item;
             }
         }
 
