@@ -23,6 +23,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             public AssetBundle AssetBundle;
             public int StaticPriority;
             public bool IsLoaded;
+            private bool _isLoading;
             public AssetBundleItem(string assetName, DownloadState downloadState, string localFilePath, float downloadProcess, bool isBackgroundAsset, long size, int staticPriority)
             {
                 AssetName = assetName;
@@ -54,6 +55,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
             public void LoadFromFileAsync()
             {
+                if (_isLoading || IsLoaded)
+                {
+                    return;
+                }
+                _isLoading = true;
                 // Bundles are opened from the resource list folder by their lower-cased asset
                 // name, so the files on disk must use lower-case names.
                 var abRequest = AssetBundle.LoadFromFileAsync(Path.Combine(ResourceUpdateConsts.ResourceListPath, this.AssetName.ToLower()));
