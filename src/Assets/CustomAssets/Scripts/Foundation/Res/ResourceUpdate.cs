@@ -268,6 +268,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
         {
             _curFileSizeByDownloadId.Clear();
             _needDownloadFileSizeTotal = 0;
+            _hasDownloadedFileSizeTotal = 0;
 
             ReadLocalBundleListFile();
             foreach (var serverBundle in _serverResFileDictionary)
