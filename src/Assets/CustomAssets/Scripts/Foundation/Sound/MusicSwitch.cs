@@ -66,7 +66,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
                 float t = (Time.time - _startTime) / FadeOutTime;
                 _compAudio.volume = _startVolume * (1 - t);
             }
-            else if (Time.time < _startTime + FadeOutTime + FadeInTime)
+            else if (Time.time < _startTime + FadeOutTime + FadeInTime || (false == _newMusicLoaded && null != TargetAudioClip))
             {
                 if (_newMusicLoaded == false)
                 {
@@ -80,7 +80,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
 
                 // Example: with FadeOutTime 1 and FadeInTime 1, at 1.5 s t is 0.5 and the volume
                 // is 2 × 0.5 = 1.
-                float t = (Time.time - _startTime - FadeOutTime) / FadeInTime;
+                float t = FadeInTime > 0 ? Mathf.Min(1, (Time.time - _startTime - FadeOutTime) / FadeInTime) : 1;
                 _compAudio.volume = TargetVolume * t;
             }
             else
