@@ -604,9 +604,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
                 ad = ArmyMoveAdSource[ArmyMoveIndex];
                 ad.clip = Res.Assets.Load<AudioClip>(HeroPath + named);
                 ArmyMoveInBattleAsList.Add(id, ArmyMoveIndex);
-                // The index only grows until ReSet. After ArmyMoveAdSourceMax new ids, the next
-                // new id is past the end of the array.
-                ArmyMoveIndex++;
+                // The index wraps around the pool, so after ArmyMoveAdSourceMax new ids the next
+                // new id shares a source with an earlier one.
+                ArmyMoveIndex = (ArmyMoveIndex + 1) % ArmyMoveAdSource.Length;
             }
 
             if (ad == null)
