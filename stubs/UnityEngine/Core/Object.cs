@@ -21,6 +21,7 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().Name})";
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
         public override int GetHashCode() => id;
+        public int GetInstanceID() => id;
 
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
         public static bool operator ==(Object a, Object b)

@@ -65,8 +65,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
         /// </summary>
         public static void StopBgAudio()
         {
-            // Clearing the name means a delayed switch that is still pending would look up an
-            // empty key and throw.
+            // Clearing the name means a delayed switch that is still pending finds no clip and
+            // plays nothing.
             _audioName = string.Empty;
             if (_bgAudioSource != null)
             {
@@ -89,6 +89,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
                 source.Play();
                 if (_soundDic.ContainsKey(audioEffectName))
                 {
+                    AudioSource previous = _soundDic[audioEffectName];
+                    if (previous != null && previous != source)
+                    {
+                        _soundDic[audioEffectName + "#" + previous.GetInstanceID()] = previous;
+                    }
                     _soundDic[audioEffectName] = source;
                 }
                 else
@@ -262,6 +267,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Sound
 
         private static void PlayMusic(float delayTime)
         {
+            if (!SoundDictionary.ContainsKey(_audioName)) return;
             _bgAudioSource.clip = SoundDictionary[_audioName];
             _bgAudioSource.Play();
             // The volume is set to zero and then straight back within the same frame, so the track
