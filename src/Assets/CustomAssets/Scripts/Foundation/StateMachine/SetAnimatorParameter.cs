@@ -75,7 +75,7 @@ namespace  Assets.CustomAssets.Scripts.Foundation.StateMachine
                     animator.SetBool(ParameterName, bool.Parse(ResetValue));
                     break;
                 case Type.Float:
-                    animator.SetFloat(ParameterName, float.Parse(ResetValue));
+                    animator.SetFloat(ParameterName, float.Parse(ResetValue, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case Type.Int:
                     animator.SetInteger(ParameterName, int.Parse(ResetValue));
