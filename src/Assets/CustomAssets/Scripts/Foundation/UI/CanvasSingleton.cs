@@ -11,7 +11,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
             get
             {
                 // Cached in a static on first use.
-                return _canvas ??
+                return _canvas != null ? _canvas :
                        (_canvas = Instance.GetComponent<Canvas>());
             }
         }
