@@ -118,7 +118,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
                     if (xIndex++ % 2 == 1)
                     {
                         vertMin.y = uvMax.y;
-                        vertMax.y = Mathf.Max(uvMax.y - vertMax.y, uvMin.y);
+                        vertMax.y = Mathf.Max(uvMax.y + uvMin.y - vertMax.y, uvMin.y);
                     }
 
                     var yIndex = 0;
@@ -139,7 +139,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
                         if (yIndex++ % 2 == 1)
                         {
                             vertMin.x = uvMax.x;
-                            vertMax.x = Mathf.Max(uvMax.x - vertMax.x, uvMin.x);
+                            vertMax.x = Mathf.Max(uvMax.x + uvMin.x - vertMax.x, uvMin.x);
                         }
 
                         // Tile positions are relative to the rect's lower-left corner, so
