@@ -56,14 +56,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI {
 				_itemList[i] = null;
 			}
 
-			for (var index = firstItemIndex; index <= lastItemIndex; index++) {
+			for (var index = Mathf.Max(firstItemIndex, 0); index <= lastItemIndex; index++) {
 				var item = _itemList[index];
 				if (item != null)
 					continue;
 				var transform = ItemPrefab.transform.AddChildAsLastSibling(RangeRectTransform, SpawnMethod);
 				_itemList[index] = transform.gameObject;
 				// Offset along the scroll axis for this item's index.
-				var rowOrColumn = ItemSize * index / ItemNumberPerRowOrColumn;
+				var rowOrColumn = ItemSize * (index / ItemNumberPerRowOrColumn);
 				transform.GetComponent<RectTransform>().anchoredPosition = Horizontal ? new Vector2(rowOrColumn, 0) : new Vector2(0, rowOrColumn);
 				// The item receives its index through the message named UpdateMessage.
 				transform.gameObject.SendMessage(UpdateMessage, index);
