@@ -259,9 +259,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
             if (window == null)
             {
                 GameObject winGameObject = null;
+                bool loadDone = false;
                 if (PreloadFiles.ContainsKey(uiViewName))
                 {
                     winGameObject = PreloadFiles[uiViewName];
+                    loadDone = true;
                 }
                 else
                 {
@@ -269,11 +271,20 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
                     Assets.CustomAssets.Scripts.Foundation.Res.Assets.LoadAsync<GameObject>(path, obj =>
                     {
                         winGameObject = obj;
+                        loadDone = true;
                     }, true);
                 }
-                // Waits until the load callback supplies a prefab; if that load never succeeds,
-                // this coroutine never resumes.
-                yield return new WaitUntil(() => winGameObject != null);
+                // Waits until the load callback reports back; a failed load ends this coroutine
+                // and recalculates the mask.
+                yield return new WaitUntil(() => loadDone);
+                if (winGameObject == null)
+                {
+                    if (winLayer == WindowLayer.Screen)
+                    {
+                        this.HandleMaskLayer();
+                    }
+                    yield break;
+                }
                 window = UnityEngine.Object.Instantiate(winGameObject);
 
             }
@@ -403,8 +414,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
         }
 
         /// <summary>
-        /// UiAnimator is only replaced when an Animator is added here; a window that already had
-        /// one leaves the previous UiAnimator in use.
+        /// UiAnimator is set to the window's Animator, which is added here when missing.
         /// </summary>
         private void PlayAni(WindowAni ani, GameObject newWindow)
         {
@@ -416,6 +426,10 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
             {
                 this.UiAnimator = newWindow.AddComponent<Animator>();
                 this.UiAnimator.runtimeAnimatorController = Assets.CustomAssets.Scripts.Foundation.Res.Assets.Load<RuntimeAnimatorController>("Animator/UiAnimator1");
+            }
+            else
+            {
+                this.UiAnimator = newWindow.GetComponent<Animator>();
             }
             if (this.UiAnimator != null)
             {
