@@ -195,13 +195,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
             }
             else
             {
-                args2 = args;
+                args2 = "-c \"" + args.Replace("\"", "\\\"") + "\"";
             }
             return DoCommandRunning(runexec, args2, writeOutput);
         }
 
         /// <summary>
-        /// Standard error is redirected but never read; only standard output lines are collected.
+        /// Standard error is redirected and drained but not kept; only standard output lines are collected.
         /// </summary>
         private static int DoCommandRunning(string runexec, string args, bool writeOutput)
         {
@@ -219,12 +219,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
                 StartInfo = processStartInfo
             };
             process.OutputDataReceived += new DataReceivedEventHandler(SortOutputHandler);
+            process.ErrorDataReceived += (sender, e) => { };
             // The buffer and line counter are static, so running commands at the same time would
             // mix their output.
             sortOutput = new StringBuilder(string.Empty);
             numOutputLines = 0;
             process.Start();
             process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             // WaitForExit waits for the async output to finish before the buffer is read.
             process.WaitForExit();
             if (numOutputLines > 0)
