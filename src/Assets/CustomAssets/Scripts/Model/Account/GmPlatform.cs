@@ -61,6 +61,7 @@ namespace Assets.CustomAssets.Scripts.Model.Account
 
         private void GetResourceListError(string errormsg)
         {
+            UnityEngine.Debug.LogError("GmPlatForm request error: " + errormsg);
 
         }
 
