@@ -49,6 +49,9 @@ namespace Assets.CustomAssets.Scripts.Model.Mail
             if (mailInfo != null)
             {
                 MailDictionary.Remove(mailInfo.Id);
+                string mailPath = GetMailPath(mailInfo.Id);
+                if (IsInsideMailDirectory(mailPath) && File.Exists(mailPath))
+                    File.Delete(mailPath);
             }
 
             if (send)
