@@ -105,8 +105,8 @@ namespace Assets.CustomAssets.Scripts.Model.Player
 
         public void InitMissionInfo()
         {
-            // Mission targets always come from scene 1, whatever SceneId holds.
-            PveScene item = Singleton<GdsManager>.Instance.GetGds<GdsPveScene>().GetItemById(1);
+            // Mission targets come from the current scene; scene 0 reads scene 1.
+            PveScene item = Singleton<GdsManager>.Instance.GetGds<GdsPveScene>().GetItemById((SceneId == 0) ? 1 : SceneId);
             var mMsdIds = item.FullStarConditionType;
             foreach (var id in mMsdIds)
             {
