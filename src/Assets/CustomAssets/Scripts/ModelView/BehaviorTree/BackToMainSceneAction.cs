@@ -21,8 +21,8 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 
         public override void OnStart()
 		{
-		    // The completion callback is passed only when SceneId is 0, and only that callback
-		    // sets _completed, so for any other SceneId this task stays Running.
+		    // Both branches pass a completion callback that sets _completed; only the
+		    // SceneId 0 callback posts LoadSceneCompleteAction.
 		    if (NoObjSingleton<BattleData>.Instance.SceneId == 0)
 		    {
                 Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PveComplete, _ =>
@@ -35,7 +35,10 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 		    }
 		    else
 		    {
-                Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PveComplete);
+                Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum.PveComplete, _ =>
+                {
+                    _completed = true;
+                }, string.Empty);
             }
 
 
