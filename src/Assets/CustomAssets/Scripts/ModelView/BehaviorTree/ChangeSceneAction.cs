@@ -23,8 +23,9 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 
         public override void OnStart()
 		{
-		    // _completed is never set here, so this task reports Running even after the load is
+		    // _completed is set by the load callback, so this task reports Running until the load is
 		    // done.
+		    _completed = false;
 		    Singleton<SceneLoadManager>.Instance.LoadScene(SceneStateEnum, SceneName, SceneLoadComplete);
 		}
 
@@ -49,6 +50,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
                 var go = GameObject.Instantiate(prefab);
             }
 
+            _completed = true;
         }
 	}
 }
