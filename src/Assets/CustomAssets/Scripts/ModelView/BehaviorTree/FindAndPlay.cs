@@ -30,7 +30,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             var currentGameObject =  _targetGameObject;
 			// The Animator is fetched again only when the found object changes.
 			if (currentGameObject != prevGameObject) {
-				animator = currentGameObject.GetComponent<Animator>();
+				animator = currentGameObject != null ? currentGameObject.GetComponent<Animator>() : null;
 				prevGameObject = currentGameObject;
 			}
 		}
