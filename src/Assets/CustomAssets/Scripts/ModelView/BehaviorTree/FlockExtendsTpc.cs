@@ -89,7 +89,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             _noBlockPostion = _centerPosition - v.normalized * Radius.Value;
 
             // cos(angle)=x/r
-            _lastAngle = Mathf.Acos((_noBlockPostion.x - _centerPosition.x) / Radius.Value);
+            _lastAngle = Mathf.Atan2(_centerPosition.z - _noBlockPostion.z, _noBlockPostion.x - _centerPosition.x);
 
             SetDestination(Target());
         }
@@ -116,6 +116,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
                 // and retried next update.
                 Vector3 dir = (target - transform.position);
                 target -= dir / 10;
+                _noBlockPostion = target;
                 targetPosition.Value = target;
                 NowTarget.Value = target;
                 
