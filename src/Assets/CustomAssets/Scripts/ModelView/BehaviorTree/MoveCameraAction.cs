@@ -22,6 +22,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
         public override void OnStart()
         {
             base.OnStart();
+            _moveComplete = false;
             // The camera is found by this exact scene object name; renaming it makes the lookup
             // return null and the task throw.
             _cameraTrans = GameObject.Find("PVEScenes_art02_MainCamera").transform;
