@@ -83,7 +83,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             // Reset leaves the shared fields null, so the task needs its variables set again
             // before it can run.
             ArrivalMagnitudeThreshold = 0f;
-            tmpDestinationList.Clear();
+            tmpDestinationList?.Clear();
 
         }
     }
