@@ -16,9 +16,10 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             base.OnStart();
 
             // Posts the move order, then waits for any SeekExtendTpc arrival.
+            _completed = false;
             OrderManager.PostMoveAction(TargetPosition.Value);
-            // The handler is added on every start and never removed, and _completed is never
-            // reset, so after one arrival later runs succeed at once.
+            // The handler is added on every start and never removed; _completed is cleared
+            // on each start so every run waits for an arrival.
             SeekExtendTpc.MoveEventComplete += OnMoveCompleted;
         }
 
