@@ -55,8 +55,8 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             if (p_Closest != null)
             {
                 AimTarget.Value = p_Closest;
-                // Needs the chosen object to have a parent; a root object throws here.
-                AimUnitGameObject.Value = p_Closest.transform.parent.gameObject;
+                // Uses the parent of the chosen object, or the object itself when it is a root.
+                AimUnitGameObject.Value = p_Closest.transform.parent != null ? p_Closest.transform.parent.gameObject : p_Closest;
                 GroupAimTargetModelView targetModelView = p_Closest.GetComponent<GroupAimTargetModelView>();
                 if (targetModelView != null)
                 {
