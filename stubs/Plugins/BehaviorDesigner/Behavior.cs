@@ -9,7 +9,7 @@ namespace BehaviorDesigner.Runtime
     // No editor here: give a tree its tasks through AddTask and its variables through SetVariableValue.
     // The tasks run in order: each task's OnAwake once when the tree starts, OnStart when it becomes current,
     // OnUpdate each frame until Success or Failure, then OnEnd and the next task (in the same frame).
-    // The tree ends on the last success or on a failure. When the tree starts and whenever a variable is added,
+    // The tree ends on the last success, on a failure or when destroyed; then every awoken task's OnBehaviorComplete runs. When the tree starts and whenever a variable is added,
     // a task's SharedVariable field is bound: one holding a variable with a Name to the tree's (else the global)
     // variable of that Name; an unset one to the tree's variable of the field's own name, else a fresh variable.
     public abstract class Behavior : MonoBehaviour
@@ -72,7 +72,14 @@ namespace BehaviorDesigner.Runtime
             if (running) Finish(TaskStatus.Success);
         }
 
-        void Finish(TaskStatus status) { running = false; ExecutionStatus = status; }
+        void Finish(TaskStatus status)
+        {
+            running = false;
+            ExecutionStatus = status;
+            foreach (var t in Tasks) if (t.awoken) t.OnBehaviorComplete();
+        }
+
+        void OnDestroy() { if (running) Finish(TaskStatus.Inactive); }
     }
 
     public class BehaviorTree : Behavior { }

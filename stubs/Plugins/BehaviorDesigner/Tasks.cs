@@ -8,7 +8,7 @@ namespace BehaviorDesigner.Runtime.Tasks
     public enum TaskStatus { Inactive, Failure, Success, Running }
 
     // A task runs inside a Behavior: OnAwake once, OnStart when it becomes current, OnUpdate each frame
-    // until it returns Success or Failure, then OnEnd.
+    // until it returns Success or Failure, then OnEnd; OnBehaviorComplete when its tree ends or is destroyed.
     public abstract class Task
     {
         protected GameObject gameObject;
@@ -24,6 +24,7 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual TaskStatus OnUpdate() => TaskStatus.Success;
         public virtual void OnEnd() { }
         public virtual void OnReset() { }
+        public virtual void OnBehaviorComplete() { }
 
         protected T GetComponent<T>() => gameObject.GetComponent<T>();
         protected GameObject GetDefaultGameObject(GameObject go) => go == null ? gameObject : go;

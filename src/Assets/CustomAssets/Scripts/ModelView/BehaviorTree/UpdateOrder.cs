@@ -57,6 +57,11 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
             OrderManager.SkillEndEvent -= OnSkillEndEvent;
         }
 
+        public override void OnBehaviorComplete()
+        {
+            OnDisable();
+        }
+
         private void OnMoveEvent(Vector3 desPosition)
         {
             IsMoveCmd.Value = true;
