@@ -45,6 +45,7 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
 
             // Picks the first other unit waiting under the same tag; with no partner yet the task
             // keeps running.
+            WantGoList[sTag].RemoveAll(x => x == null);
             Transform trans = WantGoList[sTag].FirstOrDefault(x => x != transform);
             if (trans == null)
                 return TaskStatus.Running;
