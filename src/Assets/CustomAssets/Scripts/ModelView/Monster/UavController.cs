@@ -88,10 +88,10 @@ namespace Assets.CustomAssets.Scripts.ModelView.Monster
 
         private void OnBloodChange(float f)
         {
-            // Any health change plays the Die animation state once. Later changes will not replay
-            // it until another action changes the state.
+            // A health change that leaves no health plays the Die animation state once. Later changes
+            // will not replay it until another action changes the state.
             var hurt = AtcionType.Die.ToString();
-            if (_currentState != hurt)
+            if (_currentState != hurt && f <= 0)
             {
                 _animator.CrossFade(hurt, 0.1f);
                 _currentState = hurt;
