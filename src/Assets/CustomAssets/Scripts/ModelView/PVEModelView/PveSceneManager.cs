@@ -107,6 +107,12 @@ namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
                 }
                 Singleton<ConditionManager>.Instance.SetTargetInfo(BattleData.Instance.SceneId, temp.Value.TargetInfoId, isReach);
             }
+            if (BattleData.Instance.IsPass)
+            {
+                //切换场景的时候一定要清一下数据
+                BattleData.Instance.ProtectObjData.Clear();
+                BattleData.Instance.KillObjData.Clear();
+            }
         }
         //通关完成
         private bool OnCompleteMission(TargetInfo target)
@@ -155,14 +161,10 @@ namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
                         // happens before the cast to float.
                         if (health != null && (float)(health.CurrentHealth / health.MaxHealth) >= (float)target.Param2 / 100000)
                         {
-                            //切换场景的时候一定要清一下数据
-                            BattleData.Instance.ProtectObjData.Clear();
                             return true;
                         }
                     }
                 }
-                //切换场景的时候一定要清一下数据
-                BattleData.Instance.ProtectObjData.Clear();
             }
             return false;
         }
@@ -191,15 +193,11 @@ namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
                             // Param2 is the number of dead units with id Param1 that are needed.
                             if (num >= target.Param2)
                             {
-                                //切换场景的时候一定要清一下数据
-                                BattleData.Instance.KillObjData.Clear();
                                 return true;
                             }
                         }
                     }
                 }
-                //切换场景的时候一定要清一下数据
-                BattleData.Instance.KillObjData.Clear();
             }
             return false;
         }
