@@ -17,14 +17,14 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui
         }
 
         /// <summary>
-        /// Each call appends to the existing list without clearing it, so opening the screen twice
-        /// shows every task twice. A parameter that is not a Dictionary&lt;int, TargetInfo&gt;
+        /// Each call clears the existing list before filling it again. A parameter that is not a Dictionary&lt;int, TargetInfo&gt;
         /// becomes null and makes the loop throw.
         /// </summary>
         public override void SetData(object param)
         {
             base.SetData(param);
             var targetInfoList=param as Dictionary<int,TargetInfo>;
+            _taskItemList.Clear();
 
             foreach (var targetInfo in targetInfoList)
             {
