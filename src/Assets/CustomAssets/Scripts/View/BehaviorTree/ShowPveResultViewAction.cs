@@ -21,6 +21,7 @@ namespace Assets.CustomAssets.Scripts.View.BehaviorTree
         public override void OnStart()
         {
             base.OnStart();
+            _isClosed = false;
             ShowView();
 
             // Subscribed after the request is sent; OnEnd removes the handler so a later close
