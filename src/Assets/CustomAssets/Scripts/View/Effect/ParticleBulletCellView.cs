@@ -82,8 +82,8 @@ namespace Assets.CustomAssets.Scripts.View.Effect
                     var force = col.transform.position;
                     force.y = hitPos.y;
                     // Falls linearly from ForceMax at the centre to ForceMin at the edge: radius
-                    // 10, distance 5, 500..2000 gives 1250. direction is not normalised, so the
-                    // vector applied is 1250 × 5 = 6250 long.
+                    // 10, distance 5, 500..2000 gives 1250. direction is normalised when applied,
+                    // so the vector applied is 1250 long.
                     var attackForce = ForceMin + (ForceMax - ForceMin) * (radius - direction.magnitude) / radius;
                     
                     // Non-lethal hits apply no force and raise the aim event with the model view's
@@ -95,7 +95,7 @@ namespace Assets.CustomAssets.Scripts.View.Effect
                     }
                     else
                     {
-                        col.transform.GetComponent<Health>().Damage(damageAmount, col.transform.position, attackForce*direction);
+                        col.transform.GetComponent<Health>().Damage(damageAmount, col.transform.position, attackForce*direction.normalized);
                     }
                 }
             }
