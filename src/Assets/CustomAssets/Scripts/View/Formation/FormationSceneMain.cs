@@ -440,6 +440,8 @@ namespace Assets.CustomAssets.Scripts.View.Formation
             _currentDragItem.SetData(_ph, _isShow);
             _currentDragItem.transform.SetParent(transform);
 
+            _isdraghexrect = false;
+            _currenDragtRectId = null;
             _dragable = true;
         }
 
@@ -494,10 +496,9 @@ namespace Assets.CustomAssets.Scripts.View.Formation
             {
                 // 0 stands for an empty cell.
                 var value = _rectDic[_currentRectId].Herodata == null ? 0 : _rectDic[_currentRectId].Herodata.Id;
-                // Target is occupied, so its hero moves to the cell this drag came from. This
-                // assumes _currenDragtRectId is set, which only happens for drags that began on
-                // the grid.
-                if (_objDic.ContainsKey(value))
+                // Target is occupied, so its hero moves to the cell this drag came from. Only
+                // drags that began on the grid have such a cell in _currenDragtRectId.
+                if (_currenDragtRectId != null && _objDic.ContainsKey(value))
                 {
                     var ph = _rectDic[_currentRectId].Herodata;
                     _rectDic[_currenDragtRectId].Herodata = ph;
@@ -521,6 +522,12 @@ namespace Assets.CustomAssets.Scripts.View.Formation
                 }
                 else
                 {
+                    if (value != 0 && value != _ph.Id && _objDic.ContainsKey(value))
+                    {
+                        _objDic[value].Clear();
+                        _objDic.Remove(value);
+                    }
+
                     if (_objDic.ContainsKey(_ph.Id))
                     {
                         _objDic[_ph.Id] = _currentDragItem;
