@@ -105,7 +105,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildArea
                 // The queue is fetched again each tick rather than trusting the cached object, so
                 // a finished or replaced entry is picked up.
                 _queueInfo = Common.NoObjSingleton<QueueManager>.Instance.GetQueueInfoByBuildingUid(_buildingMsg.Bid);
-                if (_queueInfo.IsFinish())
+                if (_queueInfo == null || _queueInfo.IsFinish())
                 {
                     QueueGameObject.SetActive(false);
                     BuildingData data = Common.Singleton<GdsManager>.Instance.GetGds<GdsBuildingData>().GetItemById(_buildingMsg.BuildingId);
@@ -203,6 +203,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildArea
             QueueGameObject.SetActive(false);
             UpgradeGameObject.SetActive(false);
             CollectResourceButton.gameObject.SetActive(false);
+            LockImage.gameObject.SetActive(false);
             bool isLock = false;
             TipsText.text = string.Empty;
             ArrowImage.gameObject.SetActive(false);
