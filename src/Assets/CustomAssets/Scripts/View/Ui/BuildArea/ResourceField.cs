@@ -138,7 +138,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildArea
                 var resField = Common.Singleton<GdsManager>.Instance.GetGds<GdsResourceField>().GetItemById(tileType);
                 go.BaseData = resField;
 
-                // Gold adds its harvest to all three totals. Types other than Gold, Rock and Wood
+                // Gold adds its harvest to all three totals. Types other than Gold, Food and Wood
                 // fall into the third total.
                 if (resField.ResourceType == ResourceTypeEnumMsg.Gold)
                 {
@@ -146,7 +146,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.BuildArea
                     r2 += resField.Harvest;
                     r3 += resField.Harvest;
                 }
-                else if (resField.ResourceType == ResourceTypeEnumMsg.Rock)
+                else if (resField.ResourceType == ResourceTypeEnumMsg.Food)
                 {
                     r1 += resField.Harvest;
                 }
