@@ -155,7 +155,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             {
                 return;
             }
-            if (_isColdingTime)
+            if (_isColdingTime || !_isDrag)
             {
                 return;
             }
