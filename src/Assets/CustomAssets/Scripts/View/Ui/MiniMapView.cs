@@ -91,7 +91,9 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             if (MapIconItemsDic.ContainsKey(trans)) {
                 // Destroy is deferred, but the key is removed at once, so a later move event for
                 // the same transform creates a fresh icon.
-                Destroy(MapIconItemsDic[trans].gameObject);
+                if (MapIconItemsDic[trans] != null) {
+                    Destroy(MapIconItemsDic[trans].gameObject);
+                }
                 MapIconItemsDic.Remove(trans);
             }
         }
