@@ -758,8 +758,12 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             }
             else
             {
-                // With no card on display, the first pool card is shown, which throws if the
-                // player owns no heroes.
+                // With no card on display, the first pool card is shown; if the player owns no
+                // heroes the display is left as it is.
+                if (HeroCardList.Count == 0)
+                {
+                    return;
+                }
                 curId = HeroCardList.First().Id;
             }
             // 玩家对应的角色数据
