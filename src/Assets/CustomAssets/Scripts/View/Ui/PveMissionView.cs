@@ -131,7 +131,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 
 			// Opens on the first unfinished mission, capped at LimitUnlockIndex. With
 			// LimitUnlockIndex at 1, the starting card is never past the second one.
-			var index = Math.Min(LastFinishedIndex + 1, LimitUnlockIndex);
+			var index = Math.Min(Math.Min(LastFinishedIndex + 1, LimitUnlockIndex), MissionCardList.Count - 1);
 			MoveToCardIndex(index);
 
 			// Runs the dock tween once, which also triggers the first scaled layout pass.
@@ -312,9 +312,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 			}
 			var missionCount = MissionCardList.Count;
 			// Spaces the cards evenly over 0..1. Example: 5 cards give 0.25, so the entries run
-			// -0.25, 0, 0.25 ... 1.25. With a single card this is 1/0, and the entries become
-			// infinities or NaN.
-			var singlePercent = 1f / (missionCount - 1);
+			// -0.25, 0, 0.25 ... 1.25. A single card uses a spacing of 1.
+			var singlePercent = missionCount > 1 ? 1f / (missionCount - 1) : 1f;
 			for (var i = 0; i < missionCount + 2; ++i)
 			{
 				CardPositionPercent.Add((i - 1) * singlePercent);
