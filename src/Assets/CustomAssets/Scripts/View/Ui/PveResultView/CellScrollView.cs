@@ -53,10 +53,10 @@ namespace Assets.CustomAssets.Scripts.View.Ui.PveResultView
 		{
 			_isDrag = false;
 			var currentPos = Srect.horizontalNormalizedPosition;
-			// The page step is 1 / (pages - 1), where pages = ChildMaxCount / CellCount in integer
-			// division. Example: 6 children, 2 per page gives 0.5. With a single page this divides
+			// The page step is 1 / (pages - 1), where pages = ChildMaxCount / CellCount rounded
+			// up. Example: 6 children, 2 per page gives 0.5. With a single page this divides
 			// by zero.
-			var step = 1 / ((float)(ChildMaxCount / CellCount) - 1) * 1f;
+			var step = 1 / ((float)((ChildMaxCount + CellCount - 1) / CellCount) - 1) * 1f;
 
 			if (currentPos > _beginPosition)
 			{
