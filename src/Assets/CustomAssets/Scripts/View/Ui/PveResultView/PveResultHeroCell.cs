@@ -60,7 +60,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.PveResultView
 			{
 				for (int level = heroBefore.Level; level <= heroAfter.Level; ++ level)
 				{
-					var levelData = Singleton<GdsManager>.Instance.GetGds<GdsHeroLevelData>().GetItemById(level);
+					var levelData = Singleton<GdsManager>.Instance.GetGds<GdsHeroLevelData>().GetItemById(level + 1);
 					if (level < heroAfter.Level)
 					{
 						if (level == heroBefore.Level)
