@@ -55,6 +55,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
       base.Init();
       // Each view starts with a full magazine.
       ModelView.CurrentBulletNum = ModelView.MaxBulletNum;
+      GunToggle.onValueChanged.AddListener(OnGunToggle);
     }
 
     protected void OnEnable()
