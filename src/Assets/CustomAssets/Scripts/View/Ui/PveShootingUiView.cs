@@ -253,6 +253,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 
         private void OnFireButtonPointUp(PointerResponser pointerResponser, UnityEngine.EventSystems.PointerEventData pointerEventData)
         {
+            if (pointerResponser != MachineGunButton && pointerResponser != CannonButton && pointerResponser != HowitzerButton) return;
             _isPressFireButton = false;
         }
 
