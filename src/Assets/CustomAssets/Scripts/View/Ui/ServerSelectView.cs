@@ -118,9 +118,11 @@ namespace Assets.CustomAssets.Scripts.View.Ui
 
         private void OnPortInputFieldChange(string value)
         {
-            // Convert.ToInt32 returns 0 for null, but throws for an empty string or non-numeric
-            // text, and for values outside the int range.
-            ModelView.Port = Convert.ToInt32(value);
+            // int.TryParse yields 0 for null, an empty string or non-numeric text, and for
+            // values outside the int range.
+            int port;
+            int.TryParse(value, out port);
+            ModelView.Port = port;
         }
 
         private void OnConfirmButtonClick()
