@@ -38,7 +38,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui.World
         {
             // Server time is in milliseconds and StartTs in seconds; for example 125000 ms against
             // a start of 100 gives 25 seconds elapsed.
-            var dur = (Utility.GetServerTime() / 1000f) - _t.StartTs;
+            var dur = (Utility.GetServerTime() / 1000d) - _t.StartTs;
             Progress.value = (float)dur / _t.Duration;
             TextTime.text = CommonUtils.SecondToString((int)dur);
         }
