@@ -29,14 +29,17 @@ namespace Assets.CustomAssets.Scripts.View.Ui.World
             YCoord.text = wp.Coord.Z.ToString();
 
             var md = Singleton<GdsManager>.Instance.GetGds<GdsEnemySet>().GetItemById(wp.MonsterData.MonsterId);
-            // DropShow is a semicolon-separated list of item ids; an empty entry or a trailing
-            // semicolon makes int.Parse throw.
-            var drops = md.DropShow.Split(';');
+            // DropShow is a semicolon-separated list of item ids; empty entries are skipped.
+            var drops = md.DropShow.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+            foreach (Transform child in Scroll.content)
+            {
+                Destroy(child.gameObject);
+            }
             foreach (var t in drops)
             {
                 var id = int.Parse(t);
                 var item = Singleton<GdsManager>.Instance.GetGds<GdsItem>().GetItemById(id);
-                // Each refresh adds new entries to the scroll content without clearing the earlier
+                // Each refresh adds new entries to the scroll content after clearing the earlier
                 // ones.
                 var monsterDropItem = Instantiate(ItemPrefab,Scroll.content,false);
                 monsterDropItem.InitWithConf(item);
