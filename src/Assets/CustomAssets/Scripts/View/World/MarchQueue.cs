@@ -107,9 +107,9 @@ namespace Assets.CustomAssets.Scripts.View.World
             else
             {
                 ItemSpeedOpen open = new ItemSpeedOpen();
-                // Elapsed time is passed as TotalTime minus the remaining seconds.
-                open.CurrentTime = (int) CurrentQueue.TotalTime - (int) (CurrentQueue.FinishTime - Utility.GetServerTime())/1000;
-                open.TotalTime = (int) CurrentQueue.TotalTime;
+                // Elapsed and total time are passed in seconds, the unit the speed-up window counts in.
+                open.CurrentTime = (int) CurrentQueue.TotalTime / 1000 - (int) (CurrentQueue.FinishTime - Utility.GetServerTime())/1000;
+                open.TotalTime = (int) CurrentQueue.TotalTime / 1000;
                 // Qid must be numeric; long.Parse throws otherwise.
                 open.QueueId = long.Parse(CurrentQueue.Qid);
                 open.Queuetype = QueueType.March;
