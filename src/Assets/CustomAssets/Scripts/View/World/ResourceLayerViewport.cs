@@ -103,7 +103,7 @@ namespace Assets.CustomAssets.Scripts.View.World
                         temp.RemoveAt(temp.Count - 1);
 
                         var sr = ViewTiles[key];
-                        sr.transform.position = (WorldMapHelper.GetPositionByCoord(cur));
+                        sr.transform.localPosition = (WorldMapHelper.GetPositionByCoord(cur));
 
                         ViewTiles.Remove(key);
                         ViewTiles.Add(cur, sr);
