@@ -54,8 +54,6 @@ namespace Assets.CustomAssets.Scripts.View.init
 					}
 				}
 				
-				req.HeroIds.RemoveAt(req.HeroIds.Count-1);
-
 				// Cleared before the request. MsgBack sets it true only after targets and heroes
 				// are loaded.
 				NoObjSingleton<BattleData>.Instance.PveBeginDataReady = false;
