@@ -211,8 +211,7 @@ public class BackPackView : Window<Assets.CustomAssets.Scripts.ModelView.Ui.Back
 
         }
 
-        // ProtoSort reads table entries without a null check, so an item with no entry in the All
-        // or recent list fails here.
+        // ProtoSort places items with no table entry after those that have one.
         items.Sort(ProtoSort);
         if (items.Count <= 0)
         {
@@ -279,6 +278,7 @@ public class BackPackView : Window<Assets.CustomAssets.Scripts.ModelView.Ui.Back
     {
         var gdsA = Singleton<Gds.GdsManager>.Instance.GetGds<Gds.GdsItem>().GetItemById(a.ItemId);
         var gdsB = Singleton<Gds.GdsManager>.Instance.GetGds<Gds.GdsItem>().GetItemById(b.ItemId);
+        if (gdsA == null || gdsB == null) return (gdsA == null ? 1 : 0) - (gdsB == null ? 1 : 0);
 
         if (gdsA.Sort > gdsB.Sort) return -1;
         if (gdsA.Sort < gdsB.Sort) return 1;
