@@ -53,8 +53,9 @@ namespace BattleLogic
             target.FrameState.BeHitFrom.Add(from);
             // Death is predicted from the total damage queued so far, so later hits in the frame
             // still see the target as dead.
+            var wasDead = target.FrameState.IsDead;
             target.FrameState.IsDead = manager.WillDeadThisFrame(target);
-            if (target.FrameState.IsDead && OnDeadArmyEvent != null)
+            if (!wasDead && target.FrameState.IsDead && OnDeadArmyEvent != null)
                 OnDeadArmyEvent(from, target);
         }
 
