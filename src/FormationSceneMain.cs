@@ -119,16 +119,16 @@ public class FormationSceneMain : Singleton<FormationSceneMain>
         
         foreach (var VARIABLE in value.RectInfos)
         {
-            if (RectDic.ContainsKey(VARIABLE.BlockId))
+            var ph = NoObjSingleton<PlayerData>.Instance.GetHeroDataById(VARIABLE.HeroId);
+            if (ph != null && RectDic.ContainsKey(VARIABLE.BlockId))
             {
                 var hero = Instantiate<FormationDragRect>(Item);
-                var ph = NoObjSingleton<PlayerData>.Instance.GetHeroDataById(VARIABLE.HeroId);
                 hero.SetData(ph, _isShow);
                 hero.transform.SetParent(transform);
                 hero.transform.position = RectDic[VARIABLE.BlockId].transform.position;
                 RectDic[VARIABLE.BlockId].Herodata = ph;
                 ObjDic.Add(VARIABLE.HeroId, hero);
-                // ph is used without a null check, unlike in FillSettingData.
+                // Heroes with unknown data are skipped, as in FillSettingData.
                 Utility.SafePostEvent(RectIdChange,0,ph.Id);
             }
         }
