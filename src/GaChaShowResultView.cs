@@ -105,8 +105,8 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 			this.CardList.Add(tt);
 		}
 		// Height assumes 5 cards per 412-unit row, with at least 2 rows. For example, 12 items
-		// give 12/5 = 2 rows, 824 units; integer division drops the partial row.
-		mark = ModelView.ResultData.LotterList.Count / 5;
+		// give 3 rows, 1236 units; a partial row counts as a full row.
+		mark = (ModelView.ResultData.LotterList.Count + 4) / 5;
 		mark = ((mark >= 2) ? mark : 2);
 		this.Scroll.content.sizeDelta = new Vector2(0f, (float)(412 * mark));
 	}
@@ -128,7 +128,7 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 				tt.SetNum(1);
 				this.CardList.Add(tt);
 			}
-			mark = ModelView.ResultData.IdList.Count / 5;
+			mark = (ModelView.ResultData.IdList.Count + 4) / 5;
 			this.AgainBtn.gameObject.SetActive(false);
 		}
 		else
@@ -143,7 +143,7 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 				tt2.SetNum(i2.ItemNum);
 				this.CardList.Add(tt2);
 			}
-			mark = ModelView.ResultData.LotterList.Count / 5;
+			mark = (ModelView.ResultData.LotterList.Count + 4) / 5;
 			this.AgainBtn.gameObject.SetActive(true);
 			this.AgainText.text = ModelView.ResultData.AgainText;
 			// "n0" adds digit grouping with no decimals.
