@@ -202,6 +202,7 @@ public class GachaContent : MonoBehaviour
 		// Drops the previous pool's panel response so that the info button and the countdown
 		// cannot use data from another pool.
 		_rrp = null;
+		CancelInvoke ("UpdateTimeTxt");
 		OneTimesTxt.text = _currentData.CostValue.ToString ("n0");
 		TenTimesTxt.text = _currentData.CostValue10.ToString ("n0");
 	}
