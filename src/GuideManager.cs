@@ -439,7 +439,8 @@ public class GuideManager : Singleton<GuideManager>
     private bool CheckBreak()
     {
         // A break is the start condition failing while the step is running.
-        return !CheckAble(_currentCheckGuide);
+        var tar = Guideview.GetData();
+        return !CheckAble(tar ?? _currentCheckGuide);
     }
 
 
@@ -517,7 +518,11 @@ public class GuideManager : Singleton<GuideManager>
                 _agent.DoFunc(tar.OverFunc);
                 break;
             case "OpenSkill":
-                // _agent is not checked here, unlike the branch above.
+                // Like the branch above, nothing runs when no agent is registered.
+                if (_agent == null)
+                {
+                    return;
+                }
                 _agent.OpenSkill();
                 break;
             case "BackHome":
