@@ -37,6 +37,11 @@ public class HealingListRect : MonoBehaviour
     protected void OnEnable()
     {
         PlayerData.HospitalQueueUpdate += HospitalQueueUpdate;
+        // Rebuilds and restarts the countdown that was stopped when the list was last hidden.
+        if (_cor != null)
+        {
+            HospitalQueueUpdate();
+        }
     }
 
     protected void OnDisable()
