@@ -401,11 +401,12 @@ public class HeroDetailView : Window<HeroDetailModelView>
         var data = Singleton<GdsManager>.Instance.GetGds<GdsArmsData>().GetItemById(info.ArmsId);
         var rankdata = Singleton<GdsManager>.Instance.GetGds<GdsRank>().GetItemById(ModelView.CurrentHeroData.Rank);
         // A new troop type gets the largest size leadership allows, capped by the usable count;
-        // that cap was worked out for the previous troop type.
+        // that cap is worked out for the chosen troop type.
         int num = rankdata.Troops/data.Cost;
-        if (num > _maxUseableNum)
+        int useable = info.Count + (info.ArmsId == ModelView.CurrentHeroData.ArmsId ? ModelView.CurrentHeroData.ArmsNum : 0);
+        if (num > useable)
         {
-            req.Num = _maxUseableNum;
+            req.Num = useable;
         }
         else
         {
