@@ -59,8 +59,8 @@ public class HospitalView : Window<HospitalModelView>
         {
             // AllList and WaitList are separate clones so that editing the wait list leaves the
             // reference copy used for comparison intact.
-            ModelView.AllList = NoObjSingleton<PlayerData>.Instance.HospitalData.Clone();
-            ModelView.WaitList = NoObjSingleton<PlayerData>.Instance.HospitalData.Clone();
+            ModelView.AllList = NoObjSingleton<PlayerData>.Instance.HospitalData == null ? null : NoObjSingleton<PlayerData>.Instance.HospitalData.Clone();
+            ModelView.WaitList = NoObjSingleton<PlayerData>.Instance.HospitalData == null ? null : NoObjSingleton<PlayerData>.Instance.HospitalData.Clone();
             // The old selection is dropped because it may refer to soldiers that are no longer
             // present.
             ModelView.SelectList.Clear();
