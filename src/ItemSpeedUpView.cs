@@ -257,6 +257,7 @@ public class ItemSpeedUpView : Window<ItemSpeedUpModelView>
         }
         else if (_currentlist.Count == 1)
         {
+            _index = 0;
             _currentlist[0].SetSelect(true);
             FillData(_currentlist[0].GetData());
         }
@@ -288,6 +289,7 @@ public class ItemSpeedUpView : Window<ItemSpeedUpModelView>
                     }
                 }
             }
+            _index = currentindex;
             _currentlist[currentindex].SetSelect(true);
             FillData(_currentlist[currentindex].GetData());
         }
