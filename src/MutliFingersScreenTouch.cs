@@ -10,6 +10,10 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 	}
 	
 	
+	void OnDisable(){
+		EasyTouch.On_TouchStart -= On_TouchStart;
+	}
+	
 	void OnDestroy(){
 		EasyTouch.On_TouchStart -= On_TouchStart;
 	}
