@@ -47,6 +47,8 @@ public class SoldierProductionView : Window<SoldierProductionModelView>
 
     private Coroutine _timecoroutine;
 
+    private bool _started;
+
     #region UGUI回调
     private void Start()
     {
@@ -88,6 +90,7 @@ public class SoldierProductionView : Window<SoldierProductionModelView>
 
 
         FillCardByType();
+        _started = true;
     }
 
     protected override void Refresh(object dataChangedInfos = null)
@@ -99,6 +102,11 @@ public class SoldierProductionView : Window<SoldierProductionModelView>
         // Subscribing here and removing in OnDisable stops a hidden window from rebuilding its
         // cards when queues change.
         PlayerData.ArmsQueueUpdate += ArmsQueueUpdate;
+
+        if (_started)
+        {
+            FillCardByType();
+        }
     }
 
     private void ArmsQueueUpdate()
