@@ -52,11 +52,20 @@ public class TargetFollowMark : MonoBehaviour
     protected void OnEnable()
     {
         Assets.CustomAssets.Scripts.View.CameraView.CameraChangePosPost.ChangePosAction += OnCameraMove;
+        OnCameraMove();
     }
 
     protected void OnDisable()
     {
         Assets.CustomAssets.Scripts.View.CameraView.CameraChangePosPost.ChangePosAction -= OnCameraMove;
+        if (_bar)
+        {
+            _bar.gameObject.SetActive(false);
+        }
+    }
+
+    protected void OnDestroy()
+    {
         EventHandler.UnregisterEvent<float>(transform.parent.gameObject, "OnHealthAmountChange", OnBloodChange);//hp less
         if (_bar)
         {
