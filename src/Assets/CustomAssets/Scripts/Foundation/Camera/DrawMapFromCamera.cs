@@ -51,6 +51,8 @@ public class DrawMapFromCamera : MonoBehaviour
         yield return new WaitForEndOfFrame();
         RenderTexture.active = _rt;
         _screenShot.ReadPixels(new Rect(0, 0, ResW, ResH), 0, 0);
+        _captureCamera.targetTexture = null;
+        RenderTexture.active = null;
         _screenShot.Apply();
         byte[] bytes = _screenShot.EncodeToPNG();
         Destroy(_screenShot);
