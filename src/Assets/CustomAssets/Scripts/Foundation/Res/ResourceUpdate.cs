@@ -443,11 +443,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             var resDictionary = new Dictionary<string, ResFileInfo>();
 
             int startLine = 0;
-            for (int i = 0; i < bundleListTxt.Length; i++)
+            for (int i = 0; i <= bundleListTxt.Length; i++)
             {
-                // "\r\n" produces an empty piece, which is skipped; a final line with no newline
-                // after it is ignored.
-                if (bundleListTxt[i] == '\r' || bundleListTxt[i] == '\n')
+                // "\r\n" produces an empty piece, which is skipped; the end of the text also ends
+                // a final line with no newline after it.
+                if (i == bundleListTxt.Length || bundleListTxt[i] == '\r' || bundleListTxt[i] == '\n')
                 {
                     string nameAndMd5 = bundleListTxt.Substring(startLine, i - startLine);
                     startLine = i + 1;
