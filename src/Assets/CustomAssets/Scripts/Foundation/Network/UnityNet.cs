@@ -170,11 +170,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network
 
             yield return request.Send();
 
-            if (request.isError)
+            if (request.isError || request.responseCode >= 400)
             {
                 if (errorHandler != null)
                 {
-                    errorHandler(request.error, NetError);
+                    errorHandler(request.error ?? ("HTTP " + request.responseCode), NetError);
                 }
             }
             else
@@ -190,11 +190,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network
 
             yield return request.Send();
 
-            if (request.isError)
+            if (request.isError || request.responseCode >= 400)
             {
                 if (errorHandler != null)
                 {
-                    errorHandler(request.error, NetError);
+                    errorHandler(request.error ?? ("HTTP " + request.responseCode), NetError);
                 }
             }
             else
@@ -210,11 +210,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network
 
             yield return request.Send();
 
-            if (request.isError)
+            if (request.isError || request.responseCode >= 400)
             {
                 if (errorHandler != null)
                 {
-                    errorHandler(request.error);
+                    errorHandler(request.error ?? ("HTTP " + request.responseCode));
                 }
             }
             else
