@@ -387,6 +387,16 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
                 var checkedBundle = false;
 
+                if (checkBundle)
+                {
+                    var bundleAssets = Singleton<AssetBundleManager>.Instance.LoadAssetWithSubAssets<T>(GetAssetsNameInBundle(pathLower));
+                    if (bundleAssets != null && bundleAssets.Length > 0)
+                    {
+                        retVal = bundleAssets[0];
+                        src = AssetSource.Bundle;
+                    }
+                }
+
                 if (retVal == null)
                 {
                     src = AssetSource.Resources;
