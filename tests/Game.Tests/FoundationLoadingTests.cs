@@ -74,4 +74,39 @@ public class FoundationLoadingTests
             UnityEngine.Object.Destroy(root);
         }
     }
+
+    [Fact]
+    public void SwitchingOffAFinishedItemLetsTheOthersStillCompleteTheLoading()
+    {
+        var root = new GameObject("loading");
+        root.SetActive(false);
+        var first = new GameObject("first").AddComponent<WaitItem>();
+        var second = new GameObject("second").AddComponent<WaitItem>();
+        first.transform.SetParent(root.transform);
+        second.transform.SetParent(root.transform);
+        // Weight 0: these items add nothing to the shared rates that the other test checks.
+        first.Set(0.1f, 0);
+        second.Set(0.1f, 0, first);
+
+        bool allDone = false;
+        Action<LoadingItemBase> onComplete = item => { if (item == first) first.gameObject.SetActive(false); };
+        Action onAll = () => allDone = true;
+        LoadingItemBase.LoadingCompleteEvent += onComplete;
+        LoadingItemBase.AllItemsLoadingCompleteEvent += onAll;
+        try
+        {
+            root.SetActive(true);
+            for (int frame = 0; frame < 100 && !allDone; frame++)
+                EngineLoop.Step(0.02f);
+
+            Assert.Equal(LoadingItemBase.EStatus.Completed, second.Status);
+            Assert.True(allDone);
+        }
+        finally
+        {
+            LoadingItemBase.LoadingCompleteEvent -= onComplete;
+            LoadingItemBase.AllItemsLoadingCompleteEvent -= onAll;
+            UnityEngine.Object.Destroy(root);
+        }
+    }
 }
