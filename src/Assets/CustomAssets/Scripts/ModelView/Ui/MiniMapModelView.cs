@@ -28,13 +28,13 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui
 			get{ 
 				// Parses the map's Y coordinate text on every read; non-numeric text throws a
 				// FormatException.
-				return float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY);
+				return float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY, System.Globalization.CultureInfo.InvariantCulture);
 			}		
 		}
 
 		public float MiniMapTextureWidth{
 			get{ 
-			return float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX);
+			return float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX, System.Globalization.CultureInfo.InvariantCulture);
 			}		
 		}
 
