@@ -101,8 +101,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui
         private void RefreshMapPos(Vector3 position) {
             // The icon layer moves by +k*position while each icon sits at -k*position inside it,
             // which keeps the troop near the mask centre.
-            float x = IconParentTrans.sizeDelta.x / 2f / float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX) * position.x;
-            float y = IconParentTrans.sizeDelta.y / 2f / float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY) * position.z;
+            float x = IconParentTrans.sizeDelta.x / 2f / float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX, System.Globalization.CultureInfo.InvariantCulture) * position.x;
+            float y = IconParentTrans.sizeDelta.y / 2f / float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY, System.Globalization.CultureInfo.InvariantCulture) * position.z;
             // The clamp keeps the map edges inside the mask. For example, a mask 200 wide and a
             // map 600 wide give xGap 200, so x is held within ±200.
             float xGap = Mathf.Abs(MaskRectTransform.rect.width - IconParentTrans.rect.width) / 2;
