@@ -50,8 +50,8 @@ namespace Assets.CustomAssets.Scripts.View.Ui
         {
             // Map extents are parsed on every call. Non-numeric text makes float.Parse throw, and
             // a zero extent gives an infinite offset.
-            var  minimapX = float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX);
-            var  minimapY = float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY);
+            var  minimapX = float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateX, System.Globalization.CultureInfo.InvariantCulture);
+            var  minimapY = float.Parse(NoObjSingleton<BattleData>.Instance.CurrentMapInfo.CoordinateY, System.Globalization.CultureInfo.InvariantCulture);
             // Half the parent size spans the map extent, with both axes negated and world z mapped
             // to UI y. Example: parent width 400, CoordinateX 100, position.x 50 gives
             // -(400/2/100)*50 = -100.
