@@ -85,13 +85,13 @@ namespace Assets.CustomAssets.Scripts.ModelView.UAV
         }
 
         /// <summary>
-        /// Any health change, including healing, switches the animator to the Die state. The state
+        /// A health change that leaves no health switches the animator to the Die state. The state
         /// check only keeps the crossfade from restarting.
         /// </summary>
         private void OnBloodChange(float f)
         {
             var newState = UavAtcionType.Die.ToString();
-            if (_currentState != newState)
+            if (_currentState != newState && f <= 0)
             {
                 _animator.CrossFade(newState, 0.1f);
                 _currentState = newState;
