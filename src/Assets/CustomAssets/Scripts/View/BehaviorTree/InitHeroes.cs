@@ -33,6 +33,7 @@ namespace Assets.CustomAssets.Scripts.View.BehaviorTree
 	    public override void OnStart()
 	    {
 	        base.OnStart();
+	        _inited = false;
             StartCoroutine(InitHeroesCoroutine());
         }
 
