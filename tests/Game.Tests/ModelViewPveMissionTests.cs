@@ -1,5 +1,6 @@
 using System.Reflection;
 using Assets.CustomAssets.Scripts.Foundation.Common;
+using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model.Gds;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.ModelView.BehaviorTree;
@@ -16,6 +17,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Card = Assets.CustomAssets.Scripts.View.Ui.HeroCard;
+using TaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus;
 using Tree = BehaviorDesigner.Runtime.BehaviorTree;
 
 namespace Game.Tests;
@@ -103,6 +105,24 @@ public class ModelViewPveMissionTests(StartFixture start)
         Assert.True(missions.GetComponentsInChildren<MissionCard>()[0].ClearImg.activeSelf);
         StartFixture.Frames(() => missions.MissionDetail.text == "Push on and take the bridge.");
         manager.CloseWindow(UiViewEnum.PveMissionView);
+        HostProgram.Step();
+    }
+
+    [Fact]
+    public void ATreeGoesOnOnceTheSceneItChangesToHasLoaded()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        // The formation scene entered over the world map and left again, each by a scene change task.
+        var tree = new GameObject("SceneChanges").AddComponent<Tree>();
+        foreach (var state in new[] { SceneStateEnum.PvpFormationEnter, SceneStateEnum.PvpFormationComplete })
+        {
+            var change = new ChangeSceneAction();
+            HostProgram.Set(change, "SceneStateEnum", state);
+            tree.AddTask(change);
+        }
+        StartFixture.Frames(() => tree.ExecutionStatus == TaskStatus.Success);
+        Assert.False(SceneManager.GetSceneByName("FormationScene").isLoaded);
+        UnityEngine.Object.Destroy(tree.gameObject);
         HostProgram.Step();
     }
 }
