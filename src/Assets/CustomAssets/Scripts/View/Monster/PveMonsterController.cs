@@ -149,9 +149,9 @@ namespace Assets.CustomAssets.Scripts.View.Monster
             if (_lastFireTime + CdTime < Time.time)
             {
                 _lastFireTime = Time.time;
-                // The ray runs from the fire point toward the target's pivot with no
-                // normalisation, so the impact force scales with distance: a target 4 units away
-                // gets 4 times m_HitscanImpactForce.
+                // The ray runs from the fire point toward the target's pivot. The direction is
+                // normalised when the force is applied, so the impact force is m_HitscanImpactForce
+                // at any distance.
                 Vector3 direction = _aimTargetTransform.position - FirePoint.position;
 
                 // Determine if the hitscan hit anything.
@@ -160,7 +160,7 @@ namespace Assets.CustomAssets.Scripts.View.Monster
                     // a child collider still damages its owner.
                     var characterHealth = _raycastHit.transform.GetComponentInParent<CharacterHealth>();
                     if (characterHealth != null) {
-                        characterHealth.Damage(m_HitscanDamageAmount, _raycastHit.point, direction * m_HitscanImpactForce, gameObject, _raycastHit.transform.gameObject);
+                        characterHealth.Damage(m_HitscanDamageAmount, _raycastHit.point, direction.normalized * m_HitscanImpactForce, gameObject, _raycastHit.transform.gameObject);
                     }
                 }
 
