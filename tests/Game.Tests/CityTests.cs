@@ -74,9 +74,22 @@ public class CityTests(StartFixture start)
         Assert.Equal(LangUtil.GetString("UI_Queue_Text_Build", LangUtil.GetString("IDS_Building_201"), "1"), HostProgram.Get<Text>(row, "ContentText").text);
         Assert.Equal(int.Parse(before) + 1, int.Parse(count.text));
 
-        // Diamonds finish it, as the row's speed-up confirms: the row goes, the count and the currency bar follow.
+        // Its cell in the build area shows the countdown, which the city's timer ticks.
+        var timer = ClientTimer.Instance;
+        var cellPrefab = Screens.Prefab("BuildCell", typeof(BuildCellView));
+        HostProgram.Fill(cellPrefab.GetComponentInChildren<GuideSetBtn>(true), 1);
+        var cell = UnityEngine.Object.Instantiate(cellPrefab).GetComponent<BuildCellView>();
+        cell.SetCellInfo(1, 201, farm, 201);
+        var countdown = HostProgram.Get<GameObject>(cell, "QueueGameObject");
+        Assert.True(countdown.activeSelf);
+
+        // Diamonds finish it, as the row's speed-up confirms: the row goes, the count and the currency bar follow, the cell's
+        // countdown goes at its next tick.
         Player.InstantBuilding(1, farm.BuildingId, farm.Bid);
         StartFixture.Frames(() => !row && count.text == before);
+        StartFixture.Frames(() => !countdown.activeSelf);
+        UnityEngine.Object.Destroy(cell.gameObject);
+        UnityEngine.Object.Destroy(timer.gameObject);
         Assert.Equal(20101, Player.GetBuildDataByUid(farm.Bid).BuildingId);
         Assert.Equal(CODUtil.ResourceCountToString(Player.RechargeCurrency), Bar("RechargeCurrencyResourceBarItem"));
         CODWindowManager.Instance.CloseWindow(UiViewEnum.Home);
