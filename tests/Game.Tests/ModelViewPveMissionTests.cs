@@ -125,4 +125,18 @@ public class ModelViewPveMissionTests(StartFixture start)
         UnityEngine.Object.Destroy(tree.gameObject);
         HostProgram.Step();
     }
+
+    [Fact]
+    public void AHerosResultBarFillsPastALevelUpToItsExperienceOnTheNewLevel()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        // Level 1 with 200 of the 250 that leave it, 75 gained: level 2 with 25 of the 500 that leave that.
+        var cell = UnityEngine.Object.Instantiate(Prefab("HeroCell", typeof(PveResultHeroCell))).GetComponent<PveResultHeroCell>();
+        cell.SetCellInfo(new Com.Albetro.Cod.Protocol.ProtoHero { TypeId = 101, Level = 1, Exp = 200 },
+            new Com.Albetro.Cod.Protocol.ProtoHero { TypeId = 101, Level = 2, Exp = 25 });
+        var bar = HostProgram.Get<Image>(cell, "ExpProgress").GetComponent<RectTransform>();
+        StartFixture.Frames(() => Math.Abs(bar.sizeDelta.x - 264f * 25 / 500) < 0.01f);
+        Assert.Equal(264f * 25 / 500, bar.sizeDelta.x, 0.01f);
+        UnityEngine.Object.Destroy(cell.gameObject);
+    }
 }
