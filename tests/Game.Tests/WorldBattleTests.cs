@@ -212,6 +212,11 @@ public class WorldBattleTests : IDisposable
         Assert.Equal(LangUtil.GetString(row.Name), info.Name.text);
         Assert.Equal(row.DropShow.Split(';').Select(id => items.GetItemById(int.Parse(id))),
             info.Scroll.content.GetComponentsInChildren<MonsterDropItem>().Select(d => HostProgram.Get<UFramework.Item>(d, "_conf")));
+
+        // Opened again while it shows, it lists each drop once.
+        menu.InfoBtn.onClick.Invoke();
+        for (int i = 0; i < 3; i++) HostProgram.Step();
+        Assert.Equal(row.DropShow.Split(';').Length, info.Scroll.content.GetComponentsInChildren<MonsterDropItem>().Length);
         info.BackBtn.onClick.Invoke();
         manager.CloseWindow(UiViewEnum.MonsterMenu);
         HostProgram.Step();
