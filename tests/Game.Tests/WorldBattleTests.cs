@@ -217,6 +217,16 @@ public class WorldBattleTests : IDisposable
         menu.InfoBtn.onClick.Invoke();
         for (int i = 0; i < 3; i++) HostProgram.Step();
         Assert.Equal(row.DropShow.Split(';').Length, info.Scroll.content.GetComponentsInChildren<MonsterDropItem>().Length);
+
+        // A monster that drops nothing: its name, and no drops.
+        var dropShow = row.DropShow;
+        row.DropShow = "";
+        info.Name.text = "";
+        menu.InfoBtn.onClick.Invoke();
+        for (int i = 0; i < 3; i++) HostProgram.Step();
+        row.DropShow = dropShow;
+        Assert.Equal(LangUtil.GetString(row.Name), info.Name.text);
+        Assert.Empty(info.Scroll.content.GetComponentsInChildren<MonsterDropItem>());
         info.BackBtn.onClick.Invoke();
         manager.CloseWindow(UiViewEnum.MonsterMenu);
         HostProgram.Step();
