@@ -68,6 +68,11 @@ public class ItemRect : MonoBehaviour
             NumText.text = _currentdata.Count.ToString("n0");
             NewImg.gameObject.SetActive(_currentdata.IsNew == 1);
             var gdsitem = Singleton<Gds.GdsManager>.Instance.GetGds<Gds.GdsItem>().GetItemById(_currentdata.ItemId);
+            // An item with no table entry shows only its count.
+            if (gdsitem == null)
+            {
+                return;
+            }
 
             RareBoard.color = Model.CODUtil.GetColorByRare(gdsitem.Rare);
             RareTextBoard.color = Model.CODUtil.GetColorByRare(gdsitem.Rare);
