@@ -19,16 +19,19 @@ namespace Assets.CustomAssets.Scripts.View.Loading
 
         private static LoadingView LoadingViewInstance => (LoadingView)Instance;
 
-        /// <summary>
-        /// Subscribed here but never unsubscribed in this class, so each re-enable adds another
-        /// handler.
-        /// </summary>
         protected override void OnEnable()
         {
             base.OnEnable();
             LoadingViewInstance.HintText.text = string.Empty;
             LoadingModelView.OnPercentVisibleChange += OnPercentVisibleChange;
             LoadingModelView.OnHintChange += OnHintChange;
+        }
+
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            LoadingModelView.OnPercentVisibleChange -= OnPercentVisibleChange;
+            LoadingModelView.OnHintChange -= OnHintChange;
         }
 
         private void OnHintChange(string hint)
