@@ -350,8 +350,8 @@ namespace Assets.CustomAssets.Scripts.View.Formation
 
 
         /// <summary>
-        /// Server or saved layout. Entries with unknown blocks or no troops are skipped.
-        /// GetHeroDataById must not return null here.
+        /// Server or saved layout. Entries with unknown blocks, unknown heroes or no troops are
+        /// skipped.
         /// </summary>
         private void ChangeFormation(RectInfoList value)
         {
@@ -372,7 +372,7 @@ namespace Assets.CustomAssets.Scripts.View.Formation
                     continue;
                 }
                 var ph = PlayerData.Instance.GetHeroDataById(rectInfo.HeroId);
-                if (ph.ArmsNum <= 0)
+                if (ph == null || ph.ArmsNum <= 0)
                 {
                     continue;
                 }
