@@ -238,6 +238,32 @@ public class ArmyAndItemScreenTests(StartFixture start)
     }
 
     [Fact]
+    public void TheBackpackListsAnItemTheItemTableDoesNotHoldAfterTheOthers()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var unknown = new ProtoItem { Id = 999999, ItemId = 59999, Count = 1 };
+        Player.ItemData.Add(unknown);
+        try
+        {
+            var prefab = Prefab("BackPackView", 3, typeof(BackPackModelView), typeof(BackPackView));
+            var row = HostProgram.Get<ItemBar>(prefab.GetComponent<BackPackView>(), "Bar");
+            HostProgram.Set(row, "Items", Enumerable.Range(0, 6).Select(_ => Part<ItemRect>(row)).ToArray());
+            var bag = Screens.Open(UiViewEnum.BackPackView, prefab).GetComponent<BackPackView>();
+            var content = HostProgram.Get<ScrollRect>(bag, "BagScroll").content;
+            var shown = content.GetComponentsInChildren<ItemRect>().Select(r => r.GetData()).Where(i => i != null).ToList();
+            Assert.Equal(Player.ItemData.Count, shown.Count);
+            Assert.Same(unknown, shown.Last());
+            // Rows of six, each 272 units tall.
+            Assert.Equal(272f * ((shown.Count + 5) / 6), content.sizeDelta.y);
+        }
+        finally
+        {
+            Player.ItemData.Remove(unknown);
+            Close(UiViewEnum.BackPackView);
+        }
+    }
+
+    [Fact]
     public void ATrainingQueueIsSpedUpWithAnItemThenFinishedWithDiamonds()
     {
         Assert.True(start.Reached, "the world map was not reached");
