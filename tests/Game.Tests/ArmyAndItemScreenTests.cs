@@ -144,6 +144,14 @@ public class ArmyAndItemScreenTests(StartFixture start)
         Assert.Equal(wounded.Select(n => n.ToString("n0")).Order(), Queues().Select(q => Text(q, "NumTxt")).Order());
         Assert.Equal(can - 5 * wounded.Sum(), Player.Can);
         Assert.Empty(Player.HospitalData);
+
+        // The speed-up screen hides the hospital a while; shown again, the healing countdown runs on.
+        Ready(UiViewEnum.ItemSpeedUpView, Prefab("ItemSpeedUpView", 2, typeof(ItemSpeedUpModelView), typeof(ItemSpeedUpView)));
+        Tap(healing, "AccBtn");
+        Tap(Shown<ItemSpeedUpView>(UiViewEnum.ItemSpeedUpView), "BackBtn");
+        StartFixture.Frames(() => hospital.gameObject.activeSelf);
+        string left = Text(healing, "TimeTxt");
+        StartFixture.Frames(() => Text(healing, "TimeTxt") != left, 3);
         Close(UiViewEnum.HospitalView, UiViewEnum.Home);
     }
 
