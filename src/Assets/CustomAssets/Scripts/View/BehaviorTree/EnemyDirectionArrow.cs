@@ -108,6 +108,7 @@ namespace Assets.CustomAssets.Scripts.View.BehaviorTree
 		protected void OnEnable()
 		{
 			CameraChangePosPost.ChangePosAction += OnCameraMove;
+			OnCameraMove();
 		}
 
 		protected void OnDisable()
@@ -115,9 +116,15 @@ namespace Assets.CustomAssets.Scripts.View.BehaviorTree
 			CameraChangePosPost.ChangePosAction -= OnCameraMove;
 
 			if (_dirArrow)
+				_dirArrow.gameObject.SetActive(false);
+
+
+		}
+
+		protected void OnDestroy()
+		{
+			if (_dirArrow)
 				Destroy(_dirArrow.gameObject);
-
-
 		}
 
 		private void OnCameraMove()
