@@ -22,8 +22,6 @@ public class MonsterAttackMark : MonoBehaviour {
 
     protected void Start()
     {
-        // The mark is created in Start but destroyed in OnDisable, so re-enabling this component
-        // does not bring it back.
         _bar = Mark.AddChildAsLastSibling(Singleton<PVESceneCanvas>.Instance.transform);
         _bar.SetScale(Scale);
         SetMarkVisible(false);
@@ -38,6 +36,15 @@ public class MonsterAttackMark : MonoBehaviour {
     protected void OnDisable()
     {
         CameraView.CameraChangePosPost.ChangePosAction -= OnCameraMove;
+        // Hidden while disabled; the next attack shows it again.
+        if (_bar)
+        {
+            _bar.gameObject.SetActive(false);
+        }
+    }
+
+    protected void OnDestroy()
+    {
         if (_bar)
         {
             Destroy(_bar.gameObject);
