@@ -94,13 +94,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                                 // The chosen axis is the mapped value divided by the parent's lossy
                                 // scale on that axis, or by 1 with no parent. The result is
                                 // assigned to localScale.
-                                var lossScale = changeTransform.localScale;
+                                var localScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.x;
 
-                                lossScale.x = GetComputedValue(_lastValue) / parentLossScale;
-                                changeTransform.localScale = lossScale;
+                                localScale.x = GetComputedValue(_lastValue) / parentLossScale;
+                                changeTransform.localScale = localScale;
                             }
 
                             break;
@@ -151,13 +151,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                             }
                             else
                             {
-                                var lossScale = changeTransform.localScale;
+                                var localScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.y;
 
-                                lossScale.y = GetComputedValue(_lastValue) / parentLossScale;
-                                changeTransform.localScale = lossScale;
+                                localScale.y = GetComputedValue(_lastValue) / parentLossScale;
+                                changeTransform.localScale = localScale;
                             }
 
                             break;
@@ -208,13 +208,13 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                             }
                             else
                             {
-                                var lossScale = changeTransform.localScale;
+                                var localScale = changeTransform.localScale;
                                 var parentLossScale = changeTransform.parent == null
                                     ? 1.0f
                                     : changeTransform.parent.lossyScale.z;
 
-                                lossScale.z = GetComputedValue(_lastValue) / parentLossScale;
-                                changeTransform.localScale = lossScale;
+                                localScale.z = GetComputedValue(_lastValue) / parentLossScale;
+                                changeTransform.localScale = localScale;
                             }
 
                             break;
