@@ -249,18 +249,18 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
             var transforEnum = FollowInfo.TransformEnum;
             var isLocal = FollowInfo.IsLocal;
 
-            var changeTransform = FollowInfo.Transform;
+            var followTransform = FollowInfo.Transform;
             switch (FollowInfo.AxisEnum)
             {
                 case AxisEnum.X:
                     switch (transforEnum)
                     {
                         case TransformEnum.Position:
-                            return isLocal ? changeTransform.localPosition.x : changeTransform.position.x;
+                            return isLocal ? followTransform.localPosition.x : followTransform.position.x;
                         case TransformEnum.Rotation:
-                            return isLocal ? changeTransform.localEulerAngles.x : changeTransform.eulerAngles.x;
+                            return isLocal ? followTransform.localEulerAngles.x : followTransform.eulerAngles.x;
                         case TransformEnum.Scale:
-                            return isLocal ? changeTransform.localScale.x : changeTransform.lossyScale.x;
+                            return isLocal ? followTransform.localScale.x : followTransform.lossyScale.x;
                         default:
                             throw new ArgumentOutOfRangeException();
                     }
@@ -268,11 +268,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                     switch (transforEnum)
                     {
                         case TransformEnum.Position:
-                            return isLocal ? changeTransform.localPosition.y : changeTransform.position.y;
+                            return isLocal ? followTransform.localPosition.y : followTransform.position.y;
                         case TransformEnum.Rotation:
-                            return isLocal ? changeTransform.localEulerAngles.y : changeTransform.eulerAngles.y;
+                            return isLocal ? followTransform.localEulerAngles.y : followTransform.eulerAngles.y;
                         case TransformEnum.Scale:
-                            return isLocal ? changeTransform.localScale.y : changeTransform.lossyScale.y;
+                            return isLocal ? followTransform.localScale.y : followTransform.lossyScale.y;
                         default:
                             throw new ArgumentOutOfRangeException();
                     }
@@ -280,11 +280,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Camera
                     switch (transforEnum)
                     {
                         case TransformEnum.Position:
-                            return isLocal ? changeTransform.localPosition.z : changeTransform.position.z;
+                            return isLocal ? followTransform.localPosition.z : followTransform.position.z;
                         case TransformEnum.Rotation:
-                            return isLocal ? changeTransform.localEulerAngles.z : changeTransform.eulerAngles.z;
+                            return isLocal ? followTransform.localEulerAngles.z : followTransform.eulerAngles.z;
                         case TransformEnum.Scale:
-                            return isLocal ? changeTransform.localScale.z : changeTransform.lossyScale.z;
+                            return isLocal ? followTransform.localScale.z : followTransform.lossyScale.z;
                         default:
                             throw new ArgumentOutOfRangeException();
                     }
