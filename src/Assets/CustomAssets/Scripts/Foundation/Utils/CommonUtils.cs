@@ -35,37 +35,37 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
             string result = string.Empty;
             try
             {
-                int num = second / 3600;
-                int num2 = second % 3600 / 60;
-                int num3 = second % 60;
-                if (num > 0)
+                int hours = second / 3600;
+                int minutes = second % 3600 / 60;
+                int seconds = second % 60;
+                if (hours > 0)
                 {
-                    if (num < 10)
+                    if (hours < 10)
                     {
-                        result = result + "0" + num;
+                        result = result + "0" + hours;
                     }
                     else
                     {
-                        result += num.ToString();
+                        result += hours.ToString();
                     }
                     result += ":";
                 }
-                if (num2 < 10)
+                if (minutes < 10)
                 {
-                    result = result + "0" + num2;
+                    result = result + "0" + minutes;
                 }
                 else
                 {
-                    result += num2.ToString();
+                    result += minutes.ToString();
                 }
                 result += ":";
-                if (num3 < 10)
+                if (seconds < 10)
                 {
-                    result = result + "0" + num3;
+                    result = result + "0" + seconds;
                 }
                 else
                 {
-                    result += num3.ToString();
+                    result += seconds.ToString();
                 }
             }
             catch (Exception ex)
