@@ -103,15 +103,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
             {
                 return num.ToString(CultureInfo.InvariantCulture);
             }
-            int num2 = 0;
+            int suffixIndex = 0;
             while (num / 1000.0 >= 1.0)
             {
                 num /= 1000.0;
-                num2++;
+                suffixIndex++;
             }
             // The subtraction turns rounding into truncation to one decimal place.
             num -= 0.0499999;
-            string result = num.ToString("#0.0") + unitSuffixes[num2];
+            string result = num.ToString("#0.0") + unitSuffixes[suffixIndex];
             return result;
         }
 
@@ -124,14 +124,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
             {
                 return num.ToString(CultureInfo.InvariantCulture);
             }
-            int num2 = 0;
+            int suffixIndex = 0;
             while (num / 1000.0 >= 1.0)
             {
                 num /= 1000.0;
-                num2++;
+                suffixIndex++;
             }
             num -= 0.499999;
-            string result = num.ToString("n0") + unitSuffixes[num2];
+            string result = num.ToString("n0") + unitSuffixes[suffixIndex];
             return result;
         }
 
@@ -140,23 +140,23 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
         /// </summary>
         public static string Num_D(double num)
         {
-            int num2 = 1440;
-            int num3 = 60;
+            int minutesPerDay = 1440;
+            int minutesPerHour = 60;
             string result;
-            if (num >= num2)
+            if (num >= minutesPerDay)
             {
-                int num5 = (int)num / num2;
-                result = num5 + " d";
+                int days = (int)num / minutesPerDay;
+                result = days + " d";
             }
-            else if (num >= num3)
+            else if (num >= minutesPerHour)
             {
-                int num6 = (int)num / num3;
-                result = num6 + " h";
+                int hours = (int)num / minutesPerHour;
+                result = hours + " h";
             }
             else
             {
-                int num7 = (int)num;
-                result = num7 + " m";
+                int minutes = (int)num;
+                result = minutes + " m";
             }
             return result;
         }
