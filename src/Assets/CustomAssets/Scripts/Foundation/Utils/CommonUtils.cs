@@ -111,8 +111,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
             }
             // The subtraction turns rounding into truncation to one decimal place.
             num -= 0.0499999;
-            string result = num.ToString("#0.0") + unitSuffixes[suffixIndex];
-            return result;
+            return num.ToString("#0.0") + unitSuffixes[suffixIndex];
         }
 
         /// <summary>
@@ -131,8 +130,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Utils
                 suffixIndex++;
             }
             num -= 0.499999;
-            string result = num.ToString("n0") + unitSuffixes[suffixIndex];
-            return result;
+            return num.ToString("n0") + unitSuffixes[suffixIndex];
         }
 
         /// <summary>
