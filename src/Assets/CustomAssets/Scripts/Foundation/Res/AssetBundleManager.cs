@@ -306,8 +306,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             {
                 throw new Exception("why r u here? we should load all the dependencies at begain");
             }
-            T tAsset = info.Bundle.LoadAsset<T>(assetName);
-            return tAsset;
+            return info.Bundle.LoadAsset<T>(assetName);
         }
 
         public Coroutine LoadAsync<T>(string assetName, Action<T> callback, bool track = true) where T : Object
