@@ -115,8 +115,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
         /// </summary>
         private static Object Find(string path)
         {
-            var retVal = CoreAssets.Instance.Find(path);
-            return retVal;
+            return CoreAssets.Instance.Find(path);
         }
 
         private static GameObject MissingObject {
