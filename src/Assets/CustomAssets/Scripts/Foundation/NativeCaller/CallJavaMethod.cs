@@ -32,8 +32,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.NativeCaller
                 //声明一个class类型，指向Java的类
                 using (AndroidJavaClass jc = new AndroidJavaClass(ClassPath))
                 {
-                    string retVal = jc.CallStatic<string>(method, args);
-                    return retVal;
+                    return jc.CallStatic<string>(method, args);
                 }
             }
             else
