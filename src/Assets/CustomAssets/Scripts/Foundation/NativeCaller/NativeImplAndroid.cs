@@ -16,20 +16,17 @@ namespace Assets.CustomAssets.Scripts.Foundation.NativeCaller
 
         public override string GetUUID()
         {
-            string result = CallJavaMethod.CallString(NativeGetUUIDMethod);
-            return result;
+            return CallJavaMethod.CallString(NativeGetUUIDMethod);
         }
 
         public override string GetGAID()
         {
-            string result = CallJavaMethod.CallString(NativeGetGAIDMethod);
-            return result;
+            return CallJavaMethod.CallString(NativeGetGAIDMethod);
         }
 
         public override string GetCountryCode()
         {
-            string result = CallJavaMethod.CallString(NativeGetCountryCodeMethod);
-            return result;
+            return CallJavaMethod.CallString(NativeGetCountryCodeMethod);
         }
 
         public override void DestoryLoadingSplash()
