@@ -259,7 +259,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             // Progress events carry the running total for one download, so only the increase since
             // the last event is added. Example: 300 then 700 adds 300 then 400.
             var curDownloadSize = downloadArgs.CurrentLength - _curFileSizeByDownloadId[downloadArgs.SerialId];
-            _curFileSizeByDownloadId[downloadArgs.SerialId] = (long) downloadArgs.CurrentLength;
+            _curFileSizeByDownloadId[downloadArgs.SerialId] = downloadArgs.CurrentLength;
             _hasDownloadedFileSizeTotal += curDownloadSize;
 			Common.Utility.SafePostEvent(OnResUpdateProgress, _hasDownloadedFileSizeTotal, _needDownloadFileSizeTotal);
         }
