@@ -60,7 +60,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
         {
             // Only a list that already held data refreshes right away; the first fill waits for
             // FixedUpdate to show rows.
-            bool flag = this._hasData;
+            bool hadData = this._hasData;
             Clear();
 
             this._hasData = true;
@@ -77,7 +77,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Common
 
             // Only the scrolling axis gets a size; the other is left at 0.
             _content.sizeDelta = new Vector2(IsHor ? this._rectMaxWidth : 0, IsHor ? 0 : this._rectMaxHeight);
-            if (flag)
+            if (hadData)
             {
                 Reflesh();
             }
