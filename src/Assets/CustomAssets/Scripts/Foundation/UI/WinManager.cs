@@ -203,17 +203,17 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
             }
             // A window that is neither stacked nor in the PVE map, such as an overlay, tip or
             // guide, is destroyed without unloading its asset.
-            var flag = true;
+            var notInPveMap = true;
             foreach (var item in this.PVEUIMap.Values)
             {
                 if (item == window)
                 {
-                    flag = false;
+                    notInPveMap = false;
                     window.SetActive(false);
                     break;
                 }
             }
-            if (flag)
+            if (notInPveMap)
             {
                 UnityEngine.Object.Destroy(window);
             }
@@ -399,8 +399,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.UI
         /// </summary>
         private void OnClose(GameObject gO)
         {
-            bool flag = this.ScreenStacks.Remove(gO);
-            if (flag)
+            bool wasScreen = this.ScreenStacks.Remove(gO);
+            if (wasScreen)
             {
                 this.UnloadAsset(gO);
                 this.HandleMaskLayer();
