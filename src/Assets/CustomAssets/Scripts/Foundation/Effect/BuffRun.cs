@@ -18,14 +18,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
         private Action actEnd;
 
         /// <summary>
-        /// One-shot mode: follows t0 until disTimeMax seconds pass or t0 is lost, then calls
+        /// One-shot mode: follows target until disTimeMax seconds pass or target is lost, then calls
         /// _actEnd. The timer restarts from zero.
         /// </summary>
-        public void SetDisposable(Action _actEnd, Transform t0)
+        public void SetDisposable(Action _actEnd, Transform target)
         {
             this.actEnd = _actEnd;
             disTime = 0;
-            _target = t0;
+            _target = target;
             disposable = true;
         }
 
