@@ -21,7 +21,7 @@ namespace Assets.CustomAssets.Scripts.Model.World
     public class PvpBattleResolver : Singleton<PvpBattleResolver>
     {
         /// <summary>
-        /// This list is written from the network thread and read on the main thread, with no lock.
+        /// This list is written by the push handler and read in LateUpdate, both on the main thread (pushes are dispatched from Utility.LateUpdate).
         /// </summary>
         public readonly List<BattleRequest> AllBattleRequests = new List<BattleRequest>();
 
@@ -31,7 +31,7 @@ namespace Assets.CustomAssets.Scripts.Model.World
             NoObjSingleton<PomeloClient>.Instance.On(CmdType.PushPvpStart, OnBattleRequest);
         }
 
-        // in bg thread.
+        // at main thread, dispatched from Utility.LateUpdate.
         private void OnBattleRequest(byte[] data)
         {
             var push = PushPvpStart.Parser.ParseFrom(data);
