@@ -53,7 +53,7 @@ namespace Assets.CustomAssets.Scripts.Model.Player
             {
                 if (_playerinfo != null && _playerinfo.Data != null)
                 {
-                    return (int)_playerinfo.Data.VipLevel;
+                    return _playerinfo.Data.VipLevel;
                 }
                 return 0;
             }
@@ -65,7 +65,7 @@ namespace Assets.CustomAssets.Scripts.Model.Player
             {
                 if (_playerinfo != null && _playerinfo.Data != null)
                 {
-                    return (int)_playerinfo.Data.RankLevel;
+                    return _playerinfo.Data.RankLevel;
                 }
                 return 0;
             }
@@ -90,7 +90,7 @@ namespace Assets.CustomAssets.Scripts.Model.Player
             {
                 if (_playerinfo != null && _playerinfo.Data != null)
                 {
-                    return (int)_playerinfo.Data.Level;
+                    return _playerinfo.Data.Level;
                 }
                 return 1;
             }
