@@ -154,7 +154,7 @@ namespace Assets.CustomAssets.Scripts.Model.Mail
                 protoMailInfo.Title= "Battle Title";
                 protoMailInfo.Content = "{'reportId':'reportId_01','players':[{'name':'Play01','id':111,'win':true,'x':22,'y':33,'armys':[{'id':101,'loss':0,'total':30},{'id':201,'loss':0,'total':30},{'id':301,'loss':0,'total':30},{'id':401,'loss':0,'total':30}]},{'name':'Play02','id':'1002','x':20,'win':false,'y':30,'armys':[{'id':101,'loss':0,'total':30},{'id':201,'loss':0,'total':30},{'id':301,'loss':0,'total':30},{'id':401,'loss':0,'total':30}]}]}";
                 protoMailInfo.Type = MailType.Battle;
-                protoMailInfo.RecTime = (long)Utility.GetServerTime();
+                protoMailInfo.RecTime = Utility.GetServerTime();
                 MailDictionary[protoMailInfo.Id] = protoMailInfo;
             }
         }
