@@ -283,8 +283,7 @@ namespace Assets.CustomAssets.Scripts.Model
         public static string GetHeroIconByName(string heroiconname)
         {
 
-            string tex2dname = "Prefabs/UI/Hero/" + heroiconname;
-            return tex2dname;
+            return "Prefabs/UI/Hero/" + heroiconname;
         }
     }
 }
