@@ -156,10 +156,8 @@ namespace Assets.CustomAssets.Scripts.ModelView.PVEModelView
                     if (u != null && u.Id == target.Param1)//野蛮模式
                     {
                         Health health = temp.GetComponent<Health>();
-                        // Param2 is a percentage scaled by 100000, so 50000 means half health. If
-                        // the health values are integers, the division inside the parentheses
-                        // happens before the cast to float.
-                        if (health != null && (float)(health.CurrentHealth / health.MaxHealth) >= (float)target.Param2 / 100000)
+                        // Param2 is a percentage scaled by 100000, so 50000 means half health.
+                        if (health != null && health.CurrentHealth / health.MaxHealth >= (float)target.Param2 / 100000)
                         {
                             return true;
                         }
