@@ -1257,21 +1257,21 @@ namespace Assets.CustomAssets.Scripts.Model.Player
         public int TimeExchangeToGold(int type,int second)
         {
             // Stays 1 for any type outside 5 to 8, which charges one unit of currency per second.
-            int ExchangeType = 1;
+            int exchangeRate = 1;
             switch(type)
             {
                 case 5:
                 case 6:
                 case 7:
                 case 8:
-                    Exchange ui = Singleton<GdsManager>.Instance.GetGds<GdsExchange>().GetItemById(type);
-                    ExchangeType = ui.Exchange_;
+                    Exchange exchange = Singleton<GdsManager>.Instance.GetGds<GdsExchange>().GetItemById(type);
+                    exchangeRate = exchange.Exchange_;
                     break;
             }
             // Rounds up, so any part of an exchange unit costs a whole unit of currency. For
             // example, 125 seconds at a rate of 60 gives ceil(2.08) = 3. A rate of 0 from the
             // table would divide by zero in float and the int cast would not give a usable value.
-            int resultGold = (int)Mathf.Ceil((float)second / (float)ExchangeType);
+            int resultGold = (int)Mathf.Ceil((float)second / (float)exchangeRate);
             return resultGold;
         }
 
