@@ -77,17 +77,17 @@ namespace Assets.CustomAssets.Scripts.Model.Player
 
         public void ResetPeopleNum(int num)
         {
-            List<int> boom = new List<int>();
+            List<int> heroIds = new List<int>();
             foreach (var id in HeroObjData)
             {
-                boom.Add(id.Key);
+                heroIds.Add(id.Key);
             }
             // Ids are sorted ascending, so when the count is cut the lowest ids are kept and the
             // rest removed: with ids 5, 2, 9 and num 2, only 9 is removed.
-            boom.Sort(IdSort);
+            heroIds.Sort(IdSort);
             int num1 = 0;
             List<int> deId = new List<int>();
-            foreach (var id in boom)
+            foreach (var id in heroIds)
             {
                 num1++;
                 // A num of zero or less removes every hero object.
