@@ -54,10 +54,10 @@ namespace Assets.CustomAssets.Scripts.Model.World
                 secondResult.Z = posY;
             }
 
-            Vector3 disFirst = GetPositionByCoord(firstResult);
-            Vector3 disSecond = GetPositionByCoord(secondResult);
-            float firstDisSqMag = (worldPosition - disFirst).sqrMagnitude;
-            float secondDisSqMag = (worldPosition - disSecond).sqrMagnitude;
+            Vector3 firstCenter = GetPositionByCoord(firstResult);
+            Vector3 secondCenter = GetPositionByCoord(secondResult);
+            float firstDisSqMag = (worldPosition - firstCenter).sqrMagnitude;
+            float secondDisSqMag = (worldPosition - secondCenter).sqrMagnitude;
             // Candidates are compared by squared distance to their real centres. On a tie the
             // second candidate wins.
             return firstDisSqMag < secondDisSqMag ? firstResult : secondResult;
