@@ -151,12 +151,12 @@ namespace Assets.CustomAssets.Scripts.ModelView.BehaviorTree
                         {
                             for (int i = 0; i < kv.Value.Count; i++)
                             {
-                                var list = kv.Value[i];
-                                if (list == null
-                                    || list == GetComponent<Unit>())
+                                var member = kv.Value[i];
+                                if (member == null
+                                    || member == GetComponent<Unit>())
                                     continue;
 
-                                if (Vector3.Distance(list.gameObject.transform.position, _noBlockPostion) < NeighbourDistance.Value - 0.1f)
+                                if (Vector3.Distance(member.gameObject.transform.position, _noBlockPostion) < NeighbourDistance.Value - 0.1f)
                                 {
                                     Vector3 v1 = new Vector3();
                                     // 2·asin(d/2r) is the central angle for chord length d. With d
