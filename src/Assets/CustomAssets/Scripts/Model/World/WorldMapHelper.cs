@@ -210,14 +210,11 @@ namespace Assets.CustomAssets.Scripts.Model.World
                 int endX = rightTop.X + delta;
                 int startZ = leftBottom.Z - delta;
                 int endZ = rightTop.Z + delta;
-                KeyValuePair<TileCoordinate, TileCoordinate> result =
-                    new KeyValuePair<TileCoordinate, TileCoordinate>(new TileCoordinate(startX, startZ), new TileCoordinate(endX, endZ));
-                return result;
+                return new KeyValuePair<TileCoordinate, TileCoordinate>(new TileCoordinate(startX, startZ), new TileCoordinate(endX, endZ));
             }
 
-            KeyValuePair<TileCoordinate, TileCoordinate> result2 = new KeyValuePair<TileCoordinate, TileCoordinate>(
+            return new KeyValuePair<TileCoordinate, TileCoordinate>(
                 new TileCoordinate(0, 0), new TileCoordinate(1, 1));
-            return result2;
         }
     }
 }
