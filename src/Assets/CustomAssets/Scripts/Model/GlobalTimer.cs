@@ -44,7 +44,7 @@ namespace Assets.CustomAssets.Scripts.Model
 
         public void Register(string guid, long elapsedMs, long durationMs)
         {
-            var obj = new Timer()
+            var timer = new Timer()
             {
                 StartTs = (Utility.GetServerTime() - elapsedMs) / 1000d,
                 Duration = durationMs * 1f / 1000f
@@ -52,7 +52,7 @@ namespace Assets.CustomAssets.Scripts.Model
 
             // Registering an existing guid replaces the timer, and any callbacks bound to the old
             // one are dropped with it.
-            _timerObjs[guid] = obj;
+            _timerObjs[guid] = timer;
         }
 
         public void UnRegister(string guid)
