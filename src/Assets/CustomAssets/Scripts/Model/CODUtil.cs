@@ -231,8 +231,8 @@ namespace Assets.CustomAssets.Scripts.Model
         /// <summary>
         /// Thresholds are decimal thousands, not 1024.
         /// </summary>
-        static int ki = 1000;
-        static int mi = 1000000;
+        static int ki = Consts.Kilo;
+        static int mi = Consts.Million;
         /// <summary>
         /// 资源数量缩写
         /// </summary>
