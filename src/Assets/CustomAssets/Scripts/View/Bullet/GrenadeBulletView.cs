@@ -41,7 +41,7 @@ namespace Assets.CustomAssets.Scripts.View.bullet
             {
 
                 Vector3 pos = ((GrenadeBulletModelView)ModelView).StartPoint + dir * i;
-                float height = tmpHeight * Mathf.Sin(0.0174532924f * i * offsetAngle);
+                float height = tmpHeight * Mathf.Sin(Mathf.Deg2Rad * i * offsetAngle);
                 _posList.Add(new Vector3(pos.x, height, pos.z));
             }
             Line.positionCount = _posList.Count;
