@@ -694,7 +694,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             {
                 return null;
             }
-            int typeId = (int)heroData.TypeId;
+            int typeId = heroData.TypeId;
             tempHeroCard.Init(heroData, HeroCardState.Available, PveMissionView.SelectMissionRecommandHeroList.Contains(typeId));
             return tempHeroCard;
         }
