@@ -155,10 +155,10 @@ namespace Assets.CustomAssets.Scripts.View.Ui
                 return;
             }
             string tempstr =  m_PrimaryLoadedCount.Get().ToString();
-            int tmpt =  m_PrimaryUnloadedCount.Get();
+            int unloadedCount =  m_PrimaryUnloadedCount.Get();
             // An unloaded count of 1000 or more is treated as unlimited: the infinity icon
             // replaces the reserve number, for example "30/" plus the icon instead of "30/1000".
-            if (tmpt>=1000)
+            if (unloadedCount>=1000)
             {
                 InfinityTxt.text = "<size=56>" + tempstr + "</size>/";
                 InfinityPic.gameObject.SetActive(true);
@@ -168,7 +168,7 @@ namespace Assets.CustomAssets.Scripts.View.Ui
             {
                 InfinityPic.gameObject.SetActive(false);
                 InfinityTxt.text = string.Empty;
-                BloodTxt.text = "<size=56>" + tempstr + "</size>/" + tmpt;
+                BloodTxt.text = "<size=56>" + tempstr + "</size>/" + unloadedCount;
             }
         }
         #endregion Public Functions
