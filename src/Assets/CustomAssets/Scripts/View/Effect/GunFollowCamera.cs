@@ -45,12 +45,12 @@ namespace Assets.CustomAssets.Scripts.View.Effect
             // target out of range makes the inner Sqrt NaN, and the previous aim is kept.
             var t = Math.Abs(a1) < Mathf.Epsilon ? Mathf.Sqrt((horizontalDistance * horizontalDistance + height * height) / (s * s)) : Mathf.Sqrt((-b1 - Mathf.Sqrt(b1 * b1 - 4 * a1 * c1)) / (2 * a1));
             if (float.IsNaN(t)) return;
-            var rad = horizontalDistance / t;
+            var horizontalSpeed = horizontalDistance / t;
             ParticleRoot.transform.LookAt(hitPosition);
             var angle = ParticleRoot.transform.localEulerAngles;
             // LookAt sets the yaw. Pitch is acos(horizontal speed / s), negated when the launch
             // rises: 30 / 50 gives acos(0.6) ≈ 53.13°.
-            angle.x = -Mathf.Sign(gravity * t * 0.5f - height / t) * Mathf.Acos(rad / s) * Mathf.Rad2Deg;
+            angle.x = -Mathf.Sign(gravity * t * 0.5f - height / t) * Mathf.Acos(horizontalSpeed / s) * Mathf.Rad2Deg;
             ParticleRoot.transform.localEulerAngles = angle;
         }
 
