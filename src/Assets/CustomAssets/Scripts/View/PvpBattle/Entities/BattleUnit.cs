@@ -320,8 +320,8 @@ namespace Assets.CustomAssets.Scripts.View.PvpBattle.Entities
             }
 
             Vector3 _target = _curTargetUnit.transform.position - transform.position;
-            float signedAngle = Vector3.Angle(transform.forward, _target);
-            if (Mathf.Abs(signedAngle) < 5f)
+            float angle = Vector3.Angle(transform.forward, _target);
+            if (Mathf.Abs(angle) < 5f)
             {
                 return true;
             }
