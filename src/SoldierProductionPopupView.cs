@@ -149,13 +149,13 @@ public class SoldierProductionPopupView : Window<SoldierProductionPopupModelView
         GoldTrainGoldNum.text = resgold.ToString("n0");
 
 
-        int pr2e = ModelView.CurrentTrainData.CurrentTrain.Cost*(int)value;
-        PeopleNum.text = LangUtil.GetString("UI_Hero_Cost") + "<color=#ff7800>"+pr2e.ToString("n0")+"</color>";
+        int populationCost = ModelView.CurrentTrainData.CurrentTrain.Cost*(int)value;
+        PeopleNum.text = LangUtil.GetString("UI_Hero_Cost") + "<color=#ff7800>"+populationCost.ToString("n0")+"</color>";
         // When population cannot cover the cost, the slider drops to population / cost using
         // integer division, e.g. 95 / 10 = 9. That change re-enters this handler and recomputes
         // everything at the new count. With a cost of 0 the total is 0, so this branch is never
         // reached.
-        if (pr2e > NoObjSingleton<PlayerData>.Instance.Population)
+        if (populationCost > NoObjSingleton<PlayerData>.Instance.Population)
         {
             
             TrainBar.value = Mathf.FloorToInt(NoObjSingleton<PlayerData>.Instance.Population /
