@@ -95,14 +95,14 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 		ModelView.ResultData.LotterList = item.LotteryItemInfo;
 		this.ClearCard();
 		int mark = 0;
-		foreach (ResItemLottery.Types.LotteryItemInfo i in ModelView.ResultData.LotterList)
+		foreach (ResItemLottery.Types.LotteryItemInfo lotteryItem in ModelView.ResultData.LotterList)
 		{
-			GaChaItemCard tt = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
-			tt.transform.SetParent(this.Scroll.content);
-			tt.transform.localScale = Vector3.one;
-			tt.SetData(i.ItemId, i.Mark);
-			tt.SetNum(i.ItemNum);
-			this.CardList.Add(tt);
+			GaChaItemCard card = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
+			card.transform.SetParent(this.Scroll.content);
+			card.transform.localScale = Vector3.one;
+			card.SetData(lotteryItem.ItemId, lotteryItem.Mark);
+			card.SetNum(lotteryItem.ItemNum);
+			this.CardList.Add(card);
 		}
 		// Height assumes 5 cards per 412-unit row, with at least 2 rows. For example, 12 items
 		// give 3 rows, 1236 units; a partial row counts as a full row.
@@ -121,12 +121,12 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 			this.TitleText.text = LangUtil.GetString("UI_Lucky_Titel_List");
 			foreach (int i in ModelView.ResultData.IdList)
 			{
-				GaChaItemCard tt = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
-				tt.transform.SetParent(this.Scroll.content);
-				tt.transform.localScale = Vector3.one;
-				tt.SetData(i);
-				tt.SetNum(1);
-				this.CardList.Add(tt);
+				GaChaItemCard card = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
+				card.transform.SetParent(this.Scroll.content);
+				card.transform.localScale = Vector3.one;
+				card.SetData(i);
+				card.SetNum(1);
+				this.CardList.Add(card);
 			}
 			mark = (ModelView.ResultData.IdList.Count + 4) / 5;
 			this.AgainBtn.gameObject.SetActive(false);
@@ -134,14 +134,14 @@ public class GaChaShowResultView : Window<GaChaShowResultModelView>
 		else
 		{
 			this.TitleText.text = LangUtil.GetString("UI_Lucky_Titel_Drawresult");
-			foreach (ResItemLottery.Types.LotteryItemInfo i2 in ModelView.ResultData.LotterList)
+			foreach (ResItemLottery.Types.LotteryItemInfo lotteryItem in ModelView.ResultData.LotterList)
 			{
-				GaChaItemCard tt2 = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
-				tt2.transform.SetParent(this.Scroll.content);
-				tt2.transform.localScale = Vector3.one;
-				tt2.SetData(i2.ItemId, i2.Mark);
-				tt2.SetNum(i2.ItemNum);
-				this.CardList.Add(tt2);
+				GaChaItemCard card = UnityEngine.Object.Instantiate<GaChaItemCard>(this.Item);
+				card.transform.SetParent(this.Scroll.content);
+				card.transform.localScale = Vector3.one;
+				card.SetData(lotteryItem.ItemId, lotteryItem.Mark);
+				card.SetNum(lotteryItem.ItemNum);
+				this.CardList.Add(card);
 			}
 			mark = (ModelView.ResultData.LotterList.Count + 4) / 5;
 			this.AgainBtn.gameObject.SetActive(true);
