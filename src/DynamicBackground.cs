@@ -19,17 +19,17 @@ public class DynamicBackground : MonoBehaviour
 		// this loop.
 		for (int i = 0; i < this.GridContainer.childCount; i++)
 		{
-			GameObject gameObject = this.GridContainer.GetChild(i).gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject child = this.GridContainer.GetChild(i).gameObject;
+			UnityEngine.Object.Destroy(child);
 		}
 		// Always 192 cells; the container's layout component is expected to place them after
 		// localPosition is reset.
 		for (int j = 0; j < 192; j++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.GridPrefab);
-			gameObject2.transform.SetParent(this.GridContainer);
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.localScale = Vector3.one;
+			GameObject cell = UnityEngine.Object.Instantiate<GameObject>(this.GridPrefab);
+			cell.transform.SetParent(this.GridContainer);
+			cell.transform.localPosition = Vector3.zero;
+			cell.transform.localScale = Vector3.one;
 		}
 	}
 }
