@@ -152,9 +152,9 @@ public class GachaContent : MonoBehaviour
 	private void MsgBack(byte[] data){
 		// A result holding exactly one item is treated as a single draw, and any other count as a
 		// ten-draw, which also decides the price and request on the "draw again" button.
-		ResItemLottery res1 =ResItemLottery.Parser.ParseFrom (data);
+		ResItemLottery result =ResItemLottery.Parser.ParseFrom (data);
 		GaChaShowResultData gdd = new GaChaShowResultData ();
-		if (res1.LotteryItemInfo.Count == 1) {
+		if (result.LotteryItemInfo.Count == 1) {
 			gdd.ShowType = 2;
 			gdd.AgainDiamond =_currentData.CostValue;
 			gdd.AgainText=LangUtil.GetString("UI_Lucky_Button_1drawagain");
@@ -171,7 +171,7 @@ public class GachaContent : MonoBehaviour
 			rhl.Times = 2;
 			gdd.Rhl=rhl;
 		}
-		gdd.LotterList = res1.LotteryItemInfo;
+		gdd.LotterList = result.LotteryItemInfo;
         CODWindowManager.Instance.Open(UiViewEnum.GaChaShowResultView, gdd, WindowLayer.Popup, WindowAni.DefaultOpen);
 	}
 	#endregion
