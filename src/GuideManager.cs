@@ -236,26 +236,26 @@ public class GuideManager : Singleton<GuideManager>
         var targetg = Guideview.GetData();
         // Clicks are cleared first so a click recorded for the finished step cannot complete the
         // next one in the same group.
-        var tmp = Singleton<GdsManager>.Instance.GetGds<GdsGuide>().GetNextGuideByGroupIdAndId(targetg.GroupId, targetg.Id);
+        var nextGuide = Singleton<GdsManager>.Instance.GetGds<GdsGuide>().GetNextGuideByGroupIdAndId(targetg.GroupId, targetg.Id);
         // No next step means the group is finished; the group id is reported and the following
         // group is queued.
-        if (tmp == null)
+        if (nextGuide == null)
         {
             Guideview.SetShow(false);
-            int tmpid = 0;
+            int groupId = 0;
             if(Guideview.GetData() == null)
             {
-                tmpid = TestGroupId;
+                groupId = TestGroupId;
             }
             else
             {
-                tmpid = Guideview.GetData().GroupId;
+                groupId = Guideview.GetData().GroupId;
             }
-            NextGuideGroup(tmpid);
+            NextGuideGroup(groupId);
         }
         else
         {
-            ShowGuide(tmp);
+            ShowGuide(nextGuide);
         }        
     }
 
@@ -272,10 +272,10 @@ public class GuideManager : Singleton<GuideManager>
         _isguideing = false;
 
 
-        NotifyGuideInfo tmp = new NotifyGuideInfo();
-        tmp.GuideId = currentgroupid;
+        NotifyGuideInfo guideInfo = new NotifyGuideInfo();
+        guideInfo.GuideId = currentgroupid;
         NoObjSingleton<PomeloClient>.Instance.Notify(
-            CmdWrapper.Types.CmdType.NotifyGuideInfo, tmp);
+            CmdWrapper.Types.CmdType.NotifyGuideInfo, guideInfo);
 
         currentgroupid++;
         Debug.Log("开始引导 id:" + currentgroupid);
@@ -337,9 +337,9 @@ public class GuideManager : Singleton<GuideManager>
             {
                 case "BuildingLevel":
                     // The format is "typeId_level"; int.Parse throws on text that is not a number.
-                    var tmpblval = tmpvals[i].Split('_');
-                    var tmpbl = NoObjSingleton<PlayerData>.Instance.GetMaxLevelFromTypeId(int.Parse(tmpblval[0]));
-                    if (tmpbl < int.Parse(tmpblval[1]))
+                    var typeAndLevel = tmpvals[i].Split('_');
+                    var buildingLevel = NoObjSingleton<PlayerData>.Instance.GetMaxLevelFromTypeId(int.Parse(typeAndLevel[0]));
+                    if (buildingLevel < int.Parse(typeAndLevel[1]))
                     {
                         return false;
                     }
@@ -394,9 +394,9 @@ public class GuideManager : Singleton<GuideManager>
             switch (tmpkeys[i])
             {
                 case "BuildingLevel":
-                    var tmpblval = tmpvals[i].Split('_');
-                    var tmpbl = NoObjSingleton<PlayerData>.Instance.GetMaxLevelFromTypeId(int.Parse(tmpblval[0]));
-                    if (tmpbl >= int.Parse(tmpblval[1]))
+                    var typeAndLevel = tmpvals[i].Split('_');
+                    var buildingLevel = NoObjSingleton<PlayerData>.Instance.GetMaxLevelFromTypeId(int.Parse(typeAndLevel[0]));
+                    if (buildingLevel >= int.Parse(typeAndLevel[1]))
                     {
                         return true;
                     }
