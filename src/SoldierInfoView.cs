@@ -125,13 +125,13 @@ public class SoldierInfoView : Window<SoldierInfoModelView>
 
     private void DismissSure()
     {
-        ReqArmsDimissed te = new ReqArmsDimissed();
-        ProtoArmsInfo pqi = new ProtoArmsInfo();
-        pqi.ArmsId = ModelView.CurrentArms.Id;
+        ReqArmsDimissed request = new ReqArmsDimissed();
+        ProtoArmsInfo armsInfo = new ProtoArmsInfo();
+        armsInfo.ArmsId = ModelView.CurrentArms.Id;
         // The float value is cast to int, dropping any fraction.
-        pqi.Count = (int)Bar.value;
-        te.ArmsInfo = pqi;
-        NoObjSingleton<PomeloClient>.Instance.Request(CmdWrapper.Types.CmdType.ReqArmsDimissed, te, DesmissCallBack);
+        armsInfo.Count = (int)Bar.value;
+        request.ArmsInfo = armsInfo;
+        NoObjSingleton<PomeloClient>.Instance.Request(CmdWrapper.Types.CmdType.ReqArmsDimissed, request, DesmissCallBack);
     }
 
     private void DesmissCallBack(byte[] data)
