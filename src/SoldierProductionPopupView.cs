@@ -98,10 +98,10 @@ public class SoldierProductionPopupView : Window<SoldierProductionPopupModelView
         }
         ReqArmsProductionApply re = new ReqArmsProductionApply();
 
-        ProtoArmsInfo pqi = new ProtoArmsInfo();
-        pqi.ArmsId = ModelView.CurrentTrainData.CurrentTrain.Id;
-        pqi.Count = (int)TrainBar.value;
-        re.ArmsInfo = pqi;
+        ProtoArmsInfo armsInfo = new ProtoArmsInfo();
+        armsInfo.ArmsId = ModelView.CurrentTrainData.CurrentTrain.Id;
+        armsInfo.Count = (int)TrainBar.value;
+        re.ArmsInfo = armsInfo;
  
         // The server takes the gold flag as 1 or 0.
         re.IsGold = usegold?1:0;
