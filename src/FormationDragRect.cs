@@ -47,22 +47,22 @@ public class FormationDragRect : MonoBehaviour
             return;
         }
 
-        Google.Protobuf.Collections.RepeatedField<float> ff = null;
-        // Count picks the matching position list. Outside 1 to 9, ff stays null and the object
-        // destroys itself.
+        Google.Protobuf.Collections.RepeatedField<float> positions = null;
+        // Count picks the matching position list. Outside 1 to 9, positions stays null and the
+        // object destroys itself.
         switch (f.Count)
         {
-            case 1: ff = f.Num1; break;
-            case 2: ff = f.Num2; break;
-            case 3: ff = f.Num3; break;
-            case 4: ff = f.Num4; break;
-            case 5: ff = f.Num5; break;
-            case 6: ff = f.Num6; break;
-            case 7: ff = f.Num7; break;
-            case 8: ff = f.Num8; break;
-            case 9: ff = f.Num9; break;
+            case 1: positions = f.Num1; break;
+            case 2: positions = f.Num2; break;
+            case 3: positions = f.Num3; break;
+            case 4: positions = f.Num4; break;
+            case 5: positions = f.Num5; break;
+            case 6: positions = f.Num6; break;
+            case 7: positions = f.Num7; break;
+            case 8: positions = f.Num8; break;
+            case 9: positions = f.Num9; break;
         }
-        if (ff == null)
+        if (positions == null)
         {
             Clear();
             return;
@@ -70,12 +70,12 @@ public class FormationDragRect : MonoBehaviour
 
         // Positions are flat x,z pairs. For example, [1,2,3,4] gives two models at (1,0,2) and
         // (3,0,4). An odd last value is ignored.
-        for (int i = 0; i < ff.Count / 2; ++i)
+        for (int i = 0; i < positions.Count / 2; ++i)
         {
             GameObject g = Object.Instantiate<GameObject>(formation);
             g.transform.SetParent(this.transform);
             // World position, placed on the ground plane at y 0, not relative to this object.
-            g.transform.position = new Vector3(ff[i * 2], 0.0f, ff[i * 2 + 1]);
+            g.transform.position = new Vector3(positions[i * 2], 0.0f, positions[i * 2 + 1]);
             _list.Add(g);
         }
 
