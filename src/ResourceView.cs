@@ -230,9 +230,9 @@ public class ResourceView : Window<ResourceModelView>
         _rectlist.Clear();
         foreach (ProtoItem e in itemlist)
         {
-            ResourceRect er = Rect.AddChildAsLastSibling(RectTrans.content);
-            er.SetData(e);
-            _rectlist.Add(er);
+            ResourceRect row = Rect.AddChildAsLastSibling(RectTrans.content);
+            row.SetData(e);
+            _rectlist.Add(row);
         }
         // Each row is given 235 units of content height, so 4 items make the content 940 tall;
         // with no items the height is 0.
