@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class ChangeColor : MonoBehaviour
 {
 	public Color MColor;
-    Color cll;
+    Color currentColor;
     void Start()
     { 
 
@@ -22,9 +22,9 @@ public class ChangeColor : MonoBehaviour
     void ChangeColors(Color cl)
     {
 
-        if (cll != cl)
+        if (currentColor != cl)
         {
-            cll = cl;
+            currentColor = cl;
         }
         change<Image>(cl);
         change<Text>(cl);
