@@ -104,10 +104,10 @@ namespace BattleLogic
             // The key joins the two numbers as digits: damage type 1 with armor type 2 gives 12. A
             // lookup that finds no row gives factor 1.
             var offset = int.Parse(damageType + "" + armorType);
-            var rqc = DataManager.GetRestraint().GetItemById(offset);
-            if (rqc == null)
+            var restraint = DataManager.GetRestraint().GetItemById(offset);
+            if (restraint == null)
                 return 1;
-            return rqc.Value / 100f;
+            return restraint.Value / 100f;
         }
     }
 }
