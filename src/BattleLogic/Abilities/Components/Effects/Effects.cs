@@ -126,7 +126,7 @@ namespace BattleLogic.Abilities.Components.Effects
             int fromAtk = from.GetAtk(target);
             int fromCritChance = from.RtData.Crit;
             int fromHitChance = from.RtData.Hit;
-            float fromHer = from.RtData.Heroic;
+            float fromHeroic = from.RtData.Heroic;
             int fromDamageType = from.Data.DamageType;
             int targetDef = target.RtData.Def;
             int targetAntiCritChance = target.RtData.AntiCrit;
@@ -155,7 +155,7 @@ namespace BattleLogic.Abilities.Components.Effects
             // For example, atk 100, def 100, size 1, both factors 1, no crit and Value 100 give
             // 50. When atk + def is 0 the float division gives NaN or infinity.
             float result = fromAtk * fromAtk * fromSize * damageFactor * criticalFactor
-                           * (1.0f + (fromHer - targetCmd) * 0.001f) / (fromAtk + targetDef) * Value / 100.0f;
+                           * (1.0f + (fromHeroic - targetCmd) * 0.001f) / (fromAtk + targetDef) * Value / 100.0f;
             BattleHelper.ApplyDamage(result, from, target);
         }
 
