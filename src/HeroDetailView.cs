@@ -138,12 +138,12 @@ public class HeroDetailView : Window<HeroDetailModelView>
         RankBar.SetValue(0);
         RankBar.SetLevel(ModelView.CurrentHeroData.Rank);
 
-        var his = Singleton<GdsManager>.Instance.GetGds<GdsHeroList>().GetItemById(ModelView.CurrentHeroData.TypeId);
+        var heroRow = Singleton<GdsManager>.Instance.GetGds<GdsHeroList>().GetItemById(ModelView.CurrentHeroData.TypeId);
 
-        HeroNameTxt.text = LangUtil.GetString(his.Name);
-        HeroDetailTxt.text = LangUtil.GetString(his.Descript);
-        Stars.SetMax(his.StarMax);
-        Stars.SetStar(his.StarMin);
+        HeroNameTxt.text = LangUtil.GetString(heroRow.Name);
+        HeroDetailTxt.text = LangUtil.GetString(heroRow.Descript);
+        Stars.SetMax(heroRow.StarMax);
+        Stars.SetStar(heroRow.StarMin);
 
         HeroData heroinfo = Singleton<GdsManager>.Instance.GetGds<GdsHeroData>().GetItemById(ModelView.CurrentHeroData.Id);
         HealthTxt.text = heroinfo.Health.ToString();
@@ -190,7 +190,7 @@ public class HeroDetailView : Window<HeroDetailModelView>
         SoldierBar.value = ModelView.CurrentHeroData.ArmsNum;
 
         // 显示模型
-        UpdateHeroModel(his.ModelName);
+        UpdateHeroModel(heroRow.ModelName);
         InitHeroDisplayCamera();
 
         // Finds the shown hero's position in the player's hero list so previous and next continue
