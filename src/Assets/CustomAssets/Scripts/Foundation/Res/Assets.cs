@@ -207,12 +207,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
             if (retVal == null && checkBundle)
             {
-                var assetName = GetAssetsNameInBundle(pathLower);
-                var bundleAssets = Singleton<AssetBundleManager>.Instance.LoadAssetWithSubAssets<T>(assetName);
-                if (bundleAssets != null && bundleAssets.Length > 0)
-                {
-                    retVal = bundleAssets[0];
-                }
+                retVal = LoadFromBundle<T>(pathLower);
             }
 
             if (retVal == null)
@@ -277,6 +272,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             }
             return retVals;
         }
+        /// <summary>
+        /// The first asset of the bundle asset named by the path's bare file name, or null.
+        /// </summary>
+        private static T LoadFromBundle<T>(string pathLower) where T : Object
+        {
+            var bundleAssets = Singleton<AssetBundleManager>.Instance.LoadAssetWithSubAssets<T>(GetAssetsNameInBundle(pathLower));
+            return bundleAssets != null && bundleAssets.Length > 0 ? bundleAssets[0] : null;
+        }
+
         /// <summary>
         /// 将url格式化为assetbundle内部的name
         /// </summary>
@@ -388,10 +392,9 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
 
                 if (checkBundle)
                 {
-                    var bundleAssets = Singleton<AssetBundleManager>.Instance.LoadAssetWithSubAssets<T>(GetAssetsNameInBundle(pathLower));
-                    if (bundleAssets != null && bundleAssets.Length > 0)
+                    retVal = LoadFromBundle<T>(pathLower);
+                    if (retVal != null)
                     {
-                        retVal = bundleAssets[0];
                         src = AssetSource.Bundle;
                     }
                 }
