@@ -88,6 +88,42 @@ public class FoundationSocketTests
     }
 
     [Fact]
+    public void AConnectStillPendingAtTheTimeoutIsCancelledAndNeverReportedConnected()
+    {
+        // The server's one-place accept queue is full, so the client's connect waits, retried, until it is drained.
+        using var listener = new System.Net.Sockets.Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        listener.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+        listener.Listen(0);
+        using var queued = new System.Net.Sockets.Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        queued.Connect(listener.LocalEndPoint);
+        var states = new List<NetWorkState>();
+        Action<NetWorkState> onState = s => states.Add(s);
+        EngineLoop.Step(0.02f); // state reports left from an earlier connection are handed over first
+        PomeloClient.NetWorkStateChangedEvent += onState;
+        try
+        {
+            PomeloClient.Instance.InitClient("127.0.0.1", ((IPEndPoint)listener.LocalEndPoint).Port);
+            RunFramesUntil(() => states.Contains(NetWorkState.Timeout));
+
+            // Drained, the queue would now take a connect that is still pending.
+            listener.Blocking = false;
+            var until = DateTime.UtcNow.AddSeconds(4);
+            while (DateTime.UtcNow < until)
+            {
+                try { listener.Accept().Dispose(); } catch (SocketException) { }
+                EngineLoop.Step(0.02f);
+                Thread.Sleep(20);
+            }
+            Assert.DoesNotContain(NetWorkState.Connected, states);
+            Assert.Equal(NetWorkState.Timeout, PomeloClient.Instance.NetWorkState);
+        }
+        finally
+        {
+            PomeloClient.NetWorkStateChangedEvent -= onState;
+        }
+    }
+
+    [Fact]
     public void TransporterHandsEachFrameOverInOrder()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);

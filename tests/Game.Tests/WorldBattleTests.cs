@@ -4,6 +4,7 @@ using Assets.CustomAssets.Scripts.Foundation.Network.Socket;
 using Assets.CustomAssets.Scripts.Foundation.UI;
 using Assets.CustomAssets.Scripts.Foundation.Utils;
 using Assets.CustomAssets.Scripts.Model.Gds;
+using Assets.CustomAssets.Scripts.Model;
 using Assets.CustomAssets.Scripts.Model.Mail;
 using Assets.CustomAssets.Scripts.Model.Player;
 using Assets.CustomAssets.Scripts.ModelView.Ui;
@@ -29,6 +30,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using BuildingMenuModelView = Assets.CustomAssets.Scripts.ModelView.Ui.World.BuildingMenuModelView;
+using UiBuildingMenuModelView = Assets.CustomAssets.Scripts.ModelView.Ui.BuildingMenuModelView;
 using CmdType = Com.Albetro.Cod.Protocol.CmdWrapper.Types.CmdType;
 using Object = UnityEngine.Object;
 using TileCoordinate = Assets.CustomAssets.Scripts.Model.World.TileCoordinate;
@@ -230,6 +232,36 @@ public class WorldBattleTests : IDisposable
         info.BackBtn.onClick.Invoke();
         manager.CloseWindow(UiViewEnum.MonsterMenu);
         HostProgram.Step();
+    }
+
+    [Fact]
+    public void AWorldMapDestroyedWithItsSceneTakesNoMoreViewportPushes()
+    {
+        Assert.True(start.Reached, "the world map was not reached");
+        var old = Map();
+        int oldReady = 0, ready = 0;
+        old.AreaDataReady += () => oldReady++;
+        Object.Destroy(old.gameObject);
+        HostProgram.Step();
+
+        // The next map asks for its viewport; only it takes the points.
+        Map().AreaDataReady += () => ready++;
+        StartFixture.Frames(() => ready > 0);
+        Assert.Equal(0, oldReady);
+    }
+
+    [Fact]
+    public void ABuildingMenuOffersInfoAndDetectAsItsPointsTypeAllows()
+    {
+        var menu = new GameObject("BuildingMenu").AddComponent<UiBuildingMenuModelView>();
+        void Show(WorldPointType type) => menu.SetData(new UiBuildingMenuModelView.BuildingMenuParam { mp = new WorldPoint { Type = type } });
+
+        Show(WorldPointType.Npc);
+        Assert.True(menu.ButtonHints[BMBtnId.Info] && menu.ButtonHints[BMBtnId.Attack] && menu.ButtonHints[BMBtnId.Detect]);
+        Show(WorldPointType.Resource);
+        Assert.True(menu.ButtonHints[BMBtnId.Info]);
+        Assert.False(menu.ButtonHints[BMBtnId.Attack] || menu.ButtonHints[BMBtnId.Detect] || menu.ButtonHints[BMBtnId.Sign]);
+        Object.Destroy(menu.gameObject);
     }
 
     [Fact]

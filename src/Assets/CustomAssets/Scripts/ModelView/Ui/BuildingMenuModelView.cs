@@ -34,8 +34,11 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui
         /// </summary>
         private void ResolveBtnHints()
         {
-            // Sign is always off, whatever the point type is.
+            // Sign is always off, whatever the point type is; Info and Detect are off unless the
+            // point type turns them on.
             ButtonHints[BMBtnId.Sign] = false;
+            ButtonHints[BMBtnId.Info] = false;
+            ButtonHints[BMBtnId.Detect] = false;
             switch (Wpoint.Type)
             {
                 case WorldPointType.None:
@@ -73,16 +76,11 @@ namespace Assets.CustomAssets.Scripts.ModelView.Ui
                     ButtonHints[BMBtnId.Attack] = false;
                     ButtonHints[BMBtnId.Detect] = false;
                     break;
-                // Unlisted types leave Info, Attack and Detect at whatever the previous SetData
-                // stored in the dictionary.
+                // Unlisted types leave Attack at whatever the previous SetData stored in the
+                // dictionary.
                 default:
                     break;
             }
-
-            // These run after the switch, so Info and Detect always end up false and only Attack
-            // depends on the point type.
-            ButtonHints[BMBtnId.Info] = false;
-            ButtonHints[BMBtnId.Detect] = false;
         }
 
         public WorldPoint Wpoint;

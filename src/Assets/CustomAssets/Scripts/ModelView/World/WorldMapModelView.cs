@@ -63,6 +63,13 @@ namespace Assets.CustomAssets.Scripts.ModelView.World
 			NoObjSingleton<PomeloClient>.Instance.On(CmdType.PushViewportUpdate, OnViewportUpdate);
 		}
 
+		protected void OnDestroy()
+		{
+			NoObjSingleton<PomeloClient>.Instance.Off(CmdType.PushViewportAdd, OnViewportAdd);
+			NoObjSingleton<PomeloClient>.Instance.Off(CmdType.PushViewportDel, OnViewportDel);
+			NoObjSingleton<PomeloClient>.Instance.Off(CmdType.PushViewportUpdate, OnViewportUpdate);
+		}
+
 		private void OnMarchDataUpdated()
 		{
 			var queueInfos = NoObjSingleton<QueueManager>.Instance.GetAllQueue();

@@ -50,6 +50,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 			}
 		}
 
+		public void RemoveOnEvent (CmdWrapper.Types.CmdType eventName, Action<byte[]> callback)
+		{
+			List<Action<byte[]>> list;
+			// Removes one registration, the first that equals the delegate.
+			if (_eventMap.TryGetValue (eventName, out list)) {
+				list.Remove (callback);
+			}
+		}
+
 		public void InvokeOnEvent (CmdWrapper.Types.CmdType typeId, byte[] msg)
 		{
 			if (!_eventMap.ContainsKey (typeId))

@@ -97,10 +97,14 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 			_socket.BeginConnect (_host, _port,
 				(result) => {  
 					try {
-						_socket.EndConnect (result);
+						// The lock keeps the watcher from reporting Timeout between the connect
+						// and Connected; after a Timeout the socket is closed and EndConnect throws.
+						lock (_timeoutEvent) {
+							_socket.EndConnect (result);
 
-						_protocol = new Protocol (this, _socket);
-						NetWorkChanged (NetWorkState.Connected);
+							_protocol = new Protocol (this, _socket);
+							NetWorkChanged (NetWorkState.Connected);
+						}
 
 						if (callback != null)
 							callback ();
@@ -122,12 +126,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 				bool timeout = !_timeoutEvent.WaitOne(_timeoutMSec, true);
 				if (timeout)
 				{
+					lock (_timeoutEvent) {
 						// Timeout is reported only while the connect callback has not yet recorded
-						// Connected or Error.
+						// Connected or Error; closing the socket cancels the pending connect.
 						if (_netWorkState != NetWorkState.Connected && _netWorkState != NetWorkState.Error) {
 							NetWorkChanged (NetWorkState.Timeout);
+							_socket.Close ();
 							Dispose ();
 						}
+					}
 					}
 				} ));
 			_timeoutThread.Start ();
@@ -192,6 +199,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Network.Socket
 		public void On (CmdWrapper.Types.CmdType msgTypeId, Action<byte[]> action)
 		{
 			_eventManager.AddOnEvent (msgTypeId, action);
+		}
+
+		public void Off (CmdWrapper.Types.CmdType msgTypeId, Action<byte[]> action)
+		{
+			_eventManager.RemoveOnEvent (msgTypeId, action);
 		}
 
 		internal void ProcessMessage (CmdWrapper msg)
