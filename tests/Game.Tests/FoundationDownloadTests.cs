@@ -1,5 +1,6 @@
 using System.Net;
 using Assets.CustomAssets.Scripts.Foundation.GameFramework.Event;
+using static Assets.CustomAssets.Scripts.Foundation.Common.Consts;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend;
 using Assets.CustomAssets.Scripts.Foundation.GameFrameworkExtend.Events;
 using Assets.CustomAssets.Scripts.Foundation.Res;
@@ -12,29 +13,40 @@ namespace Game.Tests;
 [Collection("Foundation")]
 public class FoundationDownloadTests
 {
-    [Fact]
-    public void DownloadsAreWrittenAndReportedAndAMissingFileFails()
+    // An HTTP server on a free local port, answering each request as given; url ends without a slash.
+    static HttpListener Serve(out string url, Func<HttpListenerContext, Task> answer)
     {
         var port = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
         port.Start();
-        var prefix = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}/";
+        url = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}";
         port.Stop();
-        using var http = new HttpListener();
-        http.Prefixes.Add(prefix);
+        var http = new HttpListener();
+        http.Prefixes.Add(url + "/");
         http.Start();
-        var content = Enumerable.Range(0, 200_000).Select(i => (byte)i).ToArray();
         _ = Task.Run(async () =>
         {
             while (http.IsListening)
             {
                 var context = await http.GetContextAsync();
-                if (context.Request.Url.AbsolutePath == "/gds.zip")
-                    await context.Response.OutputStream.WriteAsync(content);
-                else
-                    context.Response.StatusCode = 404;
+                await answer(context);
                 context.Response.Close();
             }
         });
+        return http;
+    }
+
+    [Fact]
+    public void DownloadsAreWrittenAndReportedAndAMissingFileFails()
+    {
+        var content = Enumerable.Range(0, 200_000).Select(i => (byte)i).ToArray();
+        using var http = Serve(out var url, async context =>
+        {
+            if (context.Request.Url.AbsolutePath == "/gds.zip")
+                await context.Response.OutputStream.WriteAsync(content);
+            else
+                context.Response.StatusCode = 404;
+        });
+        var prefix = url + "/";
 
         var folder = Path.Combine(Path.GetTempPath(), "foundation-download-" + Guid.NewGuid().ToString("N"));
         var successes = new List<DownloadSuccessEventArgs>();
@@ -81,6 +93,55 @@ public class FoundationDownloadTests
             FrameworkGame.Event.UnregisterHandler(EventId.DownloadUpdate, onUpdate);
             http.Stop();
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void AnUpdateEndsWhenABundleFailsEveryTryOrTheTablesArchiveComesCorrupted()
+    {
+        int bundleTries = 0;
+        using var http = Serve(out var url, async context =>
+        {
+            if (context.Request.Url.AbsolutePath.Contains("/gds/"))
+                await context.Response.OutputStream.WriteAsync(new byte[] { 1, 2, 3 });
+            else
+            {
+                Interlocked.Increment(ref bundleTries);
+                context.Response.StatusCode = 404;
+            }
+        });
+        // The server's bundle list, as a check that needs no new list reads it.
+        Directory.CreateDirectory(ResourceUpdateConsts.ResourceListPath);
+        File.WriteAllText(Path.Combine(ResourceUpdateConsts.ResourceListPath, "ServerResourceList.txt"), "missing.ab:abc:bundles:1024\n");
+        bool resourcesDone = false, tablesDone = false;
+        Action onResources = () => resourcesDone = true, onTables = () => tablesDone = true;
+        ResourceUpdate.AllResUpdateOk += onResources;
+        GdsUpdate.AllGdsUpdateOk += onTables;
+        try
+        {
+            var resources = ResourceUpdate.Instance;
+            var tables = GdsUpdate.Instance;
+            EngineLoop.Step(0.02f);
+            resources.CheckDownLoadResourceList(string.Empty, url);
+            resources.DownloadResources();
+            tables.CheckDownloadGdsZip("not-the-archives-md5", url);
+
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (!(resourcesDone && tablesDone) && DateTime.UtcNow < deadline)
+            {
+                EngineLoop.Step(0.02f);
+                Thread.Sleep(5);
+            }
+            Assert.True(resourcesDone);
+            Assert.Equal(4, bundleTries);
+            Assert.True(tablesDone);
+        }
+        finally
+        {
+            ResourceUpdate.AllResUpdateOk -= onResources;
+            GdsUpdate.AllGdsUpdateOk -= onTables;
+            http.Stop();
+            Directory.Delete(ResourceUpdateConsts.ResourceListPath, true);
         }
     }
 }

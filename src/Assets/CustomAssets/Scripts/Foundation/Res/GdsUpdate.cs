@@ -95,7 +95,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                 return;
 
             // The downloaded file is checked again before unpacking; on a mismatch nothing is
-            // unpacked and completion is not posted.
+            // unpacked and completion is posted with the tables as they were, so the update flow
+            // goes on and the archive is fetched again next check.
             var md5 = Common.Utility.GetFileMd5(downloadArgs.DownloadPath);
             if (md5 == _gdsZipMd5Server)
             {
@@ -110,6 +111,7 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             else
             {
                 Debug.LogWarning("GdsZip Md5 wrong, local: " + md5 + "  server:" + _gdsZipMd5Server);
+                Common.Utility.SafePostEvent(AllGdsUpdateOk);
             }
         }
 
@@ -118,6 +120,8 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
             var downloadArgs = e as DownloadFailureEventArgs;
             if (downloadArgs == null || (ResourceUpdateType)downloadArgs.UserData != ResourceUpdateType.Gds)
                 return;
+            // As on a checksum mismatch, the update flow goes on with the tables as they were.
+            Common.Utility.SafePostEvent(AllGdsUpdateOk);
         }
 
     }

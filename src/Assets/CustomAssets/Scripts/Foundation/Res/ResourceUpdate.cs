@@ -235,6 +235,11 @@ namespace Assets.CustomAssets.Scripts.Foundation.Res
                 {
                     Debug.LogError("Download resource retry more than 3 times, resourceId: " + errorArgs.SerialId +
                                    " resourceUrl: " + errorArgs.DownloadUri);
+                    // The file leaves this batch's total, as a bad unpack leaves the list, so Update
+                    // can still post completion; it is not recorded and is fetched again next check.
+                    string fileName = Path.GetFileName(errorArgs.DownloadPath.Substring(0, errorArgs.DownloadPath.Length - CompressSuffix.Length));
+                    _needDownloadFileSizeTotal -= _serverResFileDictionary[fileName].Size;
+                    _updateDownload = false;
                 }
             }
             else
