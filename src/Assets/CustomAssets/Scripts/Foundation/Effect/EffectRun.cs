@@ -268,15 +268,15 @@ namespace Assets.CustomAssets.Scripts.Foundation.Effect
                 }
                     _lr = GetComponentInChildren<LineRenderer>();
                     // A LineRenderer found on a direct child replaces the one from
-                    // GetComponentInChildren; if no child has one, _lr ends up as the last child's
-                    // lookup, which is null.
+                    // GetComponentInChildren; if no child has one, that one is kept.
                     foreach (Transform item in this.transform)
                     {
                         if (item !=null )
                         {
-                            _lr = item.GetComponent<LineRenderer>();
-                            if (_lr != null)
+                            var childLine = item.GetComponent<LineRenderer>();
+                            if (childLine != null)
                             {
+                                _lr = childLine;
                                 break;
                             }
                         }

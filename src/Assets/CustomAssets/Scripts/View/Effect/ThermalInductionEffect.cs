@@ -46,8 +46,7 @@ namespace Assets.CustomAssets.Scripts.View.Effect
             {
                 if (MaterialDic.ContainsKey(trans.gameObject))
                 {
-                    // Duplicates were dropped when recorded, so a renderer that shared one
-                    // material across slots gets fewer slots back.
+                    // Every slot was recorded, so each submesh gets its own material back.
                     Material[] _materials = MaterialDic[trans.gameObject].ToArray();
                     trans.GetComponent<Renderer>().materials = _materials;
                 }
@@ -79,10 +78,7 @@ namespace Assets.CustomAssets.Scripts.View.Effect
                 List<Material> _list = new List<Material>();
                 foreach (var m in materials)
                 {
-                    if (!_list.Contains(m))
-                    {
-                        _list.Add(m);
-                    }
+                    _list.Add(m);
                 }
                 // The first recording wins, so enabling again while swapped does not store the
                 // thermal material as the original.
