@@ -35,6 +35,17 @@ public class FoundationDownloadTests
         return http;
     }
 
+    // Steps engine frames until done, for at most 10 seconds.
+    static void FramesUntil(Func<bool> done)
+    {
+        var deadline = DateTime.UtcNow.AddSeconds(10);
+        while (!done() && DateTime.UtcNow < deadline)
+        {
+            EngineLoop.Step(0.02f);
+            Thread.Sleep(5);
+        }
+    }
+
     [Fact]
     public void DownloadsAreWrittenAndReportedAndAMissingFileFails()
     {
@@ -66,12 +77,7 @@ public class FoundationDownloadTests
             EngineLoop.Step(0.02f);
             Assert.Equal(free - 2, FrameworkGame.Download.FreeAgentCount);
 
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (successes.Count + failures.Count < 2 && DateTime.UtcNow < deadline)
-            {
-                EngineLoop.Step(0.02f);
-                Thread.Sleep(5);
-            }
+            FramesUntil(() => successes.Count + failures.Count >= 2);
 
             var success = Assert.Single(successes);
             Assert.Equal(ok, success.SerialId);
@@ -126,12 +132,7 @@ public class FoundationDownloadTests
             resources.DownloadResources();
             tables.CheckDownloadGdsZip("not-the-archives-md5", url);
 
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (!(resourcesDone && tablesDone) && DateTime.UtcNow < deadline)
-            {
-                EngineLoop.Step(0.02f);
-                Thread.Sleep(5);
-            }
+            FramesUntil(() => resourcesDone && tablesDone);
             Assert.True(resourcesDone);
             Assert.Equal(4, bundleTries);
             Assert.True(tablesDone);
